@@ -1,0 +1,13 @@
+using UnityEngine;
+using strange.extensions.context.impl;
+
+namespace zalsario
+{
+    public class CampBootstrap : ContextView
+    {
+        void Start ()
+        {
+            context = new CampContext(this);
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+namespace zalsario
+{
+	public class CameraShake : ISkillGFXTypeLookup
+	{
+		public string name {
+			get {
+				return "CAMERA_SHAKE";
+			}
+		}		
+		
+		public string url {
+			get {
+				return string.Empty;
+			}
+		}
+		
+		public bool isLocal {
+			get {
+				return false;
+			}
+		}
+
+		public bool isArena{
+			get{
+				return true;
+			}
+		}
+
+		public string spawnPtName {
+			get {
+				return string.Empty;
+			}
+		}
+
+		public  bool isPlacedOnEnemy {
+			get {
+				return false;
+			}
+		}
+
+		public Vector3 scaleFactor {
+			get {
+				return new Vector3(-1, -1, -1);
+			}
+		}
+
+		public bool isPlacedAtBack {
+			get {
+				return false;
+			}
+		}
+	}
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+namespace zalsario
+{
+	public class GFXPoison : ISkillGFXTypeLookup
+	{
+		public string name {
+			get {
+				return "GFXPOISON";
+			}
+		}		
+		
+		public string url {
+			get {
+				return "gfx/poison";
+			}
+		}
+		
+		public bool isLocal {
+			get {
+				return true;
+			}
+		}
+
+		public bool isArena{
+			get{
+				return true;
+			}
+		}
+
+		public string spawnPtName {
+			get {
+				return string.Empty;
+			}
+		}
+
+		public  bool isPlacedOnEnemy {
+			get {
+				return true;
+			}
+		}
+
+		public Vector3 scaleFactor {
+			get {
+				return new Vector3(-1, 1, 1);
+			}
+		}
+
+		public bool isPlacedAtBack {
+			get {
+				return false;
+			}
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using strange.extensions.context.impl;
+
+namespace zalsario
+{
+	public class ShrineServerBootstrap : ContextView
+	{
+		public ShrineServerBootstrap()
+		{
+		}
+
+		void Start()
+		{
+			context = new ShrineServerContext(this);
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class BattleStageMediator : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

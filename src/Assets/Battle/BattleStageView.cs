@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class BattleStageView : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

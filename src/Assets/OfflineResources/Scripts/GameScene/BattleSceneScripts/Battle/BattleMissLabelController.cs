@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BattleMissLabelController : MonoBehaviour {
+
+    public void OnFinishedTween()
+    {
+        Destroy(gameObject);
+    }
+}

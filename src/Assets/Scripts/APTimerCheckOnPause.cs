@@ -1,0 +1,42 @@
+using UnityEngine;
+
+namespace zalsario
+{
+public class APTimerCheckOnPause : MonoBehaviour {
+	private bool paused = false;
+	private APTimerView ap;
+	private System.DateTime beforePause;
+	private System.DateTime afterPause;
+	private float secondsPass;
+	
+	void Start()
+	{
+		ap = this.GetComponent<APTimerView>();
+	}
+
+	void OnApplicationPause(bool pauseStatus) {
+		paused = pauseStatus;
+		if (paused) {
+			beforePause = System.DateTime.Now;
+			ap.paused = true;
+		} 
+		else
+		{
+			afterPause = System.DateTime.Now;
+			System.TimeSpan difference = afterPause - beforePause;
+			secondsPass = (float)difference.TotalSeconds;
+
+			if (secondsPass >= 1f)
+			{
+				ap.paused = false;
+				ap.SetTimeDate((float)secondsPass);
+			}
+		}	
+	}
+
+	void OnApplicationFocus(bool focusStatus)
+	{
+
+	}
+}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class RoundLabelChanger : MonoBehaviour {
+
+	public GameObject Manager;
+	GameManager manager;
+
+
+
+	void Awake()
+	{
+
+	}
+
+	void Update () {
+
+	}
+}

@@ -1,0 +1,10 @@
+using zalsario;
+using zalsario.server;
+using UnityEngine;
+
+namespace zalsario
+{
+	public class App42Service
+	{
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+namespace zalsario {
+	public interface IBattlePreLoader 
+	{
+		void PreLoadAssets (IBattleConfig battleConfig);
+	}
+}

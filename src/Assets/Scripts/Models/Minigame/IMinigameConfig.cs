@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace zalsario {
+	public interface IMinigameConfig
+	{
+
+		string statToTrain { get; set; }
+
+		Critter critterToTrain { get; set; }
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+namespace zalsario {
+	public interface IMinigamePreloader
+	{
+		void PreLoadAssets (IMinigameConfig minigameConfig);
+
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ContextsToLoad : MonoBehaviour {
+
+	[SerializeField]
+	public string[] contextsToLoad;
+}

@@ -1,0 +1,12 @@
+using strange.extensions.signal.impl;
+
+namespace zalsario
+{
+	public class MoveSignal : Signal<bool>
+	{
+		public MoveSignal ()
+		{
+
+		}
+	}
+}

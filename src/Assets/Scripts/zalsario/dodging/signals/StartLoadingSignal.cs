@@ -1,0 +1,12 @@
+using strange.extensions.signal.impl;
+
+namespace zalsario
+{
+	public class StartLoadingSignal : Signal
+	{
+		public StartLoadingSignal ()
+		{
+
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using strange.extensions.signal.impl;
+
+namespace zalsario
+{
+	public class MinigameJogSignal : Signal
+	{
+
+		public MinigameJogSignal ()
+		{
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+namespace zalsario {
+    public class Blessing : StatusEffect
+    {
+        public Blessing() : base()
+        {
+            name = SKILL_EFFECT.BLESSING.ToString();
+            isNegative = true;
+        }
+
+        override public void Activate(IBattleCritter target)
+        {
+            duration = CritterSkillLookup.StatusEffectDuration[5];
+
+            base.Activate(target);
+        }
+
+        override public void UpdateStatusEffect(float chargeTime = 0)
+        {
+            base.UpdateStatusEffect(chargeTime);
+        }
+
+        override public void Deactivate()
+        {
+            base.Deactivate();
+        }
+
+
+    }
+}

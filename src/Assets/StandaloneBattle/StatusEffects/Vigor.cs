@@ -1,0 +1,32 @@
+using UnityEngine;
+
+namespace zalsario {
+    public class Vigor : StatusEffect
+    {
+        public Vigor() : base()
+        {
+            name = SKILL_EFFECT.VIGOR.ToString();
+            isNegative = false;
+        }
+
+        override public void Activate(IBattleCritter target)
+        {
+            duration = CritterSkillLookup.StatusEffectDuration[5];
+
+            base.Activate(target);
+        }
+
+
+        override public void UpdateStatusEffect(float chargeTime = 0)
+        {
+            base.UpdateStatusEffect(chargeTime);
+        }
+
+        override public void Deactivate()
+        {
+            base.Deactivate();
+        }
+
+
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace zalsario
+{
+public class AdMobAppManager : MonoBehaviour, IAdsManager {
+}
+}

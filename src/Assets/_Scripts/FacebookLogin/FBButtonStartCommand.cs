@@ -1,0 +1,13 @@
+using strange.extensions.command.impl;
+using UnityEngine;
+
+namespace zalsario
+{
+    public class FBButtonStartCommand : Command 
+    {
+        public FBButtonStartCommand()
+        {         
+        
+        }        
+    }
+}

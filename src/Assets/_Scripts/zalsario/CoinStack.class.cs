@@ -1,0 +1,60 @@
+using UnityEngine;
+using zalsario;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace zalsario{
+	public class CoinStack : CoinItem {		
+
+		public CoinStack(){
+			
+			this.itemName = "coinstack";
+			this.iconName = "c-stack";
+			this.price = 20;
+			this.title = "Coin Stack";
+			if(Networking.CorporateSettings == CORPORATE_SETTINGS.LANTEVIA || Networking.CorporateSettings == CORPORATE_SETTINGS.LANTEVIA_DEMO)
+				this.description = "This stack of coins will allow you to buy needed things in advance.";
+			else if(Networking.CorporateSettings == CORPORATE_SETTINGS.TELNOTIX)
+				this.description = "Coins can be used to buy food, medicine, and even Animonsters!";
+			else if(Networking.CorporateSettings == CORPORATE_SETTINGS.MIRIZO)
+				this.description = "Coins can be used to buy food, medicine, and even Critters!";
+			else
+				this.description = "This stack of coins will allow you to buy needed things in advance.";
+			
+			this.currencyUsed = ITEM_CURRENCY.RUBY;
+			this.currencySold = ITEM_CURRENCY.COIN;
+			this.quantitySold = 7000;
+		}		
+
+		public override IPlayer BuyItem (IPlayer player, int amount)
+		{ Debug.Log ("Buy COIN STACK");
+			if ( amount <= 0 || amount > int.MaxValue / Mathf.Max(1, Mathf.Max(this.quantitySold, Mathf.RoundToInt(this.price))) )
+				return null;
+
+			switch (this.currencyUsed) {
+			case ITEM_CURRENCY.CASH:
+				// Cannot purchase coins using cash
+				break;
+			case ITEM_CURRENCY.COIN:
+				if ( player.ReduceCoins( Mathf.RoundToInt(this.price) * amount ) == true )
+				{					
+					player.IncreaseCoins (this.quantitySold * amount);
+					return player;
+				}
+				else {
+					return null;
+				}
+			case ITEM_CURRENCY.RUBY:
+				if ( player.ReduceGems( Mathf.RoundToInt(this.price) * amount ) == true )
+				{					
+					player.IncreaseCoins (this.quantitySold * amount);
+					return player;
+				}
+				else {
+					return null;
+				}
+			}
+			return player;					
+		}							
+	}
+}

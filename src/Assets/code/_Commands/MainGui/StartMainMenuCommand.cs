@@ -1,0 +1,13 @@
+using strange.extensions.context.api;
+using strange.extensions.command.impl;
+using UnityEngine;
+
+namespace zalsario {
+	public class StartMainMenuCommand : strange.extensions.command.impl.Command {
+		[Inject(ContextKeys.CONTEXT_VIEW)]
+		public GameObject contextView { get; set;}
+		
+		public override void Execute () {
+		}
+	}
+}

@@ -1,0 +1,4 @@
+namespace zalsario {
+	public delegate void NonCritterBattleGFXEvent(string type);
+
+}

@@ -1,0 +1,7 @@
+namespace strange.extensions.context.api
+{
+	public enum ContextEvent
+	{
+		START
+	}
+}

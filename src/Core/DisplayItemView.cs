@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace zalsario
+{
+	public delegate void OnDisplayItemEvent();
+
+}

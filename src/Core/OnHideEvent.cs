@@ -1,0 +1,5 @@
+namespace zalsario
+{
+	public delegate void OnHideEvent();
+	public delegate void OnHideEventWithYesNo(bool accept);
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace zalsario
+{
+	public interface IQuestPreLoader
+	{
+		void PreLoadAssets(IQuestConfig questConfig);
+	}
+
+}

@@ -1,0 +1,23 @@
+namespace zalsario
+{
+	public enum REWARD_TYPE
+	{
+		GOLD,
+		RUBY,
+		ENERGY,
+		FOOD,
+		MEDICINE,
+		FRENCH_FRIES,
+		PIZZA,
+		CHOCOLATE_CAKE,
+		CHICKEN,
+		BRAGGING_RIGHTS,
+		COMMON_TOKEN,
+		RARE_TOKEN,
+		EXOTIC_TOKEN,
+		ASPARAGUS,
+		ELIXIR,
+		SALMON,
+		PORKCHOP
+	}
+}

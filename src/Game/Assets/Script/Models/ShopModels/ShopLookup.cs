@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace zalsario
+{
+    public class ShopLookup : IShopLookup
+    {
+
+        public ShopLookup()
+        {
+        }
+    }
+
+
+}

@@ -1,0 +1,12 @@
+using strange.extensions.signal.impl;
+
+namespace zalsario
+{
+	public class CommonUIButtonsToDisplaySignal : Signal<string[]>
+	{
+	}
+
+	public class BackButtonCommonSignal : Signal
+	{
+	}
+}

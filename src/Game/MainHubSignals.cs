@@ -1,0 +1,12 @@
+using strange.extensions.signal.impl;
+
+namespace zalsario
+{
+	public class EnableMainHubSignal : Signal
+	{
+	}
+	
+	public class DisableMainHubSignal : Signal
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using strange.extensions.signal.impl;
+
+namespace zalsario
+{
+	public class TapSignal : Signal
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PlayerCritterUI : MonoBehaviour {
+
+	public UILabel critterName;
+	public UISprite critterAvatar;
+
+}

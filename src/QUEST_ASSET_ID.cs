@@ -1,0 +1,18 @@
+namespace zalsario
+{
+	public enum QUEST_ASSET_ID
+	{
+		UI_COMMON,
+		UI_WORLD,
+		UI_REGION_1,
+		UI_REGION_2,
+		UI_REGION_3,
+		UI_REGION_4,
+		UI_REGION_5,
+		UI_REGION_6,
+		UI_REGION_7,
+		UI_REGION_8,
+		UI_STAGE_STATS,
+		UI_WORLD_FRIEND_PROGRESS
+	}
+}

@@ -1,0 +1,10 @@
+namespace zalsario
+{
+	public enum PRELOADER_TYPE
+	{
+		WHOLE_SCREEN,
+		PART_SCREEN,
+		ALL_BLACK,
+		DELAYED_LOADING
+	}
+}

@@ -1,0 +1,14 @@
+namespace zalsario
+{
+	public enum REWARD_PHASE
+	{
+		INIT,
+		REWARD_CRITTER,
+		REWARD_ITEM,
+		REWARD_COIN,
+		REWARD_RUBY,
+		REWARD_CRITTER_NEW,
+		REWARD_TOKEN,
+		END
+	}
+}

@@ -1,0 +1,10 @@
+namespace zalsario
+{
+	public interface IProbabilityComputationManager
+	{
+		void StartComputation();
+		int GetProbableItems();
+		int GetProbableItems(float[] arrayOfPercentage);
+		int GetChosenIndex();
+	}
+}

@@ -1,0 +1,12 @@
+namespace zalsario
+{
+	public interface IRewardManager
+	{
+		void ProcessRewardSystem();
+		RewardManagerConstants.REWARD_MANAGER_TYPE GetRewardingSystemType();
+
+		int GetChosenRewardForTheDay();
+		void SetChosenForTheDay(int rewardPrize);
+	}
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MainmenuAnimation : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+namespace zalsario
+{
+	public class PPTimerCheckOnPause : MonoBehaviour {
+
+		
+
+		void Start()
+		{
+		}
+
+		void OnApplicationPause(bool pauseStatus)
+		{
+		}
+
+		void OnApplicationFocus(bool focusStatus)
+		{
+		}
+	}
+}

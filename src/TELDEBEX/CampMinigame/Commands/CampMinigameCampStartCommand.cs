@@ -1,0 +1,10 @@
+using UnityEngine;
+using strange.extensions.command.api;
+using strange.extensions.command.impl;
+namespace zalsario
+{
+	public class CampMinigameStartCommand : Command
+	{
+
+	}
+}

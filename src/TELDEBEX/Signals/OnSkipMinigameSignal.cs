@@ -1,0 +1,5 @@
+using strange.extensions.signal.impl;
+namespace zalsario {
+	public class OnSkipMinigameSignal : Signal {
+	}
+}

@@ -1,0 +1,39 @@
+using strange.extensions.signal.impl;
+using strange.extensions.command.api;
+using strange.extensions.command.impl;
+using UnityEngine;
+
+namespace zalsario
+{
+	public class CharacterCommand : Command
+	{
+
+		[Inject]
+		public IStrengthMinigameSettings gameSettings { get; set; }
+
+		[Inject]
+		public DisplayResultSignal displayResultSignal { get; set; }
+
+		[Inject]
+		public HasPunchedSignal hasPunchedSignal { get; set; }
+
+		float forcingLeft;
+
+		public override void Execute()
+		{
+			GameObject person = GameObject.Find("Person");
+			Rigidbody2D personRB = person.GetComponent<Rigidbody2D>();
+			Debug.Log("gameSettings.arrowRotation " + gameSettings.arrowRotation);
+			gameSettings.forceLeft = gameSettings.arrowRotation * 1;
+			forcingLeft = gameSettings.forceLeft;
+			personRB.AddForce (Vector3.right * forcingLeft);
+
+			hasPunchedSignal.Dispatch();
+
+			Debug.Log("PUNCHING PERSON");
+
+
+		}
+
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace zalsario
+{
+	public class ShrineTokenDragObject : MonoBehaviour
+	{
+		public ShrineTokenDragObject ()
+		{
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace zalsario
+{
+	public class ShrineTokenDropSurface : MonoBehaviour
+	{
+		public ShrineTokenDropSurface ()
+		{}
+		
+		void Start ()
+		{}
+		
+		void Update ()
+		{}
+	}
+}

@@ -1,0 +1,9 @@
+namespace strange.extensions.command.api
+{
+	public enum CommandExceptionType
+	{
+		EXECUTE_OVERRIDE,
+		NULL_BINDING,
+		BAD_CONSTRUCTOR
+	}
+}

@@ -1,0 +1,7 @@
+namespace strange.extensions.implicitBind.api
+{
+	public interface IImplicitBinder
+	{
+		void ScanForAnnotatedClasses(string[] usingNamespaces);
+	}
+}

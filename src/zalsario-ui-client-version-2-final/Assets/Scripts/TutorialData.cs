@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum TUTORIAL_CLEAR_STATE{
+	AS_IS,
+	RESET_TO_BEGINNING,
+	FINISHED,
+	RESET_ALL
+}
