@@ -4,7 +4,8 @@ namespace zalsario
 {
 	public enum MINIGAME_TYPE {
 		MINIGAME_TRACKS,
-		MINIGAME_DODGE
+		MINIGAME_DODGE,
+		NONE
 	}
 
 	public enum MINIGAME_RESULT{

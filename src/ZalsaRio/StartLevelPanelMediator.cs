@@ -2,6 +2,7 @@ using strange.extensions.mediation.impl;
 using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 using strange.extensions.signal.impl;
 using AssemblyCSharp;
 
@@ -182,6 +183,7 @@ namespace zalsario
 
         void OnLoadGameEvents(string result, object data)
         {
+            if (data is com.shephertz.app42.paas.sdk.csharp.storage.Storage) gameEventManager.RefreshGameEvents(((com.shephertz.app42.paas.sdk.csharp.storage.Storage)data).GetJsonDocList().Select(d => (IModelGameEvent)JsonFx.Json.JsonReader.Deserialize<ModelGameEvent>(d.jsonDoc)).ToList());
             gameEventManager.UpdateGameEvents(NetworkingOnlineTicker.runningServerTime);
         }
 

@@ -210,7 +210,7 @@ namespace zalsario
 					
 					lastABUrlLoaded = string.Empty;
 					
-					if(Networking.CorporateSettings != default(CORPDEPLOY))
+					if(Networking.CorporateSettings != default(CORPORATE_SETTINGS))
 						yield return mbRef.StartCoroutine(networking.UpdateAssetBundleForPublishers(currentWWWPath, mbRef, currentOnlineVersion));
 					else
 						yield return mbRef.StartCoroutine(networking.UpdateAssetBundle(currentWWWPath, mbRef, currentOnlineVersion));
@@ -329,7 +329,7 @@ namespace zalsario
 						Debug.Log("asset bundle " + currentLocalPlatformIndependentWWWPath + " might not be updated, trying to update file...");
 						
 						lastABUrlLoaded = string.Empty;
-						if(Networking.CorporateSettings != default(CORPDEPLOY))
+						if(Networking.CorporateSettings != default(CORPORATE_SETTINGS))
 							yield return mbRef.StartCoroutine(networking.UpdateAssetBundleForPublishers(currentWWWPath, mbRef, currentCRC));
 						else
 							yield return mbRef.StartCoroutine(networking.UpdateAssetBundle(currentWWWPath, mbRef, currentCRC));
@@ -368,7 +368,7 @@ namespace zalsario
 							
 							//will overwrite the active reference AND the saved file with the newly downloaded one
 							lastABUrlLoaded = string.Empty;
-							if(Networking.CorporateSettings != default(CORPDEPLOY))
+							if(Networking.CorporateSettings != default(CORPORATE_SETTINGS))
 								yield return mbRef.StartCoroutine(networking.UpdateAssetBundleForPublishers(currentWWWPath, mbRef, currentCRC));
 							else
 								yield return mbRef.StartCoroutine(networking.UpdateAssetBundle(currentWWWPath, mbRef, currentCRC));

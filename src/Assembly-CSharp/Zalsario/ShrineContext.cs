@@ -1,3 +1,4 @@
+using strange.extensions.context.impl;
 using UnityEngine;
 using strange.extensions.context.api;
 
@@ -32,6 +33,7 @@ namespace zalsario
 
 				injectionBinder.Bind<FinishedLoadingContextsSignal>().ToSingleton().CrossContext();
 				injectionBinder.Bind<ExtractCritterFromTokenSignal>().ToSingleton().CrossContext();
+				commandBinder.Bind<ExtractCritterFromTokenSignal>().To<ExtractCritterFromTokenCommand>();
 				injectionBinder.Bind<UpdateTokenCountSignal>().ToSingleton().CrossContext();
 			}
 

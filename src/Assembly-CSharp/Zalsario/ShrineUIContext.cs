@@ -1,3 +1,4 @@
+using strange.extensions.context.impl;
 using UnityEngine;
 using strange.extensions.context.api;
 

@@ -5,21 +5,6 @@ using strange.extensions.context.api;
 using strange.extensions.context.impl;
 
 namespace zalsario {
-    public interface ISoundManager
-    {
-        /// <summary>an array to hold sound channels</summary>
-        List<AudioSource> sfxChannels { get; set; }
-
-        /// <summary>a gameobject that has an attached animator which is used to call properties through animation callback (since ScriptableObject cant call coroutines)</summary>
-        GameObject audioTicker { get; set; }
-
-        /// <summary>how loud sound effects are, from 0 (silent) to 1 (loud)</summary>
-        float sfxVolume { get; set; }
-
-        /// <summary>how loud the background music is, from 0 (silent) to 1 (loud)</summary>
-        float bgmVolume { get; set; }
-    }
-
     /// <summary>
     /// a sound manager class to manage the playing of all sound effects
     /// A pool of audio sources is used, so that when looping sounds are played, and non-looping sounds can also be playing at the same time

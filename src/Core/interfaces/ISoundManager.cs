@@ -26,6 +26,7 @@ namespace zalsario
 		List<AudioSource> sfxChannels { get;set; }
 		GameObject audioTicker 	{ get;set; }
 		float sfxVolume 		{ get;set; }
+		float bgmVolume 		{ get;set; }
 
 		void Reset();
 

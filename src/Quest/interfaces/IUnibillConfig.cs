@@ -1,3 +1,4 @@
+using Unibill;
 using System;
 
 namespace zalsario

@@ -73,7 +73,7 @@ namespace zalsario
 
         void EndTween()
         {
-            if(battleConfig.battleType == BATTLE_TYPES.STORY) //check if story battle
+            if(battleConfig.battleType == BATTLE_TYPE.QUEST) //check if story battle
             {
                 if(battleManager.battleConfig.battleStatus == "victory")
                 {

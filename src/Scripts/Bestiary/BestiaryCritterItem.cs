@@ -30,7 +30,7 @@ namespace zalsario
             
             switch(buttonType)
             {
-                case BUTTON_TYPE.CRITTER_SELECT:
+                case BUTTON_TYPE.CRITTER:
                         OnClickCritterEvent += this.bestiaryView.ClickCritter;
                         break;
             }
@@ -40,7 +40,7 @@ namespace zalsario
         {
             switch(buttonType)
             {
-                case BUTTON_TYPE.CRITTER_SELECT:
+                case BUTTON_TYPE.CRITTER:
                         OnClickCritterEvent(this);
                         break;
             }

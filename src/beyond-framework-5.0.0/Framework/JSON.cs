@@ -14,7 +14,8 @@ namespace zalsario
         PVP = 1,
         TOURNAMENT = 2,
         BETTING = 3,
-        STANDALONE = 4
+        STANDALONE = 4,
+        TUTORIAL = 5
     }
 
     public interface IBattleConfig

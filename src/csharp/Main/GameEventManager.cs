@@ -60,13 +60,17 @@ namespace zalsario
 		/// <param name="newGameEvents">New game events.</param>
 		public void RefreshGameEvents (IList<IModelGameEvent> newGameEvents)
 		{
+			gameEvents = new List<IModelGameEvent>(newGameEvents);
+			foreach (IModelGameEvent e in gameEvents) gameEventAddedSignal.Dispatch(e);
 		}
 
 		/// <summary>
 		/// Update all game events
 		/// </summary>
 		public void UpdateGameEvents(long currentTimeStamp)
-		{ 
+		{
+			foreach (IModelGameEvent e in new List<IModelGameEvent>(gameEvents))
+				if (Convert.ToInt64(e.timeStampEnd) < currentTimeStamp) { gameEvents.Remove(e); gameEventRemovedSignal.Dispatch(e); }
 		}
 
 		/// <summary>
@@ -102,6 +106,7 @@ namespace zalsario
 		/// <param name="newDataItem">New data item.</param>
 		public void InsertNewPlayerEventDataItem( ModelPlayerEventDataItem newDataItem )
 		{
+			playerEventData.dataItems = new List<ModelPlayerEventDataItem>(playerEventData.dataItems) { newDataItem }.ToArray();
 		}
 
 		/// <summary>
@@ -111,6 +116,8 @@ namespace zalsario
 		/// <param name="eventId">Event identifier.</param>
 		public IModelPlayerEventDataItem GetPlayerEventDataForEventId( int eventId)
 		{
+			foreach (ModelPlayerEventDataItem item in playerEventData.dataItems)
+				if (Convert.ToInt32(item.eventId) == eventId) return item;
 			return null;
 		}
 

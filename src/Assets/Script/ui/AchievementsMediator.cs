@@ -33,6 +33,7 @@ namespace zalsario{
 			finishedLoadingContextsSignal.AddListener(OnAbnormalStart);
 			view.init(networking, player);
 			view.critterRewardsOkBtnSignal.AddListener(OnClickOk);
+			view.updateAchievements.AddListener((a, p) => StartCoroutine(WaitForNetworking()));
 
 			hideCommonUISignal.Dispatch ();
 			hideUIScroll.Dispatch ();

@@ -1,3 +1,4 @@
+using zalsario;
 using UnityEngine;
 using System.Collections.Generic;
 

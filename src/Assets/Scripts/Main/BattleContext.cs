@@ -1,3 +1,4 @@
+using strange.extensions.context.impl;
 using UnityEngine;
 
 namespace zalsario
@@ -62,6 +63,16 @@ namespace zalsario
 					
 					injectionBinder.Bind<IBattleAssetManager>().To<BattleAssetManager>().ToSingleton().CrossContext();
 					injectionBinder.Bind<IBattleManager>().To<BattleManager>().ToSingleton().CrossContext();
+					injectionBinder.Bind<IBattleConfig>().To<BattleConfig>().ToSingleton().CrossContext();
+					injectionBinder.Bind<ISoundManager>().To<SoundManager>().ToSingleton().CrossContext();
+					injectionBinder.Bind<StartJudgementSkillSelectionSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<StopSkillCooldownSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<ResumeSkillCooldownSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<ResetSkillsSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<MakeCritterAttackSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<StopSpecificCritterSkillsSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<ResumeSpecificCritterSkillsSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<HideBattleHighlightSignal>().ToSingleton().CrossContext();
 					injectionBinder.Bind<IBattleRewardsManagerNew>().To<BattleRewardsManagerNew>().ToSingleton().CrossContext();
 					
 					injectionBinder.Bind<TapSignal>().ToSingleton().CrossContext();

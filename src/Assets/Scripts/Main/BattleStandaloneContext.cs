@@ -1,3 +1,4 @@
+using strange.extensions.context.impl;
 using UnityEngine;
 
 namespace zalsario
@@ -26,6 +27,14 @@ namespace zalsario
 					
 					injectionBinder.Bind<IBattleConfig>().ToValue(CreateDummyBattleConfig()).ToSingleton().CrossContext();					
 					injectionBinder.Bind<IBattleManager>().To<BattleManager>().ToSingleton().CrossContext(); 
+					injectionBinder.Bind<StartJudgementSkillSelectionSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<StopSkillCooldownSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<ResumeSkillCooldownSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<ResetSkillsSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<MakeCritterAttackSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<StopSpecificCritterSkillsSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<ResumeSpecificCritterSkillsSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<HideBattleHighlightSignal>().ToSingleton().CrossContext();
 					
 					injectionBinder.Bind<IGameSettingsModel>().To<GameSettingsModel>().ToSingleton().CrossContext();
 					
@@ -189,7 +198,7 @@ namespace zalsario
 				
 				IBattleCritter battleCritter = new BattleCritter();
 				
-				battleCritter.Init(null, null, critter);
+				battleCritter.Init(null, null, critter, null, null);
 				
 				OnSelectCritterLevel(battleCritter.critter, level, ref levelUpStatPointsVal);
 				

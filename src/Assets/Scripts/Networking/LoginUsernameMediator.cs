@@ -27,7 +27,7 @@ namespace zalsario
 			Debug.Log("textfield.value: " + view.textField.value);
 			if (!view.textField.value.Equals(string.Empty))
 			{
-				if(Tutorial.TutorialStyleMain == TUTORIAL_STYLE_MAIN.MAIN_STYLE_0)
+				if(Tutorial.TutorialStyleMain == TUTORIAL_STYLE_MAIN.MAIN_DEFAULT)
 				{
 					networking.LoginUsername(view.textField.value);
 

@@ -3,7 +3,6 @@ using UnityEngine;
 
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using Facebook.MiniJSON;
 
 
 namespace zalsario

@@ -124,7 +124,7 @@ public class AchievementsView : View
 
     public void OnClickClaimed(AchievementData ad)
     {
-        foreach (AchievementReward a in ad.rewardQuantity)
+        foreach (RewardAndQuantity a in ad.rewardQuantity)
         {
             AddRewardOnPlayer(a.rewardType, a.quantity);
         }

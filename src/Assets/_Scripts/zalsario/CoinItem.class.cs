@@ -2,7 +2,7 @@ using UnityEngine;
 using zalsario;
 
 namespace zalsario{
-	public class CoinItem : ICoinItem {
+	public class CoinItem : IItems, ICoinItem {
 
 		public CoinItem(){
 			this.itemType = "coinitem";

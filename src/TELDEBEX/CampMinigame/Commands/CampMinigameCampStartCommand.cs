@@ -5,6 +5,6 @@ namespace zalsario
 {
 	public class CampMinigameStartCommand : Command
 	{
-
+		[Inject] public IInput tapInput { get; set; }
 	}
 }

@@ -34,6 +34,14 @@ namespace zalsario
                 injectionBinder.Bind<PlayerDataUpdatedSignal>().ToSingleton().CrossContext();
             }
             commandBinder.Bind<FinishedLoadingContextsSignal>().To<FinishedLoadingContextsCommand>();
+            injectionBinder.Bind<UpdateGameSettingsSignal>().ToSingleton();
+            injectionBinder.Bind<CritterFedSignal>().ToSingleton();
+            injectionBinder.Bind<FeedCritterSignal>().ToSingleton();
+            injectionBinder.Bind<CloseFeedInventorySignal>().ToSingleton();
+            mediationBinder.Bind<FeedUIView>().To<FeedUIMediator>();
+            mediationBinder.Bind<CampUIFeedView>().To<CampUIFeedMediator>();
+            commandBinder.Bind<RestCritterSignal>().To<RestCritterCommand>();
+            commandBinder.Bind<ReduceAPSignal>().To<ReduceAPCommand>();
             commandBinder.Bind<StartSignal>().To<CampStartCommand>();
         }
 

@@ -1,5 +1,4 @@
 using zalsario;
-using zalsario.server;
 using UnityEngine;
 
 namespace zalsario

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Facebook;
 using strange.extensions.mediation.impl;
 
 namespace zalsario
@@ -113,7 +112,7 @@ namespace zalsario
 			if(!gameSettings.isTutorialFinished && tutorial.tutorialStatus == TUTORIAL_STATUS.SHRINE_FIN_NAME_CRITTER)
 			{
 				tutorial.tutorialStatus = TUTORIAL_STATUS.SHRINE_FIN;
-				if(Tutorial.TutorialStyleMain == TUTORIAL_STYLE_MAIN.MAIN_STYLE_2)
+				if(Tutorial.TutorialStyleMain == TUTORIAL_STYLE_MAIN.MAIN_DEFAULT)
 				{
 					assistant.HideEvent += OnShrineFinNameCritter;
 					showAssistant.Dispatch(newCritterName + " is a cute name for your Herp.",

@@ -30,7 +30,8 @@ namespace zalsario {
 		PLAGUE, // Bubonic Plague
 		SMALLPOX, //Flesh Rot
 		LUPUS, // Scarlatina
-		INFLUENZA // Pontiac Flu
+		INFLUENZA, // Pontiac Flu
+		BADMANNERS, ANXIOUS, UNHYGENIC, IMPAIRED, DISSORIENTED, DEPRESSED
 	};
 	
 }

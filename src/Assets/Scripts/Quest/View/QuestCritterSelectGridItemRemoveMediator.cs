@@ -2,7 +2,6 @@ using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.context.api;
 using strange.extensions.implicitBind;
-using zalsario.strange.extensions.signal.impl;
 using strange.extensions.signal.impl;
 
 namespace zalsario

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using strange.extensions.mediation.impl;
 using strange.extensions.context.api;
 using strange.extensions.implicitBind;
-using zalsario.strange.extensions.signal.impl;
 
 namespace zalsario
 {

@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using des.Collections;
 using strange.extensions.context.api;
-using zalsario.strange.extensions.signal.impl;
 
 namespace zalsario
 {

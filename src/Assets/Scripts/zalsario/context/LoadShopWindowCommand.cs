@@ -1,3 +1,4 @@
+using Unibill;
 using UnityEngine;
 using System.Xml.Serialization;
 using System.Collections;
@@ -8,7 +9,6 @@ using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.impl;
 
-using App42;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.user;
 

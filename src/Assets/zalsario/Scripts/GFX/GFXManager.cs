@@ -3,7 +3,6 @@ using System.Collections;
 using strange.extensions.mediation.impl;
 using zalsario;
 using System.Collections.Generic;
-using zalsario.battle;
 
 namespace zalsario
 {
@@ -27,7 +26,7 @@ namespace zalsario
 		{
 		}
 
-		public void ApplyMinigameGFX (GameObject triggeringGO, string gfxName, bool isGround, MINIGAME_TYPE mt = MINIGAME_TYPE.MINIGAME_RUN)
+		public void ApplyMinigameGFX (GameObject triggeringGO, string gfxName, bool isGround, MINIGAME_TYPE mt = MINIGAME_TYPE.MINIGAME_TRACKS)
 		{
 			ISkillGFXTypeLookup sGFX = SkillGFXLookup.GFXReference (gfxName);
 			if (sGFX.url != null && !sGFX.url.Equals (string.Empty)) {
@@ -56,7 +55,7 @@ namespace zalsario
 						Utilities.ChangeSpriteOrderInLayerRecursively (dustSmoke, 8);
 						dustSmoke.transform.parent = spawn;
 
-						if(mt == MINIGAME_TYPE.MINIGAME_RUN){
+						if(mt == MINIGAME_TYPE.MINIGAME_TRACKS){
 							Transform shadowPos = spawn.parent.parent.parent.FindChild("ground_shadow").transform;
 							Vector3 dir = dustSmoke.transform.TransformDirection(-0.05f, -0.08f, 0);
 							Vector3 relativePosition = shadowPos.InverseTransformDirection (dir);
@@ -87,7 +86,7 @@ namespace zalsario
 					Utilities.ChangeSpriteOrderInLayerRecursively (risingSmoke, 8);
 					risingSmoke.transform.parent = spawn;
 
-					if(mt == MINIGAME_TYPE.MINIGAME_RUN){
+					if(mt == MINIGAME_TYPE.MINIGAME_TRACKS){
 						Transform shadowPos = spawn.parent.parent.parent.FindChild("ground_shadow").transform;
 						Vector3 dir = risingSmoke.transform.TransformDirection(-0.22f, -0.03f, 0);
 						Vector3 relativePosition = shadowPos.InverseTransformDirection (dir);

@@ -142,7 +142,7 @@ namespace zalsario {
 			GameObject regionDesc = (GameObject)Instantiate(regionDescGO);
 			regionDesc.transform.parent = transform.parent;
 			RegionDescView regionDescView = regionDesc.GetComponent<RegionDescView>();
-			Region region = RegionLookup.GetRegionById(regionId - 1);
+			IRegion region = RegionLookup.GetRegionById(regionId - 1);
 			regionDescView.init(region);
 		}
 		

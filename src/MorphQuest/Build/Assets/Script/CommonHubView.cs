@@ -645,7 +645,7 @@ public class CommonHubView : strange.extensions.mediation.impl.View {
 	
 	void Update(){
 		if(apTimer!=null){
-			if(tutorial.tutorialStatus == TUTORIAL_STATUS.ZERO || tutorial.tutorialStatus == TUTORIAL_STATUS.TRAINING_GROUNDS_INTRO || 
+			if(tutorial.tutorialStatus == TUTORIAL_STATUS.START || tutorial.tutorialStatus == TUTORIAL_STATUS.TRAINING_GROUNDS_INTRO || 
 				tutorial.tutorialStatus == TUTORIAL_STATUS.SHRINE_INTRO || 
 				tutorial.tutorialStatus == TUTORIAL_STATUS.BEFORE_QUEST_WORLD || tutorial.tutorialStatus == TUTORIAL_STATUS.QUEST_REGION || 
 				tutorial.tutorialStatus == TUTORIAL_STATUS.QUEST_WORLD2_TO ||
@@ -927,7 +927,7 @@ public class CommonHubView : strange.extensions.mediation.impl.View {
 			UnhighLightMainMenuButton();
 			ForceTutorialMainMenu();
 		}
-		else if(Tutorial.TutorialStyleMain==TUTORIAL_STYLE_MAIN.MAIN_STYLE_0 && tutorial.tutorialStatus == TUTORIAL_STATUS.ON_HIGHLIGHT_SHRINE ||
+		else if(Tutorial.TutorialStyleMain==TUTORIAL_STYLE_MAIN.MAIN_DEFAULT && tutorial.tutorialStatus == TUTORIAL_STATUS.ON_HIGHLIGHT_SHRINE ||
 			Tutorial.TutorialStyleMain==TUTORIAL_STYLE_MAIN.MAIN_STYLE_1 && tutorial.tutorialStatus == TUTORIAL_STATUS.TRAINING_GROUNDS_WAIT_TAP){
 			ForceTutorialMainMenu();
 			if(Tutorial.TutorialStyleMain==TUTORIAL_STYLE_MAIN.MAIN_STYLE_1 && 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using strange.extensions.context.api;
-using strange.examples.multiplegames;
 using strange.extensions.command.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.dispatcher.eventdispatcher.impl;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Common.Battle;
-using Common;
 
 namespace zalsario
 {

@@ -1,3 +1,4 @@
+using Unibill;
 using UnityEngine;
 using Soomla.Store;
 using UnityEngine.UI;

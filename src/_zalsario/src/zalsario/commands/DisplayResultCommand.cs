@@ -3,7 +3,6 @@ using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using UnityEngine;
 using strange.extensions.context.api;
-using HeavyDutyInspector;
 
 namespace zalsario
 {

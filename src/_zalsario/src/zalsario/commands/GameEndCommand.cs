@@ -2,7 +2,6 @@ using strange.extensions.signal.impl;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using UnityEngine;
-using HeavyDutyInspector;
 
 namespace zalsario
 {

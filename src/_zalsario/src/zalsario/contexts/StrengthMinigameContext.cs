@@ -1,8 +1,6 @@
 using strange.extensions.context.api;
 using UnityEngine;
 using strange.extensions.context.impl;
-using General;
-using XmlData;
 
 
 namespace zalsario

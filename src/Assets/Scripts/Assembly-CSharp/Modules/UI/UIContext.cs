@@ -1,5 +1,3 @@
-using zalsario.scene;
-using Common.Services.Tutorial;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
@@ -10,7 +8,6 @@ using strange.extensions.implicitBind.api;
 using strange.extensions.implicitBind.impl;
 using strange.extensions.injector.api;
 using UnityEngine;
-using Goals.Services.QuestService;
 
 namespace zalsario
 {

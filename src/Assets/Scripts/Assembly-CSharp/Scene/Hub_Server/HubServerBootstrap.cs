@@ -1,4 +1,3 @@
-using zalsario.scene;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 

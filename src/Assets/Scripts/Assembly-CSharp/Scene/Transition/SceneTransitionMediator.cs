@@ -1,5 +1,3 @@
-using zalsario.scene;
-using zalsario.user;
 using strange.extensions.mediation.impl;
 using System;
 using System.Collections;

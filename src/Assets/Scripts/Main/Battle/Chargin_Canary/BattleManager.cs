@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using strange.extensions.command.impl;
-using E7.Introloop;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UtilitiesExtensions;
 using Extensions;
@@ -172,7 +171,7 @@ namespace zalsario
 			stageView = stage.GetComponentInChildren<BattleCritterView>();
 			
 			ICritterTypeLookup leftLookup = CritterLookup.CritterReference(battleCritterLeft.critter.type);
-			battleCritterLeft.critterDisplay = (GameObject)GameObject.Instantiate(assetManager.assets[leftLookup.urlGameObject]);
+			battleCritterLeft.critterDisplay = (GameObject)GameObject.Instantiate((GameObject)assetManager.assets[leftLookup.urlGameObject]);
 			battleCritterLeft.critterDisplay.name = LEFT_CRITTER_GO_NEW_NAME;
 			Utilities.SetGOLayerRecursively(battleCritterLeft.critterDisplay.transform, LayerMask.NameToLayer("battlecritterleft"));
 
@@ -183,7 +182,7 @@ namespace zalsario
 			battleCritterLeft.InitAnimation();
 			
 			ICritterTypeLookup rightLookup = CritterLookup.CritterReference(battleCritterRight.critter.type);
-			battleCritterRight.critterDisplay = (GameObject)GameObject.Instantiate(assetManager.assets[rightLookup.urlGameObject]);
+			battleCritterRight.critterDisplay = (GameObject)GameObject.Instantiate((GameObject)assetManager.assets[rightLookup.urlGameObject]);
 			battleCritterRight.critterDisplay.name = RIGHT_CRITTER_GO_NEW_NAME;
 			Utilities.SetGOLayerRecursively(battleCritterRight.critterDisplay.transform, LayerMask.NameToLayer("battlecritterright"));
 			
@@ -380,7 +379,7 @@ namespace zalsario
 					{
 						if (!runDeathParticleOnes)
 						{
-							GameObject kddBattleCritterDieParticle = (GameObject)GameObject.Instantiate(assetManager.assets[BattleAssetManager.defaultAssetUrls["die_particles"]]);
+							GameObject kddBattleCritterDieParticle = (GameObject)GameObject.Instantiate((GameObject)assetManager.assets[BattleAssetManager.defaultAssetUrls["die_particles"]]);
 							kddBattleCritterDieParticle.transform.parent = battleCritterLeft.critterDisplay.transform.parent.parent;
 							kddBattleCritterDieParticle.transform.localPosition = Vector3.zero;
 							kddBattleCritterDieParticle.transform.localScale = Vector3.one;
@@ -405,7 +404,7 @@ namespace zalsario
 					{
 						if (!runDeathParticleOnes)
 						{
-							GameObject kddBattleCritterDieParticle = (GameObject)GameObject.Instantiate(assetManager.assets[BattleAssetManager.defaultAssetUrls["die_particles"]]);
+							GameObject kddBattleCritterDieParticle = (GameObject)GameObject.Instantiate((GameObject)assetManager.assets[BattleAssetManager.defaultAssetUrls["die_particles"]]);
 							kddBattleCritterDieParticle.transform.parent = battleCritterRight.critterDisplay.transform.parent.parent;
 							kddBattleCritterDieParticle.transform.localPosition = Vector3.zero;
 							kddBattleCritterDieParticle.transform.localScale = Vector3.one;
@@ -1038,7 +1037,7 @@ namespace zalsario
 				
 				if (!runDeathParticleOnes)
 				{
-					GameObject deathParticle = (GameObject)GameObject.Instantiate(assetManager.assets[BattleAssetManager.defaultAssetUrls["die_particles"]]);
+					GameObject deathParticle = (GameObject)GameObject.Instantiate((GameObject)assetManager.assets[BattleAssetManager.defaultAssetUrls["die_particles"]]);
 					deathParticle.transform.parent = battleCritterLeft.critterDisplay.transform.parent.parent;
 					deathParticle.transform.localPosition = Vector3.zero;
 					deathParticle.transform.localScale = Vector3.one;
@@ -1056,7 +1055,7 @@ namespace zalsario
 				
 				if (!runDeathParticleOnes)
 				{
-					GameObject deathParticle = (GameObject)GameObject.Instantiate(assetManager.assets[BattleAssetManager.defaultAssetUrls["die_particles"]]);
+					GameObject deathParticle = (GameObject)GameObject.Instantiate((GameObject)assetManager.assets[BattleAssetManager.defaultAssetUrls["die_particles"]]);
 					deathParticle.transform.parent = battleCritterRight.critterDisplay.transform.parent.parent;
 					deathParticle.transform.localPosition = Vector3.zero;
 					deathParticle.transform.localScale = Vector3.one;
@@ -1546,7 +1545,7 @@ namespace zalsario
 				
 				if (assetManager.assets.ContainsKey(lookup.url) && assetManager.assets[lookup.url] != null)
 				{
-					GameObject gfxPrefab = (GameObject)GameObject.Instantiate(assetManager.assets[lookup.url]);
+					GameObject gfxPrefab = (GameObject)GameObject.Instantiate((GameObject)assetManager.assets[lookup.url]);
 					
 					if (lookup.isLocal == true)
 					{
@@ -1801,7 +1800,7 @@ namespace zalsario
 				
 				if (!gfxURL.Equals(string.Empty))
 				{
-					GameObject gfxPrefab = (GameObject)GameObject.Instantiate(assetManager.assets[gfxURL]);
+					GameObject gfxPrefab = (GameObject)GameObject.Instantiate((GameObject)assetManager.assets[gfxURL]);
 					gfxPrefab.transform.parent = hitterCritter.critterDisplay.transform.parent;
 					gfxPrefab.transform.position = hitWrapperTransform.position;
 					
@@ -2095,7 +2094,7 @@ namespace zalsario
 			{
 				ClearGFXRemnants();
 				
-				GameObject deathParticle = (GameObject)GameObject.Instantiate(assetManager.assets[BattleAssetManager.defaultAssetUrls["die_particles"]]);
+				GameObject deathParticle = (GameObject)GameObject.Instantiate((GameObject)assetManager.assets[BattleAssetManager.defaultAssetUrls["die_particles"]]);
 				deathParticle.transform.parent = battleCritterLeft.critterDisplay.transform.parent.parent;
 				deathParticle.transform.localPosition = Vector3.zero;
 				deathParticle.transform.localScale = Vector3.one;
@@ -2106,7 +2105,7 @@ namespace zalsario
 			{
 				ClearGFXRemnants();
 				
-				GameObject deathParticle = (GameObject)GameObject.Instantiate(assetManager.assets[BattleAssetManager.defaultAssetUrls["die_particles"]]);
+				GameObject deathParticle = (GameObject)GameObject.Instantiate((GameObject)assetManager.assets[BattleAssetManager.defaultAssetUrls["die_particles"]]);
 				deathParticle.transform.parent = battleCritterRight.critterDisplay.transform.parent.parent;
 				deathParticle.transform.localPosition = Vector3.zero;
 				deathParticle.transform.localScale = Vector3.one;

@@ -1,3 +1,4 @@
+using strange.extensions.context.api;
 using System.Collections;
 using System.Collections.Generic;
 using strange.extensions.context.impl;
@@ -34,7 +35,7 @@ namespace zalsario
 		{
 			loadAssistantUI.Dispatch(contextView.transform);
 			yield return null;
-			GameObject GO = (GameObject)GameObject.Instantiate(assetManager.assets[BattleAssetManager.defaultAssetUrls["ngui"]]);
+			GameObject GO = (GameObject)GameObject.Instantiate((GameObject)assetManager.assets[BattleAssetManager.defaultAssetUrls["ngui"]]);
 			GO.transform.parent = contextView.transform;
 			GO.GetComponent<BattleUIView>().DisableButtons();
 			yield return null;
@@ -48,7 +49,7 @@ namespace zalsario
 		{
 			CheckAndRemoveOldBattleStage(bgui, battleStageName, instAssetManager);
 
-			GameObject battleStageGO = (GameObject)GameObject.Instantiate(instAssetManager.assets[battleStageName]);
+			GameObject battleStageGO = (GameObject)GameObject.Instantiate((GameObject)instAssetManager.assets[battleStageName]);
 			battleStageGO.name = battleStageName;
 			battleStageGO.transform.parent = bgui.GetComponent<BattleUIView>().bgCamera.transform.GetChild(0);
 			battleStageGO.transform.parent.parent.GetComponent<Camera>().enabled = false;

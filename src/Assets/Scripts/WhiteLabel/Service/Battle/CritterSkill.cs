@@ -8,7 +8,7 @@ namespace zalsario
 		
 		public CritterSkill(SKILL_ATTACK_TYPE attackType, ELEMENT element, int damageBase, SKILL_DAMAGE_TYPE damageType, float chargeTime, SKILL_EFFECT[] effects,
 		                    string[][] effectParams, string skillName ,
-		                    string urlSkillIcon , string description , int effectVal , 
+		                    string urlSkillIcon , string description , int effectVal = 0, 
 		                    string formula = "", float attackRatio = 1f)
 		{
 			this.attackType = attackType;

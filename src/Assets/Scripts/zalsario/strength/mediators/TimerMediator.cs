@@ -1,7 +1,6 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.mediation.api;
-using Paraphernalia;
 using strange.extensions.signal.impl;
 
 namespace zalsario

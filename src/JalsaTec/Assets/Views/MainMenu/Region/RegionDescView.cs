@@ -21,11 +21,11 @@ namespace zalsario {
 			Destroy(gameObject);
 		}
 		
-		internal void init(Region region) {
+		internal void init(IRegion region) {
 			
 			regionId = region.id + 1;
 			
-			Region regionTemp = RegionLookup.GetRegionById(regionId - 1);
+			IRegion regionTemp = RegionLookup.GetRegionById(regionId - 1);
 			regionName.text = region.name;
 			regionDesc.text = region.description;
 			regionSprite.spriteName = regionTemp.iconName;

@@ -15,6 +15,9 @@ namespace zalsario
 		
 		[Inject]
 		public IMinigame minigame {get;set;} 
+
+		[Inject]
+		public IMinigameConfig minigameConfig {get;set;}
 		
 		[Inject]
 		public MinigameFinalScoreSignal minigameFinalScore { get; set; }
@@ -107,6 +110,7 @@ namespace zalsario
 			view.onClickSkipSignal.AddListener(SkipMiniGame);
 			view.temp.AddListener(OnFinishedWaitingForMinigameLoading);
 
+			if(minigameConfig.critterToTrain != null) { minigame.statToTrain = minigameConfig.statToTrain; minigame.critterToTrain = minigameConfig.critterToTrain; }
 			StartCoroutine(view.init(minigame));
 			scoreSyncSignal.AddListener(SyncScore);
 		}
@@ -695,7 +699,7 @@ namespace zalsario
 			}else{
 				string guestPrefix = Networking.staticIsGuest? GuestData.GuestDataPrefix : string.Empty;
 				//OLD TUTORIAL STYLE
-				if(Tutorial.TutorialStyleMain == TUTORIAL_STYLE_MAIN.OLD_STYLE)
+				if(Tutorial.TutorialStyleMain == TUTORIAL_STYLE_MAIN.MAIN_DEFAULT)
 				{
 					assistant.HideEvent += OnTrainingOver1;
 					PlayerPrefs.SetInt(guestPrefix + "TutorialStatus", (int)TUTORIAL_QUEST_FLAGS.TRAINING_OVER);
@@ -902,7 +906,7 @@ namespace zalsario
 				}
 			}else{
 				//OLD TUTORIAL STYLE
-				if(Tutorial.TutorialStyleMain == TUTORIAL_STYLE_MAIN.OLD_STYLE)
+				if(Tutorial.TutorialStyleMain == TUTORIAL_STYLE_MAIN.MAIN_DEFAULT)
 				{
 					startMinigameSignal.Dispatch();	
 				}

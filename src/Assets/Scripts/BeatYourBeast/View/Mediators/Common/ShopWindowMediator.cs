@@ -303,6 +303,7 @@ namespace zalsario
             if (!isBuyingRuby && uniBillConfig.isInitialized)
             {
                 itemIndex = idx;
+                isBuyingRuby = true;
                 loadPreloader.Dispatch("noText", PRELOADER_TYPE.PART_SCREEN);
                 if(Networking.CorporateSettings == CORPORATE_SETTINGS.CAFE_BAZAAR)
                 {
@@ -313,7 +314,6 @@ namespace zalsario
                 {
                     Unibiller.initiatePurchase(shopItems.gemItems[idx].cashItemitemId, string.Empty);
                 }
-                isBuyingRuby = true;
             }
             else if (!uniBillConfig.isInitialized)
             {
@@ -354,7 +354,7 @@ namespace zalsario
 
                 switch (shopItems.gemItems[itemIndex].currencyUsed)
                 {
-                    case ITEM_CURRENCY.RUBIES:
+                    case ITEM_CURRENCY.CASH:
                         {
                             player = shopItems.gemItems[itemIndex].BuyItem(player, 1);
                             OnBoughtRubyItemBackSave();

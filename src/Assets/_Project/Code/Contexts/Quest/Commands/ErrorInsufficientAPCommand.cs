@@ -56,7 +56,7 @@ namespace zalsario
 			assistant.HideYesNoEvent += OnYesNo;
 			switch (energyItemType)
 			{
-			case ENERGY_ITEM_TYPE.AP:
+			case ENERGY_ITEM_TYPE.FULL_RESTORE:
 				if(Networking.CorporateSettings == CORPORATE_SETTINGS.TELNOTIX)
 				{
 					showYesNoAssistantSignal.Dispatch("You don't have enough energy to perform that action. Do you wish to fill it up right now using 20 Rubies?", DIALOGUE_TYPE.YES_NO_ONLY, ASSISTANT_POSITION.NONE, ASSISTANT_NPC.AVA);
@@ -97,7 +97,7 @@ namespace zalsario
 					
 					switch (energyItemType)
 					{
-					case ENERGY_ITEM_TYPE.AP:
+					case ENERGY_ITEM_TYPE.FULL_RESTORE:
 						player.IncreaseActionPoints(Player.MAX_AP + player.maxAPBonus);	
 						apm.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.ENERGY_REFILL, 1, false);	
 						break;
@@ -139,7 +139,7 @@ namespace zalsario
 				
 				switch(energyItemType)
 				{
-				case ENERGY_ITEM_TYPE.AP:
+				case ENERGY_ITEM_TYPE.FULL_RESTORE:
 					showAssistantSignal.Dispatch("Your energy has been replenished!", DIALOGUE_TYPE.ENCOURAGING, ASSISTANT_POSITION.MID, ASSISTANT_NPC.AVA);
 				break;
 				}
@@ -158,7 +158,7 @@ namespace zalsario
 			
 			switch(energyItemType)
 			{
-			case ENERGY_ITEM_TYPE.AP:
+			case ENERGY_ITEM_TYPE.FULL_RESTORE:
 				showAssistantSignal.Dispatch("Your energy has been replenished!", DIALOGUE_TYPE.ENCOURAGING, ASSISTANT_POSITION.MID, ASSISTANT_NPC.AVA);
 			break;
 			}

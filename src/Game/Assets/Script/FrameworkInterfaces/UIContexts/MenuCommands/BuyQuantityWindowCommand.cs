@@ -3,7 +3,6 @@ using System.Collections;
 
 using strange.extensions.context.api;
 using strange.extensions.command.impl;
-using Ninject;
 
 namespace zalsario
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using strange.extensions.context.api;
 using strange.extensions.command.impl;
-using Ninject;
 
 namespace zalsario
 {

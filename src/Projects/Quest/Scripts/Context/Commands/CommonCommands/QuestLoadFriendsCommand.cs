@@ -1,4 +1,7 @@
+using strange.extensions.command.impl;
+using strange.extensions.context.api;
 using UnityEngine;
+using com.shephertz.app42.paas.sdk.csharp.storage;
 
 namespace zalsario {
 	public class QuestLoadFriendsCommand : Command {
@@ -13,6 +16,38 @@ namespace zalsario {
 		private static bool fbFriendLoadinProgress = false;
 
 		public override void Execute() {
+			NetworkingFacebook fb = networking.netFacebookInstance;
+			if (fbFriendLoadinProgress) return; // the running load dispatches when done
+			if (!networking.isConnected || fb == null || fb.fbFriends == null || fb.fbFriends.Count == 0) {
+				flfqps.Dispatch();
+				return;
+			}
+			fbFriendLoadinProgress = true;
+			Retain();
+			int pending = fb.fbFriends.Count;
+			System.Action done = () => {
+				if (--pending > 0) return;
+				fbFriendLoadinProgress = false;
+				flfqps.Dispatch();
+				Release();
+			};
+			foreach (string fbid in fb.fbFriends.ToArray()) {
+				string friendFbId = fbid;
+				// the friend's net info names its player; the player holds the quest progress
+				networking.GetFriendFromFBID(friendFbId, friendFbId, (result, data) => {
+					Storage info = data as Storage;
+					if (info == null || info.GetJsonDocList().Count == 0) { done(); return; }
+					string friendName = JsonFx.Json.JsonReader.Deserialize<CCNetPlayerInfo>(info.GetJsonDocList()[0].jsonDoc).username;
+					networking.GetPlayer(friendName, (pResult, pData) => {
+						Storage doc = pData as Storage;
+						if (doc != null && doc.GetJsonDocList().Count > 0) {
+							IPlayer friend = JsonFx.Json.JsonReader.Deserialize<Player>(doc.GetJsonDocList()[0].jsonDoc);
+							questConfig.AddOrUpdateFriendProgress(new FriendQuestProgress(friendName, friendFbId, QuestConfig.GetFBFriendProgress(friend)));
+						}
+						done();
+					});
+				});
+			}
 		}
 	}
 }

@@ -17,13 +17,13 @@ namespace zalsario
 		public IBattleAssetManager assetManager {get;set;}
 
 		public override void Execute(){
-			if(battleConfig.battleType == BATTLE_TYPE.DEFAULT){
+			if(battleConfig.battleType == BATTLE_TYPE.QUEST){
 				GameObject rewards = GameObject.Find(BattleAssetManager.defaultAssetUrls["rewards"]+"(Clone)");
 				if(rewards != null){
 					Debug.LogWarning("showbattle rewards command called multiple times already, cancelling command");
 					return;
 				}
-				GameObject temp = MonoBehaviour.Instantiate(assetManager.assets[BattleAssetManager.defaultAssetUrls["rewards"]]) as GameObject;
+				GameObject temp = MonoBehaviour.Instantiate((GameObject)assetManager.assets[BattleAssetManager.defaultAssetUrls["rewards"]]) as GameObject;
 				temp.transform.parent = contextView.transform;
 				battleManager.HideCrittersForRewardsWindow();
 			} else if(battleConfig.battleType == BATTLE_TYPE.PVP){

@@ -285,7 +285,7 @@ namespace zalsario
 		private void ContinueExitRewards() {
 			string guest = Networking.staticIsGuest ? GuestData.GuestDataPrefix : string.Empty;
 			tickerPausedSignal.Dispatch(false);
-			if(battleConfig.battleType == BATTLE_TYPE.DEFAULT) {
+			if(battleConfig.battleType == BATTLE_TYPE.QUEST) {
 				if(!gameSettingsModel.isTutorialFinished) {
 					if(questManager.currentStage == 0) {
 						tickerPausedSignal.Dispatch(true);

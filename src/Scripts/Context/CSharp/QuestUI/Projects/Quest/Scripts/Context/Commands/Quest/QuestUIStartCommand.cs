@@ -1,3 +1,5 @@
+using strange.extensions.command.impl;
+using strange.extensions.context.api;
 using UnityEngine;
 
 namespace zalsario {

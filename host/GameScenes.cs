@@ -1,0 +1,164 @@
+// Unity's part of the game's data: what each scene and prefab holds. The engine's scene and prefab files didn't
+// come with the scripts, so each scene is a root object named after it, tagged "context", carrying its
+// bootstrap(s) and the sub-scenes it loads; a prefab is a blank placeholder carrying the scripts the code looks
+// up on it, its inspector references filled with blank children, as Unity would deserialize them.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using zalsario;
+
+public static class GameScenes
+{
+	// MainBootstrap's inspector settings
+	public class Settings
+	{
+		public bool useNetworking;
+		public bool RichMode;
+		public CORPORATE_SETTINGS corporateSettings;
+	}
+
+	public static Settings settings = new Settings ();
+
+	// scene → bootstrap types and the sub-scenes its ContextsToLoad lists
+	static readonly (string scene, Type[] bootstraps, string[] subScenes)[] scenes = {
+		("main", new[] { typeof(MainBootstrap) }, null),
+		("ui_hub", new[] { typeof(UIBootstrap) }, new[] { "hub_server" }),
+		("hub_server", new[] { typeof(HubServerBootstrap) }, null),
+		("quest", new[] { typeof(QuestBootstrap) }, new[] { "quest_server", "quest_ui" }),
+		("quest_server", new[] { typeof(QuestServerBootstrap) }, null),
+		("quest_ui", new[] { typeof(QuestUIBootstrap) }, null),
+		("battle", new[] { typeof(BattleBootstrap) }, new[] { "battle_ui", "battle_critter", "battle_server", "battle_effects", "battle_skill_handler" }),
+		("battle_ui", new[] { typeof(BattleUIBootstrap) }, null),
+		("battle_critter", new[] { typeof(BattleCritterBootstrap) }, null),
+		("battle_server", new[] { typeof(BattleServerBootstrap) }, null),
+		("battle_effects", new[] { typeof(BattleEffectsBootstrap) }, null),
+		("battle_skill_handler", new[] { typeof(BattleSkillHandlerBootstrap) }, null),
+		("battle_standalone", new[] { typeof(BattleStandaloneBootstrap) }, null),
+		("shop", new[] { typeof(ShopBootstrap) }, new[] { "shop_ui" }),
+		("shop_ui", new[] { typeof(ShopUIBootstrap) }, null),
+		("shrine", new[] { typeof(ShrineBootstrap) }, new[] { "shrine_server", "shrine_ui" }),
+		("shrine_server", new[] { typeof(ShrineServerBootstrap) }, null),
+		("shrine_ui", new[] { typeof(ShrineUIBootstrap) }, null),
+		("stable", new[] { typeof(StableBootstrap) }, new[] { "stable_ui" }),
+		("stable_ui", new[] { typeof(StableUIBootstrap) }, null),
+		("bestiary", new[] { typeof(BestiaryBootstrap) }, new[] { "bestiary_ui" }),
+		("bestiary_ui", new[] { typeof(BestiaryUIBootstrap) }, null),
+		("camp", new[] { typeof(CampBootstrap) }, null),
+		("feed", new[] { typeof(CampBootstrap) }, null),
+		("training", new[] { typeof(MinigameBootstrap) }, null),
+		("jogging", new[] { typeof(MinigameJogBootstrap) }, null),
+		("dodging", new[] { typeof(DodgeBootstrap) }, null),
+		("lifting", new[] { typeof(StrengthMinigameRoot) }, null),
+		("reading", new[] { typeof(GameBootstrap) }, null),
+		("camp_minigame", new[] { typeof(CampMinigameBootstrap) }, null),
+		("assetbundle", new[] { typeof(AssetBundleBootstrap) }, null),
+		("rewardpage", new[] { typeof(RewardPageBootStrap) }, null),
+	};
+
+	// Resources path → the scripts the prefab carries (and its tag)
+	static readonly (string path, string tag, Type[] scripts)[] prefabs = {
+		("ui_game_sceen_ngui", null, new[] { typeof(GameScreenView) }),
+		("ui_assistant_ngui", "assistant", new[] { typeof(AssistantView) }),
+		("Networking/ui_login_ngui", null, new[] { typeof(LoginView) }),
+		("Networking/ui_login_username_ngui", null, new[] { typeof(LoginUsernameView) }),
+		("NewUI/EndTrainingResultsUIv2", null, new[] { typeof(EndTrainingResultsUIView) }),
+	};
+
+	public static void Register ()
+	{
+		foreach (var s in scenes) {
+			var scene = s;
+			Engine.AddScene (scene.scene, () => Build (scene.scene, scene.bootstraps, scene.subScenes));
+		}
+		foreach (var p in prefabs) {
+			var prefab = p;
+			Engine.AddPrefab (prefab.path, go => {
+				if (prefab.tag != null)
+					go.tag = prefab.tag;
+				foreach (Type script in prefab.scripts)
+					Wire (go.AddComponent (script), 0);
+			});
+		}
+	}
+
+	public static void Open (string scene)
+	{
+		Application.LoadLevel (scene);
+		Engine.Step ();
+	}
+
+	// the open objects, as "root/child/…" paths
+	public static IEnumerable<string> Roots ()
+	{
+		return UnityEngine.Object.FindObjectsOfType<GameObject> ().Where (g => g.transform.parent == null).Select (g => g.name + Children (g.transform));
+	}
+
+	static string Children (Transform t)
+	{
+		var names = t.Cast<Transform> ().Where (c => c.gameObject.activeSelf && c.GetComponents<MonoBehaviour> ().Length > 0).Select (c => c.name + Children (c)).ToArray ();
+		return names.Length == 0 ? "" : " [" + string.Join (", ", names) + "]";
+	}
+
+	static void Build (string name, Type[] bootstraps, string[] subScenes)
+	{
+		GameObject root = new GameObject (name);
+		root.tag = "context";
+		if (subScenes != null)
+			root.AddComponent<ContextsToLoad> ().contextsToLoad = subScenes;
+		foreach (Type bootstrap in bootstraps) {
+			Component c = root.AddComponent (bootstrap);
+			if (c is MainBootstrap main) {
+				main.useNetworking = settings.useNetworking;
+				main.RichMode = settings.RichMode;
+				main.corporateSettings = settings.corporateSettings;
+				main.useAssetBundles = false;
+				main.skipAssetBundleChecking = true;
+				main.noMetrics = true;
+				main.showPlayerPrefs = false;
+				main.netInfoUpdateTimeIntervalSecs = NetworkingOnlineTicker.CHECK_NET_PLAYER_ONLINE_INTERVAL_SEC;
+				main.gameUpdateTimeIntervalSecs = NetworkingOnlineTicker.UPDATE_GAME_DATA_ONLINE_INTERVAL_SEC;
+				main.inactivityTimeLimitSecs = NetworkingOnlineTicker.USER_INACTIVITY_KICKOUT_TIME_SEC;
+			}
+			Wire (c, 0);
+		}
+	}
+
+	// fills a script's empty inspector references with blank children carrying what they reference
+	public static void Wire (Component script, int depth)
+	{
+		if (depth > 2 || script == null)
+			return;
+		for (Type t = script.GetType (); t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
+			foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+				if (!(f.IsPublic || f.IsDefined (typeof(SerializeField))) || f.IsDefined (typeof(NonSerializedAttribute)) || f.GetValue (script) != null)
+					continue;
+				Type ft = f.FieldType;
+				if (ft.IsArray && typeof(UnityEngine.Object).IsAssignableFrom (ft.GetElementType ()))
+					f.SetValue (script, Array.CreateInstance (ft.GetElementType (), 0));
+				else if (ft.IsGenericType && ft.GetGenericTypeDefinition () == typeof(List<>) && typeof(UnityEngine.Object).IsAssignableFrom (ft.GetGenericArguments () [0]))
+					f.SetValue (script, Activator.CreateInstance (ft));
+				else if (ft == typeof(GameObject))
+					f.SetValue (script, Child (script, f.Name));
+				else if (ft == typeof(Transform))
+					f.SetValue (script, Child (script, f.Name).transform);
+				else if (typeof(Component).IsAssignableFrom (ft) && !ft.IsAbstract) {
+					Component c = Child (script, f.Name).AddComponent (ft);
+					f.SetValue (script, c);
+					if (ft.Namespace == "zalsario")
+						Wire (c, depth + 1);
+				} else if (typeof(UnityEngine.Object).IsAssignableFrom (ft) && !ft.IsAbstract && ft.GetConstructor (Type.EmptyTypes) != null)
+					f.SetValue (script, Activator.CreateInstance (ft));
+			}
+		}
+	}
+
+	static GameObject Child (Component script, string name)
+	{
+		GameObject child = new GameObject (name);
+		child.transform.SetParent (script.transform, false);
+		return child;
+	}
+}

@@ -1,0 +1,6 @@
+using strange.extensions.signal.impl;
+
+namespace zalsario
+{
+	public class RestCritterSignal : Signal<string> {}
+}

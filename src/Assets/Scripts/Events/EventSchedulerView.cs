@@ -1,0 +1,6 @@
+using strange.extensions.mediation.impl;
+
+namespace zalsario {
+	public class EventSchedulerView : View {
+	}
+}

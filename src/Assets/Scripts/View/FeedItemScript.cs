@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace zalsario
+{
+	public class FeedItemScript : MonoBehaviour
+	{
+		public Camera foodCam;
+	}
+}

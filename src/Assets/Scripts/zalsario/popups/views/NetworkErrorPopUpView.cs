@@ -1,0 +1,25 @@
+using strange.extensions.mediation.impl;
+using strange.extensions.signal.impl;
+
+namespace zalsario
+{
+	public class NetworkErrorPopUpView : View
+	{
+		public POPUP_TYPE popUpType = POPUP_TYPE.NETWORK_ERROR;
+
+		[Inject]
+		public UnloadPreloaderSignal unloadPreloaderSignal { get; set; }
+
+		public Signal unloadWindowSignal = new Signal();
+
+		internal void Init()
+		{
+			unloadPreloaderSignal.Dispatch ();
+		}
+
+		public void UnloadWindow()
+		{
+			unloadWindowSignal.Dispatch ();
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using strange.extensions.mediation.impl;
+
+namespace zalsario
+{
+	public class MinigameEvolveMediator : Mediator
+	{
+		[Inject]
+		public MinigameEvolveView view { get; set; }
+	}
+}
