@@ -10,7 +10,7 @@ using System.Reflection;
 using UnityEngine;
 using zalsario;
 
-public static class GameScenes
+public static partial class GameScenes
 {
 	// MainBootstrap's inspector settings
 	public class Settings
@@ -58,30 +58,57 @@ public static class GameScenes
 		("rewardpage", new[] { typeof(RewardPageBootStrap) }, null),
 	};
 
-	// Resources path → the scripts the prefab carries (and its tag)
-	static readonly (string path, string tag, Type[] scripts)[] prefabs = {
-		("ui_game_sceen_ngui", null, new[] { typeof(GameScreenView) }),
-		("ui_assistant_ngui", "assistant", new[] { typeof(AssistantView) }),
-		("Networking/ui_login_ngui", null, new[] { typeof(LoginView) }),
-		("Networking/ui_login_username_ngui", null, new[] { typeof(LoginUsernameView) }),
-		("NewUI/EndTrainingResultsUIv2", null, new[] { typeof(EndTrainingResultsUIView) }),
-	};
+	// what each area's scenes and prefabs hold beyond the scene roots above (one file each under host/Scenes)
+	static partial void AddShell ();
+	static partial void AddQuest ();
+	static partial void AddBattle ();
+	static partial void AddItems ();
+	static partial void AddMinigames ();
+
+	static readonly Dictionary<string, List<(string name, bool active, Type[] scripts)>> sceneChildren = new Dictionary<string, List<(string, bool, Type[])>> ();
 
 	public static void Register ()
 	{
+		sceneChildren.Clear ();
 		foreach (var s in scenes) {
 			var scene = s;
 			Engine.AddScene (scene.scene, () => Build (scene.scene, scene.bootstraps, scene.subScenes));
 		}
-		foreach (var p in prefabs) {
-			var prefab = p;
-			Engine.AddPrefab (prefab.path, go => {
-				if (prefab.tag != null)
-					go.tag = prefab.tag;
-				foreach (Type script in prefab.scripts)
-					Wire (go.AddComponent (script), 0);
-			});
-		}
+		Prefab ("ui_game_sceen_ngui", typeof(GameScreenView));
+		Prefab ("Networking/ui_login_ngui", typeof(LoginView));
+		Prefab ("Networking/ui_login_username_ngui", typeof(LoginUsernameView));
+		Prefab ("ui_assistant_ngui", go => go.tag = "assistant", typeof(AssistantView));
+		SceneChild ("main", "NetworkingMessage", true, typeof(NetworkingMessageView));
+		SceneChild ("main", "SceneTransition", true, typeof(SceneTransitionView));
+		AddShell ();
+		AddQuest ();
+		AddBattle ();
+		AddItems ();
+		AddMinigames ();
+	}
+
+	// a prefab at a Resources path carries these scripts, their inspector references filled
+	public static void Prefab (string path, params Type[] scripts)
+	{
+		Prefab (path, null, scripts);
+	}
+
+	public static void Prefab (string path, Action<GameObject> more, params Type[] scripts)
+	{
+		Engine.AddPrefab (path, go => {
+			foreach (Type script in scripts)
+				Wire (go.AddComponent (script), 0);
+			if (more != null)
+				more (go);
+		});
+	}
+
+	// a scene holds, under its root, a child carrying these scripts
+	public static void SceneChild (string scene, string name, bool active, params Type[] scripts)
+	{
+		if (!sceneChildren.ContainsKey (scene))
+			sceneChildren [scene] = new List<(string, bool, Type[])> ();
+		sceneChildren [scene].Add ((name, active, scripts));
 	}
 
 	public static void Open (string scene)
@@ -124,6 +151,14 @@ public static class GameScenes
 			}
 			Wire (c, 0);
 		}
+		if (sceneChildren.ContainsKey (name))
+			foreach (var child in sceneChildren [name]) {
+				GameObject go = new GameObject (child.name);
+				go.transform.SetParent (root.transform, false);
+				go.SetActive (child.active);
+				foreach (Type script in child.scripts)
+					Wire (go.AddComponent (script), 0);
+			}
 	}
 
 	// fills a script's empty inspector references with blank children carrying what they reference

@@ -1,0 +1,50 @@
+using System;
+using System.Linq;
+using com.shephertz.app42.paas.sdk.csharp;
+using strange.extensions.context.impl;
+using UnityEngine;
+using Xunit;
+using zalsario;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts the game anew on a fresh engine, backend and prefs, as the host does.
+public abstract class GameTest
+{
+	protected GameTest()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zalsario-tests"));
+		Engine.Reset();
+		App42Store.Reset();
+		Networking.staticIsGuest = false;
+		Networking.CorporateSettings = default(CORPORATE_SETTINGS);
+		MainBootstrap.mainBootStrap = null;
+		Facebook.FB.UserId = null;
+		GameScenes.settings = new GameScenes.Settings();
+		GameScenes.Register();
+	}
+
+	// opens a scene and runs frames
+	protected void Open(string scene, int frames = 30)
+	{
+		GameScenes.Open(scene);
+		Engine.Step(frames);
+	}
+
+	// what the first context's injector holds
+	protected T Get<T>(string name = null)
+	{
+		var binder = ((MVCSContext)Context.firstContext).injectionBinder;
+		return name == null ? binder.GetInstance<T>() : (T)binder.GetInstance<T>(name);
+	}
+
+	protected static GameObject Find(string path)
+	{
+		return GameObject.Find(path);
+	}
+
+	protected static bool Logged(string text)
+	{
+		return Debug.Lines.Any(l => l.Contains(text));
+	}
+}
