@@ -36,7 +36,6 @@ public static partial class GameScenes
 		("battle_server", new[] { typeof(BattleServerBootstrap) }, null),
 		("battle_effects", new[] { typeof(BattleEffectsBootstrap) }, null),
 		("battle_skill_handler", new[] { typeof(BattleSkillHandlerBootstrap) }, null),
-		("battle_standalone", new[] { typeof(BattleStandaloneBootstrap) }, null),
 		("shop", new[] { typeof(ShopBootstrap) }, new[] { "shop_ui" }),
 		("shop_ui", new[] { typeof(ShopUIBootstrap) }, null),
 		("shrine", new[] { typeof(ShrineBootstrap) }, new[] { "shrine_server", "shrine_ui" }),
@@ -59,13 +58,15 @@ public static partial class GameScenes
 	};
 
 	// what each area's scenes and prefabs hold beyond the scene roots above (one file each under host/Scenes)
+	static partial void AddHub ();
+	static partial void AddNetworking ();
 	static partial void AddShell ();
 	static partial void AddQuest ();
 	static partial void AddBattle ();
 	static partial void AddItems ();
 	static partial void AddMinigames ();
 
-	static readonly Dictionary<string, List<(string name, bool active, Type[] scripts)>> sceneChildren = new Dictionary<string, List<(string, bool, Type[])>> ();
+	static readonly Dictionary<string, List<(string name, bool active, Type[] scripts, Action<GameObject> more)>> sceneChildren = new Dictionary<string, List<(string, bool, Type[], Action<GameObject>)>> ();
 
 	public static void Register ()
 	{
@@ -74,12 +75,18 @@ public static partial class GameScenes
 			var scene = s;
 			Engine.AddScene (scene.scene, () => Build (scene.scene, scene.bootstraps, scene.subScenes));
 		}
-		Prefab ("ui_game_sceen_ngui", typeof(GameScreenView));
+		Prefab ("ui_game_sceen_ngui", go => EventDelegate.Add (go.AddComponent<UIButton> ().onClick, go.GetComponent<GameScreenView> ().OnTouchScreen), typeof(GameScreenView));
 		Prefab ("Networking/ui_login_ngui", typeof(LoginView));
 		Prefab ("Networking/ui_login_username_ngui", typeof(LoginUsernameView));
 		Prefab ("ui_assistant_ngui", go => go.tag = "assistant", typeof(AssistantView));
-		SceneChild ("main", "NetworkingMessage", true, typeof(NetworkingMessageView));
-		SceneChild ("main", "SceneTransition", true, typeof(SceneTransitionView));
+		SceneChild ("main", "SceneTransition", true, go => {
+			TweenAlpha fade = go.transform.Find ("tweenObj").GetComponent<TweenAlpha> ();
+			fade.enabled = false;
+			EventDelegate.Add (fade.onFinished, go.GetComponent<SceneTransitionView> ().OnFinishedTween);
+			typeof(SceneTransitionView).GetField ("logInTips", BindingFlags.Instance | BindingFlags.NonPublic).SetValue (go.GetComponent<SceneTransitionView> (), new[] { "Feed your creature before it gets hungry." });
+		}, typeof(SceneTransitionView));
+		AddHub ();
+		AddNetworking ();
 		AddShell ();
 		AddQuest ();
 		AddBattle ();
@@ -106,9 +113,14 @@ public static partial class GameScenes
 	// a scene holds, under its root, a child carrying these scripts
 	public static void SceneChild (string scene, string name, bool active, params Type[] scripts)
 	{
+		SceneChild (scene, name, active, null, scripts);
+	}
+
+	public static void SceneChild (string scene, string name, bool active, Action<GameObject> more, params Type[] scripts)
+	{
 		if (!sceneChildren.ContainsKey (scene))
-			sceneChildren [scene] = new List<(string, bool, Type[])> ();
-		sceneChildren [scene].Add ((name, active, scripts));
+			sceneChildren [scene] = new List<(string, bool, Type[], Action<GameObject>)> ();
+		sceneChildren [scene].Add ((name, active, scripts, more));
 	}
 
 	public static void Open (string scene)
@@ -158,6 +170,7 @@ public static partial class GameScenes
 				go.SetActive (child.active);
 				foreach (Type script in child.scripts)
 					Wire (go.AddComponent (script), 0);
+				child.more?.Invoke (go);
 			}
 	}
 

@@ -1,7 +1,7 @@
 namespace zalsario
 {
-	// the first member is the default: the company's own deployment
-	public enum CORPORATE_SETTINGS { TELNOTIX, MIRIZO, LANTEVIA, LANTEVIA_DEMO, CAFE_BAZAAR, MELRILOR }
+	// the default is the company's own deployment (MainBootstrap's final else); the others are its publishers
+	public enum CORPORATE_SETTINGS { DEFAULT, TELNOTIX, MIRIZO, LANTEVIA, LANTEVIA_DEMO, CAFE_BAZAAR, MELRILOR }
 
 	// written to the "TutorialStatus" pref that is read back as TUTORIAL_STATUS: the step each flag leads to
 	public enum TUTORIAL_QUEST_FLAGS

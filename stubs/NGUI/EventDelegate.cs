@@ -1,6 +1,7 @@
 // Stand-in for NGUI's EventDelegate (NGUI isn't here): a callback kept in lists that widgets run on their events.
 using System.Collections.Generic;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
@@ -9,6 +10,12 @@ public class EventDelegate
 
 	public EventDelegate(Callback call) { mCallback = call; }
 	public bool Execute() { if (mCallback == null) return false; mCallback(); return true; }
+	// Instantiate copies a serialized delegate with its prefab, its target component remapped to the clone's
+	internal EventDelegate Clone(System.Func<object, object> remap)
+	{
+		object target = mCallback != null && mCallback.Target is UnityEngine.Object ? remap(mCallback.Target) : null;
+		return new EventDelegate(target == null ? mCallback : (Callback)System.Delegate.CreateDelegate(typeof(Callback), target, mCallback.Method)) { oneShot = oneShot };
+	}
 
 	public static void Execute(List<EventDelegate> list)
 	{

@@ -40,6 +40,7 @@ public class UIBasicSprite : UIWidget
 	public float fillAmount { get { return mFill; } set { mFill = Mathf.Clamp01(value); } }
 }
 
+[System.Serializable]
 public class UISpriteData
 {
 	public string name;

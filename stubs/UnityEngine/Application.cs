@@ -50,7 +50,7 @@ namespace UnityEngine
             var file = Find(path);
             var ext = Path.GetExtension(file ?? "").ToLowerInvariant();
             if (type == typeof(Object))
-                type = file == null ? typeof(GameObject) : texts.Contains(ext) ? typeof(TextAsset)
+                type = file == null ? (Engine.assetTypes.TryGetValue(path, out var kind) ? kind : typeof(GameObject)) : texts.Contains(ext) ? typeof(TextAsset)
                     : ext == ".png" || ext == ".jpg" ? typeof(Texture2D) : ext == ".wav" || ext == ".mp3" || ext == ".ogg" ? typeof(AudioClip) : typeof(GameObject);
             if (cache.TryGetValue((path, type), out var o) && o) return o;
             string name = path.Substring(path.LastIndexOf('/') + 1);

@@ -29,6 +29,10 @@ namespace UnityEngine
         // Prefab table: what a Resources prefab holds (its scripts) beyond the blank placeholder.
         internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>();
         public static void AddPrefab(string path, Action<GameObject> fill) => prefabs[path] = fill;
+        public static Action<GameObject> PrefabFill(string path) => prefabs.TryGetValue(path, out var f) ? f : null;
+        // What kind of asset a Resources path without a data file here holds (an AudioClip, a Texture2D…), as Unity knows from its file.
+        internal static readonly Dictionary<string, Type> assetTypes = new Dictionary<string, Type>();
+        public static void AddAsset(string path, Type type) => assetTypes[path] = type;
         internal static string SceneName(int i) => i >= 0 && i < scenes.Count ? scenes[i].name : "";
 
         public static void Step(int frames = 1) { for (int i = 0; i < frames; i++) Frame(); }
@@ -48,11 +52,11 @@ namespace UnityEngine
             quiet = true;
             foreach (var g in live.ToList()) Kill(g);
             quiet = building = HasQuit = false;
-            live.Clear(); routines.Clear(); doomed.Clear(); scenes.Clear(); loads.Clear(); prefabs.Clear();
+            live.Clear(); routines.Clear(); doomed.Clear(); scenes.Clear(); loads.Clear(); prefabs.Clear(); assetTypes.Clear();
             sceneIndex = -1; fixedSteps = 0; fixedAcc = 0; FrameTime = 1f / 30f;
             Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = Time.timeSinceLevelLoad = 0;
             Time.frameCount = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
-            Resources.cache.Clear(); PlayerPrefs.store = new PlayerPrefs.Store(); Debug.Lines.Clear();
+            Resources.cache.Clear(); Input.Reset(); PlayerPrefs.store = new PlayerPrefs.Store(); Debug.Lines.Clear();
             Application.logCallback = null; Application.internetReachability = NetworkReachability.NotReachable;
         }
 

@@ -13,6 +13,7 @@ namespace UnityEngine
         static readonly Dictionary<KeyCode, int> down = new Dictionary<KeyCode, int>(), up = new Dictionary<KeyCode, int>();
         static readonly List<(Touch t, int frame)> touchList = new List<(Touch, int)>();
         static int NextFrame => Time.frameCount + 1;
+        internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); touchList.Clear(); mousePosition = Vector3.zero; }
         static readonly Dictionary<string, KeyCode> keyNames = new Dictionary<string, KeyCode> {
             { "left", KeyCode.LeftArrow }, { "right", KeyCode.RightArrow }, { "up", KeyCode.UpArrow }, { "down", KeyCode.DownArrow },
             { "space", KeyCode.Space }, { "escape", KeyCode.Escape }, { "return", KeyCode.Return }, { "backspace", KeyCode.Backspace } };

@@ -74,6 +74,9 @@ namespace strange.extensions.mediation.impl
 		{
 			view.registeredWithContext = true;
 			view.registeredContext = context;
+			// as StrangeIoC's injectViewAndChildren: the views below a registering view register with it
+			foreach (View child in view.GetComponentsInChildren<View>(true))
+				if (!child.registeredWithContext) Register(child, context);
 			injector.Inject(view);
 			for (Type t = view.GetType(); t != typeof(View); t = t.BaseType)
 			{

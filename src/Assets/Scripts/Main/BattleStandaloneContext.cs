@@ -35,6 +35,7 @@ namespace zalsario
 					injectionBinder.Bind<StopSpecificCritterSkillsSignal>().ToSingleton().CrossContext();
 					injectionBinder.Bind<ResumeSpecificCritterSkillsSignal>().ToSingleton().CrossContext();
 					injectionBinder.Bind<HideBattleHighlightSignal>().ToSingleton().CrossContext();
+					injectionBinder.Bind<BattleHighlightSignal>().ToSingleton().CrossContext();
 					
 					injectionBinder.Bind<IGameSettingsModel>().To<GameSettingsModel>().ToSingleton().CrossContext();
 					

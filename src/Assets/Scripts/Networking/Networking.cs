@@ -145,6 +145,8 @@ namespace zalsario
 			isConnecting = false;
 			if (OnNetworkingAskLogin != null)
 				OnNetworkingAskLogin ();
+			if (OnNetworkingAskLoginType != null)
+				OnNetworkingAskLoginType ();
 		}
 
 		public void GetSession ()
@@ -443,7 +445,11 @@ namespace zalsario
 		{
 			JSONClass body = UserBody (username);
 			body.Add ("fbEmail", fbEmail);
-			CallBackend (NetworkingBackend.Service.CreateNewPlayer, body, callback);
+			// the created player is also the cache InitialNetworkCommand.OnCreateNewPlayer reads
+			CallBackend (NetworkingBackend.Service.CreateNewPlayer, body, (result, data) => {
+				ObscuredPrefs.SetString (SEC_PLAYER_PREFS_PLAYER, new StorageResponseBuilder ().BuildResponse ((string)((JObject)data) ["resp_storage"]).GetJsonDocList () [0].jsonDoc);
+				callback (result, data);
+			});
 		}
 
 		public void UpdatePlayer (IPlayer player, NetworkingStorageCallback.ResultHandler callback)

@@ -1,0 +1,83 @@
+// The hub's part of the scene and prefab tables: the main scene's energy timers, the common UI and the hub panel
+// that UIStartCommand instantiates, their buttons wired to the views' handlers as the inspector does.
+using System;
+using UnityEngine;
+using zalsario;
+
+public static partial class GameScenes
+{
+	static partial void AddHub ()
+	{
+		// MainStartCommand activates these once the themes are loaded
+		SceneChild ("main", "AP Timer", false, typeof(APTimerView), typeof(APTimerCheckOnPause));
+		SceneChild ("main", "PP Timer", false, typeof(PPTimerView), typeof(PPTimerCheckOnPause));
+		SceneChild ("main", "MaxAP Timer", false, typeof(MaxAPTimerView), typeof(MaxAPTimerCheckOnPause));
+		// AssetBundleStartCommand's updater, when bundles are on
+		Prefab ("ui_assetbundle_ngui", typeof(UIPanel), typeof(AssetBundleUpdaterView));
+		Prefab ("ui_common_ngui", go => {
+			go.tag = "commonui";
+			var view = go.GetComponent<CommonHubView> ();
+			go.transform.Find ("notifScrollButton").gameObject.AddComponent<Animator> ();
+			go.transform.Find ("finalUI").gameObject.AddComponent<Animator> ();
+			// the AP timer labels init finds by name
+			foreach (string name in new[] { "apTimerLabel", "maxapTimerLabel" }) {
+				GameObject label = new GameObject (name);
+				label.transform.SetParent (go.transform, false);
+				label.AddComponent<UILabel> ();
+			}
+			// the bottom bar: its buttons sit three levels under the bar the view shows and hides
+			Transform bar = new GameObject ("bottomBar").transform, grid = new GameObject ("grid").transform, anchor = new GameObject ("anchor").transform;
+			bar.SetParent (go.transform, false);
+			anchor.SetParent (bar, false);
+			grid.SetParent (anchor, false);
+			foreach (string name in new[] { "homeBtn", "shopBtn", "stableBtn", "settingsBtn", "backBtn" })
+				go.transform.Find (name).SetParent (grid, false);
+			Button (go, "bottomBar/anchor/grid/homeBtn", view.OnClickHome, false);
+			Button (go, "bottomBar/anchor/grid/shopBtn", view.OnClickShop, false);
+			Button (go, "bottomBar/anchor/grid/stableBtn", view.OnClickStable, false);
+			Button (go, "bottomBar/anchor/grid/settingsBtn", view.OnClickSettings, false);
+			Button (go, "bottomBar/anchor/grid/backBtn", view.OnClickBack, false);
+			Button (go, "shrineButton", view.OnClickShrine, false);
+			Button (go, "trainingButton", view.OnClickTraining, false);
+			Button (go, "questButton", view.OnClickQuest, false);
+		}, typeof(CommonHubView));
+		Prefab ("ui_hub_ngui", go => {
+			go.tag = "ngui";
+			var view = go.GetComponent<StartLevelPanelView> ();
+			go.transform.Find ("mascot").gameObject.AddComponent<Animator> ();
+			Button (go, "campButton", view.OnClickCamp);
+			Button (go, "questButton", view.OnClickQuestButton);
+			Button (go, "shrineButton", view.OnClickShrineButton);
+			Button (go, "pvpButton", view.OnClickPVPButton);
+			Button (go, "shopButton", view.OnClickShop);
+			Button (go, "storageButton", view.OnClickStorage);
+			Button (go, "settingsButton", view.OnClickSettings);
+		}, typeof(StartLevelPanelView));
+	}
+
+	// an NGUI button under a prefab: its click runs the handler (the hub panel's buttons also turn, by a TweenRotation)
+	static void Button (GameObject prefab, string name, EventDelegate.Callback onClick, bool tween = true)
+	{
+		GameObject button = prefab.transform.Find (name).gameObject;
+		button.AddComponent<BoxCollider> ();
+		if (tween)
+			button.AddComponent<TweenRotation> ().enabled = false;
+		EventDelegate.Add (button.AddComponent<UIButton> ().onClick, onClick);
+	}
+
+	// the host's way into a scene other than "main" (whose bootstraps need main's context): the program starts, the
+	// player touches the title, which leads to the hub, and from there the scene is entered as a hub button does
+	public static void Enter (string scene)
+	{
+		Open ("main");
+		Engine.Step (60);
+		GameObject title = GameObject.Find ("main/ui_game_sceen_ngui(Clone)");
+		if (title != null)
+			UICamera.Click (title);
+		if (scene == "ui_hub")
+			return;
+		Engine.Step (150);
+		var main = (strange.extensions.context.impl.MVCSContext)strange.extensions.context.impl.Context.firstContext;
+		main.injectionBinder.GetInstance<EnterSceneTransitionSignal> ().Dispatch (scene, false);
+	}
+}

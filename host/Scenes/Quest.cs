@@ -1,0 +1,82 @@
+// The quest's prefabs: the world map (a location per region, named by its number), a map per region (a location
+// per stage), the lineup window (critter grid, selection slots, drops) and the friend progress badge.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using zalsario;
+
+public static partial class GameScenes
+{
+	static partial void AddQuest ()
+	{
+		Prefab ("Quest/ui_quest_world_ngui", go => {
+			var world = go.GetComponent<QuestWorldView> ();
+			go.tag = "ngui"; // QuestRegionView finds the world map by it
+			((UIPanel)QuestField (world, "questWorldPanel").GetValue (world)).gameObject.AddComponent<UIScrollView> ();
+			world.worldRegions = Locations<QuestWorldLocation> (go, QuestLookup.QuestRegionNames.Length);
+		}, typeof(QuestWorldView));
+		for (int r = 0; r < QuestLookup.QuestRegionMaps.Length; r++) {
+			int stages = QuestLookup.QuestStageNames [r].Length;
+			Prefab (QuestLookup.QuestRegionMaps [r], go => go.GetComponent<QuestRegionView> ().regionStages = Locations<QuestRegionLocation> (go, stages), typeof(UIPanel), typeof(QuestRegionView));
+		}
+		Prefab ("Quest/friendProgressDisplay", typeof(QuestWorldFriendProgDisplayView));
+		// the lineup window: its grid's critter item (portrait, "critterpic" press area, level label), the selection
+		// slot placeholder, the scroll views the grids sit in; the energy label under its own holder
+		Prefab ("Quest/ui_quest_critter_selection", go => {
+			var view = go.GetComponent<BattleCritterSelectionView> ();
+			go.AddComponent<UIScrollView> ();
+			((GameObject)QuestField (view, "dropsGO").GetValue (view)).AddComponent<UISprite> ();
+			var energy = new GameObject ("energy");
+			energy.transform.SetParent (go.transform, false);
+			((UILabel)QuestField (view, "lblEnergy").GetValue (view)).transform.SetParent (energy.transform, false);
+			var slot = view.playerCrittersGO.AddComponent<CritterSelectionUI> ();
+			QuestField (slot, "multiCritterSelectionPageBase").SetValue (slot, view);
+			QuestField (slot, "cointainerColors").SetValue (slot, Enumerable.Range (0, 3).Select (i => {
+				var color = new GameObject ("color" + i);
+				color.transform.SetParent (slot.transform, false);
+				color.SetActive (false);
+				return color;
+			}).ToArray ());
+			Wire (slot, 0);
+			var inst = QuestField (slot, "critterInst");
+			UnityEngine.Object.DestroyImmediate ((GameObject)inst.GetValue (slot));
+			inst.SetValue (slot, null); // the slot's critter, empty until one is placed
+			view.playerCrittersGO.AddComponent<UIEventTrigger> ();
+			var grid = view.multiCritterSelectionView;
+			grid.gameObject.AddComponent<UIScrollView> ();
+			// the critter profiles open on a long press only
+			view.questCritterProfile.gameObject.SetActive (false);
+			view.compCritterProfile.SetActive (false);
+			grid.questCritterProfile.gameObject.SetActive (false);
+			var item = (GameObject)QuestField (grid, "multiCritterSelectionPrefab").GetValue (grid);
+			item.AddComponent<TweenPosition> ();
+			item.AddComponent<CritterSelectionItem> ();
+			var pic = new GameObject ("critterpic");
+			pic.transform.SetParent (item.transform, false);
+			pic.AddComponent<UIEventTrigger> ();
+			pic.AddComponent<UILabel> ();
+		}, typeof(BattleCritterSelectionView));
+		Prefab ("SmallCritterAvatar", typeof(CritterAvatar));
+		Prefab ("ui_common_scroll_description", typeof(CommonScrollView));
+	}
+
+	// an inspector field of a script (serialized private fields included)
+	static FieldInfo QuestField (object o, string name)
+	{
+		return o.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+	}
+
+	// children named 1…n carrying T, each with the "friendProgress" holder the views fill
+	static T[] Locations<T> (GameObject map, int n) where T : Component
+	{
+		return Enumerable.Range (1, n).Select (i => {
+			var location = new GameObject (i.ToString ());
+			location.transform.SetParent (map.transform, false);
+			new GameObject ("friendProgress").transform.SetParent (location.transform, false);
+			T t = location.AddComponent<T> ();
+			Wire (t, 0);
+			return t;
+		}).ToArray ();
+	}
+}

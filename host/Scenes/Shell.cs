@@ -1,0 +1,40 @@
+// The shell's part of the scene tables: the main scene's notification and Lantevia plug-in objects (MainBootstrap
+// destroys "LanteviaPlugin" unless the corporate setting is LANTEVIA), and a scene per networking tester, each an
+// object carrying the tester alone, as the testers' own Unity scenes held them.
+using System.Linq;
+using UnityEngine;
+using zalsario;
+
+public static partial class GameScenes
+{
+	static partial void AddShell ()
+	{
+		// the assistant's atlases hold the NPC sprites its dialogs size themselves by
+		Prefab ("ui_assistant_ngui", go => {
+			go.tag = "assistant";
+			foreach (string atlas in new[] { "assistantAtlas", "merchantAtlas" })
+				go.transform.Find (atlas).GetComponent<UIAtlas> ().spriteList.AddRange (new[] { "encouraging", "happy", "sad", "surprised", "worried" }
+					.Select (e => new UISpriteData { name = "npc_asst_" + e, width = 256, height = 256 }));
+		}, typeof(AssistantView));
+		SceneChild ("main", "PushNotification", true, typeof(PushNotificationView));
+		SceneChild ("main", "LanteviaPlugin", true, typeof(LanteviaPluginView));
+		// the plug-in's popups (InstantiatePopUpCommand loads Lantevia/prefabs/<name>); a popup's UIButton sends its main action
+		Prefab ("Lantevia/prefabs/RegistrationPopup", go => Clicks (go, go.GetComponent<RegistrationView> ().Submit), typeof(RegistrationView));
+		Prefab ("Lantevia/prefabs/VerificationPopup", go => Clicks (go, go.GetComponent<VerificationPopUpView> ().Submit), typeof(VerificationPopUpView));
+		Prefab ("Lantevia/prefabs/JoinNowPopup", go => { go.GetComponent<JoinNowPopUpView> ().popUpType = POPUP_TYPE.JOIN_NOW; Clicks (go, go.GetComponent<JoinNowPopUpView> ().CheckSubscriptionStatus); }, typeof(JoinNowPopUpView));
+		Prefab ("Lantevia/prefabs/CongratulationsPopUp", go => { go.GetComponent<CongratulationsPopUpView> ().popUpType = POPUP_TYPE.CONGRATULATIONS; Clicks (go, go.GetComponent<CongratulationsPopUpView> ().PlayNow); }, typeof(CongratulationsPopUpView));
+		Prefab ("Lantevia/prefabs/SubscriptionErrorPopup", go => Clicks (go, go.GetComponent<SubscriptionErrorPopUpView> ().UnloadWindow), typeof(SubscriptionErrorPopUpView));
+		Prefab ("Lantevia/prefabs/NetworkErrorPopup", go => Clicks (go, go.GetComponent<NetworkErrorPopUpView> ().UnloadWindow), typeof(NetworkErrorPopUpView));
+		Prefab ("Lantevia/prefabs/MysteryBox", go => Clicks (go, go.GetComponent<MysteryBoxView> ().UnloadWindow), typeof(MysteryBoxView));
+		Prefab ("Lantevia/prefabs/InsufficientLoadPopUp", go => go.GetComponent<InsufficientLoadPopUpView> ().popUpType = POPUP_TYPE.INSUFFICIENT_LOAD, typeof(InsufficientLoadPopUpView));
+		Prefab ("Lantevia/prefabs/DailyRewards", go => go.GetComponent<DailyRewardsPopUpView> ().popUpType = POPUP_TYPE.DAILY_REWARD, typeof(DailyRewardsPopUpView));
+		Engine.AddScene ("networking_tester", () => new GameObject ("NetworkingTester").AddComponent<NetworkingTester> ());
+		Engine.AddScene ("backend_tester", () => new GameObject ("NetworkingBackendTester").AddComponent<NetworkingBackendTester> ());
+		Engine.AddScene ("zalsario_tester", () => new GameObject ("NetworkingZalsaRioTester").AddComponent<NetworkingZalsaRioTester> ());
+	}
+
+	static void Clicks (GameObject go, EventDelegate.Callback action)
+	{
+		EventDelegate.Add (go.AddComponent<UIButton> ().onClick, action);
+	}
+}

@@ -1,0 +1,125 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using zalsario;
+
+// Job 3: title touch → EnterSceneTransitionSignal("ui_hub") → LoadMainContextNewCommand → ui_hub + hub_server → FinishedLoadingContextsSignal
+// Job 4: scene "assetbundle" → AssetBundleStartCommand → AssetBundleManager → AssetBundlesUpdatedSignal
+public class HubTests : GameTest
+{
+	int finished;
+
+	public HubTests()
+	{
+		AssetBundleUpdaterMediator.runonce = true;
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.MELRILOR; // the brand that stays in the hub
+	}
+
+	// an online guest on the title screen (job 2's flow), then the player's touch
+	void EnterHubAsGuest()
+	{
+		GameScenes.settings.useNetworking = true;
+		Open("main", 30);
+		Object.FindObjectOfType<LoginView>().OnClickLoginGuest();
+		Engine.Step(2);
+		Object.FindObjectOfType<NetworkingMessageView>().OnPressYes();
+		Engine.Step(30);
+		Get<FinishedLoadingContextsSignal>().AddListener(() => finished++);
+		Get<IPlayer>().coins = 4321;
+		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
+		Engine.Step(150);
+	}
+
+	[Fact]
+	public void TitleTouchLoadsTheHubAndSavesThePlayer()
+	{
+		EnterHubAsGuest();
+
+		Assert.Equal(1, finished);
+		Assert.Null(Find("main/ui_game_sceen_ngui(Clone)"));
+		Assert.NotNull(Find("hub_server"));
+		Assert.Equal("ui_hub", Get<IGameSettingsModel>().activeContext);
+		Assert.Equal("main", Get<IGameSettingsModel>().previousContext);
+		Assert.Contains("4321", PlayerPrefs.GetString(GuestData.GuestDataPrefix + "player"));
+		Assert.Equal("4,321", Find("ui_hub/ui_common_ngui(Clone)/coinsLbl").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void HubButtonUnloadsTheHubForTheNextScene()
+	{
+		EnterHubAsGuest();
+		UICamera.Click(Find("ui_hub/ui_hub_ngui(Clone)/shopButton"));
+		Engine.Step(150);
+
+		Assert.Null(Find("ui_hub"));
+		Assert.Null(Find("hub_server"));
+		Assert.NotNull(Find("shop"));
+		Assert.Equal(2, finished);
+		Assert.Equal("shop", Get<IGameSettingsModel>().activeContext);
+	}
+
+	// the main scene started offline, then the bundle scene with bundles on; AssetBundlesUpdatedSignal and ResetAppSignal counted
+	int updated, resets;
+	string dir;
+
+	void OpenBundleScene(bool useBundles)
+	{
+		dir = Path.Combine(Path.GetTempPath(), "zalsario-hub-" + System.Guid.NewGuid().ToString("N"));
+		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
+		Open("main", 30);
+		AssetBundleManager.useAssetBundles = useBundles;
+		Get<AssetBundlesUpdatedSignal>().AddListener(() => updated++);
+		Get<ResetAppSignal>().AddListener(() => resets++);
+	}
+
+	void LoadBundleScene()
+	{
+		Application.LoadLevelAdditive("assetbundle");
+		Engine.Step(300);
+	}
+
+	[Fact]
+	public void BundlesOffSkipTheUpdater()
+	{
+		OpenBundleScene(false);
+		LoadBundleScene();
+
+		Assert.Equal(1, updated);
+		Assert.Null(Object.FindObjectOfType<AssetBundleUpdaterView>());
+	}
+
+	[Fact]
+	public void BundlesMatchingTheirCrcAreKeptAndStaleOnesDeleted()
+	{
+		OpenBundleScene(true);
+		string[] paths = AssetBundleDownloadList.Paths();
+		uint[] crcs = AssetBundleDownloadList.OnlineVersions();
+		for (int i = 0; i < paths.Length; i++)
+		{
+			File.WriteAllText(Path.Combine(dir, paths[i]), "bundle");
+			PlayerPrefs.SetInt(paths[i] + "_CRC", (int)crcs[i]);
+		}
+		File.WriteAllText(Path.Combine(dir, "ui_hub.unity3d"), "old");
+		PlayerPrefs.SetInt("ui_hub.unity3d_CRC", 1);
+		LoadBundleScene();
+
+		Assert.Equal(1, updated);
+		Assert.Equal(0, resets);
+		Assert.False(File.Exists(Path.Combine(dir, "ui_hub.unity3d")));
+		Assert.False(PlayerPrefs.HasKey("ui_hub.unity3d_CRC"));
+		Assert.True(File.Exists(Path.Combine(dir, paths[0])));
+		Assert.Null(Object.FindObjectOfType<AssetBundleUpdaterView>());
+	}
+
+	[Fact]
+	public void FailedDownloadResetsTheAppToRetry()
+	{
+		OpenBundleScene(true);
+		LoadBundleScene();
+
+		Assert.True(Logged("wasn't able to download file"));
+		Assert.Equal(1, resets);
+		Assert.Equal(0, updated);
+	}
+}

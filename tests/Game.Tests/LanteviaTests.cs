@@ -1,0 +1,73 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+using zalsario;
+
+// Job 30: main with LANTEVIA → the registration plug-in → registration, verification and join-now popups → the Lantevia stand-in
+public class LanteviaTests : GameTest
+{
+	const string Number = "639171234567";
+
+	public LanteviaTests ()
+	{
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.LANTEVIA;
+		Open ("main", 30);
+		Get<IGameSettingsModel> ().isTutorialFinished = true;
+		Get<IPlayer> ().questProgress = new[] { new[] { 1, 1, 1, 1, 2 } };
+		UICamera.Click (Find ("main/ui_game_sceen_ngui(Clone)"));
+		Engine.Step (150);
+		// the hub's shop asks a player not yet registered to register
+		UICamera.Click (Find ("ui_hub/ui_hub_ngui(Clone)/shopButton"));
+		Engine.Step (2);
+		Submit ("RegistrationPopup", Number);
+	}
+
+	static GameObject Popup (string name)
+	{
+		Transform t = Find ("main").transform.Find (name + "(Clone)");
+		return t == null ? null : t.gameObject;
+	}
+
+	static void Submit (string popup, string text)
+	{
+		GameObject go = Popup (popup);
+		var input = go.GetComponent<strange.extensions.mediation.impl.View> ();
+		((UIInput)input.GetType ().GetField ("input").GetValue (input)).value = text;
+		UICamera.Click (go);
+		Engine.Step (3);
+	}
+
+	[Fact]
+	public void ATextedCodeVerifiesTheNumberAndASubscriptionEarnsCongratulations ()
+	{
+		Assert.Null (Popup ("RegistrationPopup"));
+		Submit ("VerificationPopup", LanteviaHandler.Instance.sentCodes [Number]);
+
+		Assert.Null (Popup ("VerificationPopup"));
+		Assert.True (LanteviaPluginView.Instance.isRegistered ());
+		LanteviaHandler.Instance.TestSetSubscriptionStatus (Number, "1");
+		UICamera.Click (Popup ("JoinNowPopup"));
+		Engine.Step (3);
+
+		Assert.Null (Popup ("JoinNowPopup"));
+		Assert.True (LanteviaPluginView.Instance.isSubscribed ());
+		int gems = Get<IPlayer> ().gems;
+		UICamera.Click (Popup ("CongratulationsPopUp"));
+		Engine.Step (3);
+
+		Assert.Null (Popup ("CongratulationsPopUp"));
+		Assert.Equal (gems + 50, Get<IPlayer> ().gems);
+	}
+
+	[Fact]
+	public void AWrongCodeIsAnsweredByTheAssistantAndKeepsTheVerificationOpen ()
+	{
+		Submit ("VerificationPopup", "000000");
+
+		var assistant = Object.FindObjectOfType<AssistantView> ();
+		var text = (UILabel)typeof(AssistantView).GetField ("assistantText", BindingFlags.Instance | BindingFlags.NonPublic).GetValue (assistant);
+		Assert.Equal ("The code you entered is invalid!", text.text);
+		Assert.NotNull (Popup ("VerificationPopup"));
+		Assert.False (LanteviaPluginView.Instance.isRegistered ());
+	}
+}

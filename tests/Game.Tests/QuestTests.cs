@@ -1,0 +1,185 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using zalsario;
+
+// Job 5: the quest, entered from the hub (EnterSceneTransitionSignal "quest" → quest, quest_server, quest_ui contexts)
+public class QuestTests : GameTest
+{
+	IPlayer player;
+
+	public QuestTests()
+	{
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.MELRILOR; // the brand whose title leads to the hub
+	}
+
+	// the started game: title screen touched (→ hub), then the quest entered as the hub's quest button does; the player owns a critter
+	void EnterQuest(System.Action<IPlayer> before = null)
+	{
+		Open("main", 30);
+		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
+		Engine.Step(150);
+		player = Get<IPlayer>();
+		Utilities.AddCritterToPlayer(player, Utilities.CreateCritter(1, "Derp"));
+		before?.Invoke(player);
+		UICamera.Click(Find("ui_hub/ui_hub_ngui(Clone)/questButton"));
+		Engine.Step(200);
+	}
+
+	// the first region won: its stages finished, the next region's gate waiting (what UpdateQuestProgressCommand leaves)
+	static void AfterFirstBoss(IPlayer p)
+	{
+		p.questProgress = QuestConfig.VerifyAndFixQuestProgress(new int[0][]);
+		p.questProgress[0] = new[] { 2, 2, 2, 2, 2 };
+		p.questProgress[1][0] = 3;
+	}
+
+	QuestWorldLocation World(int region)
+	{
+		return Find("ui_quest_world_ngui(Clone)").GetComponent<QuestWorldView>().worldRegions[region];
+	}
+
+	// the assistant shows this message
+	static bool Shown(string text)
+	{
+		return Object.FindObjectsOfType<UILabel>().Any(l => l.text == text);
+	}
+
+	static void Answer(bool yes)
+	{
+		var assistant = Object.FindObjectOfType<AssistantView>();
+		if (yes) assistant.OnClickYes(); else assistant.OnClickNo();
+		Engine.Step(5);
+	}
+
+	[Fact]
+	public void EnteringTheQuestInitialisesProgressAndBuildsTheWorldMap()
+	{
+		EnterQuest();
+
+		var progress = Get<IQuestConfig>().progress;
+		Assert.Same(player.questProgress, progress);
+		Assert.Equal(8, progress.Length);
+		Assert.All(progress, r => Assert.Equal(5, r.Length));
+		Assert.Equal(1, progress[0][0]);
+		Assert.True(World(0).iconCurrent.activeSelf);
+		Assert.True(World(0).regionSprite.activeSelf);
+		Assert.True(World(1).iconUnfinished.activeSelf);
+		Assert.False(World(1).regionSprite.activeSelf);
+	}
+
+	[Fact]
+	public void ARegionIsUnlockedForAThousandCoins()
+	{
+		int unlocked = -1;
+		EnterQuest(AfterFirstBoss);
+		Get<UnlockRegionSignal>().AddListener(r => unlocked = r);
+
+		Get<OnClickWorldLocationSignal>().Dispatch("2");
+		Answer(true);
+		Object.FindObjectOfType<AssistantView>().OnClickClose();
+
+		Assert.Equal(0, player.coins);
+		Assert.Equal(1, player.questProgress[1][0]);
+		Assert.Equal(1, unlocked);
+	}
+
+	[Fact]
+	public void TheGatekeeperRefusesTooFewCoinsAndLockedRegionsStayShut()
+	{
+		EnterQuest(p => { AfterFirstBoss(p); p.coins = 999; });
+
+		Get<OnClickWorldLocationSignal>().Dispatch("3");
+		Assert.True(Shown("You haven't unlocked that region yet!"));
+		Get<OnClickWorldLocationSignal>().Dispatch("2");
+		Answer(true);
+
+		Assert.True(Shown("You don't have enough coins!"));
+		Assert.Equal(999, player.coins);
+		Assert.Equal(3, player.questProgress[1][0]);
+	}
+
+	// the region's map, then a stage on it: the lineup window with the stage's enemies
+	BattleCritterSelectionView OpenStage(int region, int stage)
+	{
+		Get<OnClickWorldLocationSignal>().Dispatch(region.ToString());
+		Engine.Step(10);
+		Get<OnClickRegionLocationSignal>().Dispatch(stage.ToString());
+		Engine.Step(30);
+		return Object.FindObjectOfType<BattleCritterSelectionView>();
+	}
+
+	// the first stage's lineup: the player picks the critter and presses start; returns the scene the game moves to
+	string StartFirstStage()
+	{
+		string scene = null;
+		Get<EnterSceneTransitionSignal>().AddListener((s, skip) => scene = s);
+		var lineup = OpenStage(1, 1);
+		Object.FindObjectsOfType<CritterSelectionItem>().First(i => i.name == "0").OnReleaseCritterBtn();
+		Engine.Step(5);
+		lineup.StartBattle();
+		Engine.Step(5);
+		return scene;
+	}
+
+	[Fact]
+	public void AStageBattleStartsWithTheStagesEnemyLineup()
+	{
+		EnterQuest();
+		string scene = StartFirstStage();
+
+		var qm = Get<IQuestManager>();
+		var config = Get<IBattleConfig>();
+		Assert.Equal(0, qm.currentRegion);
+		Assert.Equal(0, qm.currentStage);
+		Assert.Contains(QuestLookup.QuestEnemies[0][0], v => v.Select(e => e[0]).SequenceEqual(qm.currentStageEnemyCritters.Select(c => c.type)));
+		Assert.Equal(qm.currentStageEnemyCritters, config.crittersRoster[1]);
+		Assert.Equal(new[] { player.critters[0] }, config.crittersRoster[0]);
+		Assert.Equal(RegionLookup.GetRegionById(0).battleBg, config.stageBackground);
+		Assert.Equal(Player.MAX_AP - QuestLookup.StageAPCost[0][0], player.actionPoints);
+		Assert.Equal("battle", scene);
+	}
+
+	[Fact]
+	public void TooLittleEnergyOffersARefill()
+	{
+		EnterQuest(p => p.actionPoints = QuestLookup.StageAPCost[0][0] - 1);
+
+		Assert.Null(StartFirstStage());
+		Assert.True(Shown("You don't have enough energy to perform that action. Do you wish to fill it up right now using 9 Rubies?"));
+		Answer(true);
+		Assert.Equal(0, player.gems);
+		Assert.Equal(Player.MAX_AP, player.actionPoints);
+	}
+
+	// a won battle: CheckEndBattleCommand dispatches UpdateQuestProgressSignal
+	[Fact]
+	public void AWinAdvancesToTheNextStage()
+	{
+		EnterQuest();
+		OpenStage(1, 1);
+		Get<UpdateQuestProgressSignal>().Dispatch();
+
+		Assert.Equal(new[] { 2, 1, 0, 0, 0 }, Get<IQuestConfig>().progress[0]);
+	}
+
+	[Fact]
+	public void ABossWinOpensTheNextRegionsGateOnReturn()
+	{
+		int unlocked = -1;
+		EnterQuest(p => { p.questProgress = QuestConfig.VerifyAndFixQuestProgress(new int[0][]); p.questProgress[0] = new[] { 2, 2, 2, 2, 1 }; });
+		OpenStage(1, 5);
+		Get<UpdateQuestProgressSignal>().Dispatch();
+
+		Assert.Equal(new[] { 2, 2, 2, 2, 2 }, player.questProgress[0]);
+		Assert.Equal(3, player.questProgress[1][0]);
+		Get<UnlockRegionSignal>().AddListener(r => unlocked = r);
+		Get<EnterSceneTransitionSignal>().Dispatch("quest", true);
+		Engine.Step(200);
+		Answer(true);
+
+		Assert.Equal(0, player.coins);
+		Assert.Equal(1, player.questProgress[1][0]);
+		Assert.Equal(1, unlocked);
+	}
+}
