@@ -22,6 +22,7 @@ public static partial class GameScenes
 			settings.transform.SetParent (root.transform, false);
 			MainBootstrap.mainBootStrap = settings.AddComponent<MainBootstrap> ();
 			MainBootstrap.mainBootStrap.enabled = false;
+			Networking.CorporateSettings = MainBootstrap.mainBootStrap.corporateSettings = GameScenes.settings.corporateSettings;
 		});
 		// the stage the critters stand on: its BattleCritterView (cameras, sound channels) and the critter placeholders
 		Prefab ("critter_view_temp", go => {

@@ -27,6 +27,9 @@ public static partial class GameScenes
 			if (finalUI != null && finalUI.GetComponent<Animator> () == null)
 				finalUI.gameObject.AddComponent<Animator> ();
 		});
+		// the main scene's sound player (SoundMediator hands its signal on as soundEffectSingleton): a clip per sound type
+		SceneChild ("main", "SoundManager", true, go => go.GetComponent<SoundView> ().sfx = Enum.GetValues (typeof(SOUND_TYPES)).Cast<SOUND_TYPES> ()
+			.Select (t => new AudioClip { name = t.ToString (), length = 0.5f }).ToArray (), typeof(SoundView));
 		// the shop: its four category sleeves, and the slot machine (levers, reels holding a child per prize)
 		Prefab ("ui_shop_ngui", go => {
 			go.tag = "ngui";
@@ -82,6 +85,72 @@ public static partial class GameScenes
 			Field (card, "storageView", view);
 			Wire (card, 0);
 		}, typeof(StorageUIView));
+		// the bestiary: a grid, tab cover, scroll system and drag camera per star tab; the critter card it clones
+		Prefab ("ui_bestiary_ngui_new", go => {
+			go.tag = "ngui";
+			var view = go.GetComponent<BestiaryUIViewTG> ();
+			view.grids = Children (go, "grid", 3);
+			view.tabCovers = Children (go, "tabCover", 3);
+			view.scrollSystems = Children (go, "scrollSystem", 3);
+			view.uiDragCameras = Children (go, "dragCamera", 3).Select (c => c.AddComponent<UIDraggableCamera> ()).ToArray ();
+			foreach (var grid in view.grids)
+				grid.AddComponent<UIGrid> ();
+			view.critterItemGO.AddComponent<UIDragCamera> ();
+			var card = view.critterItemGO.AddComponent<BestiaryCritterItem> ();
+			Field (card, "bestiaryView", view);
+			Wire (card, 0);
+		}, typeof(BestiaryUIViewTG));
+		// the critter profile window: two tabs, five rarity stars, skill icons, their cards and names; the bars the
+		// bestiary hides sit in their own frames
+		Prefab ("ui_common_critter_profile_window_ngui", go => {
+			go.tag = "critterprofileui";
+			var view = go.GetComponent<CritterProfileView> ();
+			view.tabs = Children (go, "tab", 2);
+			foreach (var tab in view.tabs)
+				tab.AddComponent<BoxCollider> ();
+			Children (view.rarityGrid.gameObject, "star", 5).ToList ().ForEach (s => s.AddComponent<UISprite> ());
+			view.critterSkills = Children (go, "skill", 4).Select (c => c.AddComponent<UISprite> ()).ToArray ();
+			view.critterSkillsDesc = Children (go, "skillDesc", 4).Select (c => { Wire (c.AddComponent<CritterSkillDescUI> (), 0); return c.AddComponent<UISprite> (); }).ToArray ();
+			view.skills = Children (go, "skillName", 4).Select (c => c.AddComponent<UILabel> ()).ToArray ();
+			Action<Transform> frame = part => part.SetParent (Children (part.parent.gameObject, new[] { part.name + "Frame" }) [0].transform, false);
+			frame (view.newStressProgBar.transform);
+			frame (view.newHungerProgBar.transform);
+			frame (view.goMaturityBGParent.transform);
+			frame (view.goMaturityBGParent.transform.parent);
+		}, typeof(CritterProfileView));
+		// the camp and the feed scene: the camp's buttons, the feeding panel (its food scroll holding a grid, the critter's
+		// spot, the collider food is dropped on), and in each the assistant
+		SceneChild ("camp", "CampUI", true, typeof(CampUIViewTG));
+		SceneChild ("feed", "FeedUI", true, go => {
+			var view = go.GetComponent<FeedUIView> ();
+			new GameObject ("grid").AddComponent<UIGrid> ().transform.SetParent (view.foodScrollGO.transform, false);
+			view.feedCollider = view.critterGO.AddComponent<BoxCollider> ();
+		}, typeof(FeedUIView));
+		foreach (string scene in new[] { "camp", "feed" })
+			SceneChild (scene, "assistant", true, go => UnityEngine.Object.Instantiate (Resources.Load<GameObject> ("ui_assistant_ngui")).transform.SetParent (go.transform, false));
+		// a food in the feed scroll
+		Prefab ("Feed/Feed", typeof(UISprite), typeof(FeedView), typeof(FeedItemScript), typeof(FeedDragController));
+		// the daily login reward: the window holds the parent its cards are dealt under (a shuffle animation); a card
+		// (its own prefab, as the window's inspector points at one) flips, shows its prize and pops the item received
+		Prefab ("ui_fb_daily_login", go => {
+			var parent = Children (go, new[] { "RewardItemParent" }) [0];
+			parent.AddComponent<Animator> ();
+			parent.AddComponent<Animation> ().clip = new AnimationClip ();
+			parent.AddComponent<ShuffleItems> ();
+			go.GetComponent<FacebookManagerView> ().rewardItem = Resources.Load<GameObject> ("Reward/RewardItem");
+		}, typeof(FacebookManagerView));
+		Prefab ("Reward/RewardItem", go => {
+			var card = go.GetComponent<RewardItemUI> ();
+			var result = FieldOf<GameObject> (card, "itemResultGO");
+			new GameObject ("sprite").AddComponent<UISprite> ().transform.SetParent (result.transform, false);
+			result.AddComponent<ItemResult> ();
+		}, typeof(UISprite), typeof(BoxCollider), typeof(RewardItemUI));
+		// the critter status notice: its window, backdrop and camera hidden until a status comes
+		Prefab ("ui_notification_ngui", go => {
+			var view = go.GetComponent<CritterNotificationView> ();
+			foreach (var part in new[] { view.window, view.backDrop, view.assignedCamera })
+				part.SetActive (false);
+		}, typeof(CritterNotificationView));
 	}
 
 	static void Field<T> (object o, string name, T value)

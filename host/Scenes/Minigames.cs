@@ -106,8 +106,8 @@ public static partial class GameScenes
 		// jogging (vit): the track (background pieces, hurdles), the jogger with its controller, the score bar the distance fills
 		SceneChild ("jogging", "bgm", true, typeof(AudioSource));
 		Prefab ("JoggingPrefabs/Jog_UI_Root", go => {
-			go.GetComponent<CountdownView> ().cntdwnlbl = null;
 			go.GetComponent<CountdownView> ().timer = 3f;
+			go.GetComponent<CountdownView> ().cntdwnlbl = null;
 			var timer = go.GetComponent<MinigameTimerView> ();
 			timer.timer = timer.timerControl = 30f;
 			// the jog view's and the jogger's references point at each other: set before the blanks fill the rest

@@ -1,6 +1,7 @@
 // Stand-in for ShepHertz App42's client SDK (the game's server can't be had here): every service answers from one in-memory
-// store kept for the process (App42Store; App42Store.Reset() empties it, for tests, and lays the server's PvP settings anew). Calls answer synchronously: the callback's
-// OnSuccess/OnException runs before the call returns; an exception thrown inside a callback is logged, as the SDK's worker thread would.
+// store kept for the process (App42Store; App42Store.Reset() empties it, for tests, and lays the server's PvP settings anew). A call's work is done at once and
+// its answer comes on the next frame, as the SDK's answers come back later: the callback's OnSuccess/OnException runs then; an exception thrown inside a
+// callback is logged, as the SDK's worker thread would.
 using System;
 using System.Collections.Generic;
 using com.shephertz.app42.paas.sdk.csharp.achievement;
@@ -80,10 +81,11 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		}
 		static void Deliver (Action a)
 		{
-			try {
-				a ();
-			} catch (Exception e) {
-				System.Console.Error.WriteLine ("App42 callback threw: " + e);
+			App42Answers.pending.Add (a);
+			if (App42Answers.instance == null) {
+				UnityEngine.GameObject go = new UnityEngine.GameObject ("App42Answers");
+				UnityEngine.Object.DontDestroyOnLoad (go);
+				App42Answers.instance = go.AddComponent<App42Answers> ();
 			}
 		}
 		internal static string Need (string value, string name)
@@ -91,6 +93,26 @@ namespace com.shephertz.app42.paas.sdk.csharp
 			if (string.IsNullOrEmpty (value))
 				throw new App42Exception ("The request parameters are invalid. " + name + " is missing.", 1400);
 			return value;
+		}
+	}
+
+	// hands the answers of the calls made in a frame to their callbacks on the next frame
+	internal class App42Answers : UnityEngine.MonoBehaviour
+	{
+		internal static readonly List<Action> pending = new List<Action> ();
+		internal static App42Answers instance;
+
+		void Update ()
+		{
+			Action[] answers = pending.ToArray ();
+			pending.Clear ();
+			foreach (Action a in answers) {
+				try {
+					a ();
+				} catch (Exception e) {
+					System.Console.Error.WriteLine ("App42 callback threw: " + e);
+				}
+			}
 		}
 	}
 
@@ -146,6 +168,7 @@ namespace com.shephertz.app42.paas.sdk.csharp
 
 		public static void Reset ()
 		{
+			App42Answers.pending.Clear ();
 			users = new Dictionary<string, UserRec> ();
 			sessions = new Dictionary<string, SessionRec> ();
 			docs = new Dictionary<string, List<DocRec>> ();

@@ -1,4 +1,8 @@
+using AssemblyCSharp;
+using System.Collections.Generic;
 using System.Linq;
+using com.shephertz.app42.paas.sdk.csharp;
+using com.shephertz.app42.paas.sdk.csharp.storage;
 using UnityEngine;
 using Xunit;
 using zalsario;
@@ -15,19 +19,29 @@ public class BattleTests : GameTest
 
 	static int Food3(IPlayer p) => p.playerItems.Where(i => i[0] == "food" && i[1] == "3").Sum(i => int.Parse(i[2]));
 
-	// the quest's lineup, then the "battle" scene; the player taps the countdown away
-	IBattleManager StartQuestBattle(CORPORATE_SETTINGS corporate, string left, string right)
+	// the quest's lineup (or, for PvP, the logged-in player "ash" against "brock" as the PvP lobby sets them), then the
+	// "battle" scene; the player taps the countdown away
+	IBattleManager StartQuestBattle(CORPORATE_SETTINGS corporate, string left, string right, BATTLE_TYPE type = BATTLE_TYPE.QUEST)
 	{
 		GameScenes.settings.corporateSettings = corporate;
-		Networking.staticIsGuest = true;
+		Networking.staticIsGuest = type == BATTLE_TYPE.QUEST;
+		GameScenes.settings.useNetworking = !Networking.staticIsGuest;
 		Open("main", 40);
+		if (type == BATTLE_TYPE.PVP)
+		{
+			Get<INetworking>("Networking").LoginUsername("ash");
+			Engine.Step(60);
+			var pvp = Get<INetworkingPVP>("NetworkingPVP");
+			pvp.GetOwnRankFromServer(Get<IPlayer>(), (r, d) => { });
+			pvp.GetEnemyPlayer("brock", (r, d) => { });
+		}
 		var config = Get<IBattleConfig>();
 		config.crittersRoster = new[] { new ICritter[] { NewCritter(left) }, new ICritter[] { NewCritter(right) } };
 		Get<IPlayer>().critters = new[] { (Critter)config.crittersRoster[0][0] };
 		config.stageBackground = "stage_el_nido";
 		config.randomSeed = 7;
 		config.isFirstBattle = config.isPlayerOnLeftSide = config.isTutorialFinished = true;
-		config.battleType = BATTLE_TYPE.QUEST;
+		config.battleType = type;
 		config.rewards = new BattleRewards { coins = 50, exp = 200, items = new[] { new[] { 3, 2 } }, critterTokens = new int[0], newCritters = new string[0], droppableItems = new int[0][] };
 		Get<IQuestManager>().currentRegion = Get<IQuestManager>().currentStage = 0;
 		Get<IQuestConfig>().progress = Get<IPlayer>().questProgress = QuestLookup.StageAPCost.Select(r => new int[r.Length]).ToArray();
@@ -111,5 +125,62 @@ public class BattleTests : GameTest
 
 		Assert.Equal(coins, player.coins);
 		Assert.InRange(player.critters[0].experience - exp, 90, 110);
+	}
+
+	// the rating in a player's PvpRankings document
+	static double Elo(string name)
+	{
+		double elo = 0;
+		var cb = new NetworkingStorageCallback();
+		cb.OnNetworkingStorageFinished += (r, d) => elo = JsonFx.Json.JsonReader.Deserialize<ModelPVP>(((Storage)d).GetJsonDocList()[0].jsonDoc).eloRating;
+		new NetworkingStorage().FindDocumentByKeyValue(GameCollections.PvpRankings, "playerName", name, cb);
+		Engine.Step();
+		return elo;
+	}
+
+	// Job 8: a PvP win sends the result through NetworkingPVP to the backend, which moves both ratings by its delta
+	[Fact]
+	public void PvpWinUpdatesBothRankings()
+	{
+		App42API.BuildStorageService().InsertJSONDocument("ZALSARIO", GameCollections.Player, "{\"playerName\":\"brock\"}", new NetworkingStorageCallback());
+		var bm = StartQuestBattle(CORPORATE_SETTINGS.MELRILOR, "Herp", "Ferp", BATTLE_TYPE.PVP);
+		bm.battleCritterRight.currentHP = 0;
+		Engine.Step(300);
+
+		var pvpData = Get<IPVPData>();
+		int delta = pvpData.prevBattleEloDelta;
+		Assert.True(delta > 0);
+		Assert.Equal(ModelPVP.DEFAULT_ELORATING + delta, Elo("ash"));
+		Assert.Equal(ModelPVP.DEFAULT_ELORATING - delta, Elo("brock"));
+		Assert.Equal(Elo("ash"), pvpData.playerLatestBattleResult.eloRating);
+		Assert.Equal(Elo("brock"), pvpData.enemyLatestBattleResult.eloRating);
+	}
+
+	// Job 7: the standalone tool (its "start simulation" button) plays each scripted battle of
+	// StreamingAssets/StandaloneBattleConfig.txt, the critters moving in the file's order
+	[Fact]
+	public void StandaloneReplayPlaysTheFilesSequence()
+	{
+		Open("battle_standalone", 5);
+		GUI.QueueClick("start simulation");
+		var played = new[] { new List<string>(), new List<string>() };
+		IBattleManager bm = null;
+		object last = null;
+		for (int i = 0; i < 3000 && StandaloneBattleManager.currentBattleIndex < 2; i++)
+		{
+			Engine.Step();
+			bm ??= strange.extensions.context.impl.Context.firstContext == null ? null : Get<IBattleManager>();
+			var c = bm?.battleCritterLeft?.IsAnimatingSkill() == true ? bm.battleCritterLeft : bm?.battleCritterRight?.IsAnimatingSkill() == true ? bm.battleCritterRight : null;
+			if (c != null && c.nextSkill != last)
+				played[StandaloneBattleManager.currentBattleIndex].Add((c == bm.battleCritterLeft ? "left-" : "right-") + c.nextSkill.attackType.ToString().ToLower());
+			last = c?.nextSkill;
+		}
+
+		Assert.Equal(2, StandaloneBattleManager.currentBattleIndex);
+		for (int b = 0; b < 2; b++)
+		{
+			var file = StandaloneBattleManager.skillSequences[b].Select(m => m[0] + "-" + m[1]).ToList();
+			Assert.Equal(file, played[b].Take(file.Count));
+		}
 	}
 }

@@ -112,12 +112,125 @@ public class ItemsTests : GameTest
 		});
 		var storage = Find<StorageUIView>();
 		Assert.Equal(player.critters[0].name, storage.grids[0].GetComponentInChildren<StorageCritterItem>().GetComponentInChildren<UILabel>().text);
-		var cards = storage.grids[1].GetComponentsInChildren<StorageItem>(true);
+		storage.OnClickConsumables();
+		var cards = storage.grids[1].GetComponentsInChildren<StorageItem>();
 		Assert.Equal(player.playerItems.Count(e => e[0] == "food" || e[0] == "energy"), cards.Length);
 		cards.Single(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Energy Refill")).ClickItem();
 		Find<AssistantView>().OnClickYes();
 		Engine.Step(5);
 		Assert.Equal(Player.MAX_AP, player.actionPoints);
 		Assert.Equal(0, player.GetItemCountByTypeId("energy", "0"));
+	}
+
+	[Fact]
+	public void TheBestiaryGroupsOwnedAndLockedTypesByStarsAndOpensAProfile()
+	{
+		Go("bestiary", () => { player.AddCritter(AType); Get<IGameSettingsModel>().isTutorialFinished = true; });
+		var grids = Find<BestiaryUIViewTG>().grids;
+		var types = CritterLookup.CritterReference().Values;
+		for (int i = 0; i < 3; i++)
+			Assert.Equal(types.Where(t => System.Math.Max(t.typeStarRating - 3, 0) == i).Select(t => t.type).OrderBy(t => t),
+				grids[i].GetComponentsInChildren<BestiaryCritterItem>(true).Select(c => c.critterItemType).OrderBy(t => t));
+		var cards = grids.SelectMany(g => g.GetComponentsInChildren<BestiaryCritterItem>(true)).ToList();
+		Assert.All(cards, c => Assert.Equal(c.critterItemType != AType, c.isLocked));
+		cards.Single(c => !c.isLocked).OnClickCritterBtn();
+		Engine.Step(5);
+		Assert.Equal(CritterLookup.CritterReference(AType).description, Find<CritterProfileView>().critterDesc.text);
+	}
+
+	[Fact]
+	public void TheProfileShowsACrittersStatsAndFreeingItLetsItGo()
+	{
+		Go("stable", () => { player.AddCritter(AType); player.AddCritter(AType); });
+		var critter = player.critters[1];
+		Find<StorageUIView>().grids[0].GetComponentsInChildren<StorageCritterItem>()[1].OnClickCritterBtn();
+		Engine.Step(5);
+		var profile = Find<CritterProfileView>();
+		Assert.Equal(critter.GetStr().ToString(), profile.str.text);
+		Assert.Equal(critter.GetVit().ToString(), profile.vit.text);
+		Assert.Equal(CritterLookup.CritterReference(AType).skills[0].skillName, profile.skills[0].text);
+		profile.OnClickRemove();
+		Find<AssistantView>().OnClickYes();
+		Engine.Step(5);
+		Assert.DoesNotContain(critter, player.critters);
+		Assert.Single(player.critters);
+	}
+
+	// the player's one critter (the active one, as the camp makes it), hungry and stressed, with 5 AP
+	void TiredCritter()
+	{
+		player.AddCritter(AType);
+		player.activeCritterIndex = 0;
+		player.critters[0].IncreaseHunger(60);
+		player.critters[0].IncreaseStress(60);
+		player.actionPoints = 5;
+	}
+
+	[Fact]
+	public void FeedingLowersHungerAndCostsAPAndTheFood()
+	{
+		Go("feed", () => { TiredCritter(); player.AddItem("food", "1", "2"); });
+		var critter = player.critters[0];
+		int hunger = critter.GetHunger();
+		var food = Object.FindObjectsOfType<FeedView>().Single(f => f.itemID == 1);
+		UICamera.DragAndDrop(food.gameObject, Vector2.zero, Find<FeedUIView>().feedCollider.gameObject);
+		Engine.Step(5);
+		Assert.Equal(hunger - FoodLookup.GetFoodInfoById(1).hungerDeductionPoints, critter.GetHunger());
+		Assert.Equal(4, player.actionPoints);
+		Assert.Equal(1, player.GetItemCountByTypeId("food", "1"));
+	}
+
+	[Fact]
+	public void RestingLowersStressAndCostsAP()
+	{
+		Go("camp", TiredCritter);
+		int stress = player.critters[0].GetStress();
+		Find<CampUIViewTG>().OnClickRest();
+		Engine.Step(2);
+		Find<AssistantView>().OnClickYes();
+		Engine.Step(120);
+		Assert.Equal(stress - 20, player.critters[0].GetStress());
+		Assert.Equal(4, player.actionPoints);
+	}
+
+	int ItemCount() => player.playerItems.Sum(e => int.Parse(e[2]));
+
+	// the title's daily reward check, the last login that many days back: cards are dealt only on a new day, and the
+	// card picked grants the prize ProbabilityComputationManager chose
+	[Theory]
+	[InlineData(1, true)]
+	[InlineData(0, false)]
+	public void ADailyRewardComesOnANewDayWithThePickedPrize(int daysSinceLogin, bool dealt)
+	{
+		Open("main", 30);
+		player = Get<IPlayer>();
+		Get<INetworking>("Networking").oldLoginPlayerInfo = new CCNetPlayerInfo { timeStampLastLogin = (Utilities.GetUTCTimeStampNow() - daysSinceLogin * 86400).ToString() };
+		Get<LoadRewardManagerWindowSignal>().Dispatch(false);
+		Engine.Step(400);
+		Assert.Equal(dealt, Object.FindObjectsOfType<RewardItemUI>().Any());
+		if (!dealt)
+			return;
+		int coins = player.coins, gems = player.gems, items = ItemCount();
+		Find<RewardItemUI>("RewardItem2").OnClickBtn();
+		int prize = Get<IProbabilityComputationManager>().GetChosenIndex();
+		string symbol = RewardManagerConstants.symbolname[prize];
+		Assert.Equal(RewardItemUI.quantity, symbol == "c" ? player.coins - coins : symbol == "r" ? player.gems - gems : ItemCount() - items);
+		Assert.Contains(Find<RewardItemUI>("RewardItem2").GetComponentsInChildren<UILabel>(), l => l.text == RewardManagerConstants.actualNames[prize]);
+	}
+
+	[Fact]
+	public void ACritterStatusNoticeShowsTheStatusAndHungerThenCloses()
+	{
+		Go("camp", TiredCritter);
+		Get<OnShowCritterWindowSignal>().Dispatch("Hungry");
+		Engine.Step(2);
+		Get<AddCritterNotifSignal>().Dispatch("Hungry");
+		var notice = Find<CritterNotificationView>();
+		Assert.True(notice.window.activeSelf);
+		Assert.Equal("Hungry", notice.hunger.text);
+		Assert.Equal(player.critters[0].GetHunger().ToString(), notice.hungerLevel.text);
+		Get<OnHideCritterWindowSignal>().Dispatch();
+		Engine.Step(2);
+		Assert.Empty(Object.FindObjectsOfType<CritterNotificationView>());
 	}
 }

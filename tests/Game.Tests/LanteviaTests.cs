@@ -31,8 +31,7 @@ public class LanteviaTests : GameTest
 	static void Submit (string popup, string text)
 	{
 		GameObject go = Popup (popup);
-		var input = go.GetComponent<strange.extensions.mediation.impl.View> ();
-		((UIInput)input.GetType ().GetField ("input").GetValue (input)).value = text;
+		go.GetComponentInChildren<UIInput> ().value = text;
 		UICamera.Click (go);
 		Engine.Step (3);
 	}

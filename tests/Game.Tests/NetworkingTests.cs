@@ -50,6 +50,7 @@ public class NetworkingTests : GameTest
 		var cb = new NetworkingStorageCallback ();
 		cb.OnNetworkingStorageFinished += (r, d) => doc = d is Storage ? ((Storage)d).GetJsonDocList () [0].jsonDoc : null;
 		new NetworkingStorage ().FindDocumentByKeyValue (collection, key, value, cb);
+		Engine.Step (1);
 		return doc;
 	}
 
@@ -158,6 +159,7 @@ public class NetworkingTests : GameTest
 		object time = null, critter = null;
 		Net.GetServerTime ((r, d) => time = d);
 		Net.CreateNewCritterFromToken (Get<IPlayer> (), 1, (r, d) => critter = d);
+		Engine.Step (1);
 
 		Assert.IsType<long> (time);
 		Assert.IsType<string> (critter);

@@ -99,6 +99,7 @@ public class ShellTests : GameTest
 		var cb = new NetworkingStorageCallback ();
 		cb.OnNetworkingStorageFinished += (r, d) => doc = ((com.shephertz.app42.paas.sdk.csharp.storage.Storage)d).GetJsonDocList () [0].jsonDoc;
 		App42API.BuildStorageService ().FindDocumentByKeyValue ("ZALSARIO", collection, "playerName", "ash", cb);
+		Engine.Step (1);
 		return doc;
 	}
 
@@ -184,6 +185,7 @@ public class ShellTests : GameTest
 		var cb = new NetworkingUserCallback ();
 		cb.OnNetworkingUserFinished += (r, d) => created = d as User;
 		App42API.BuildUserService ().GetUser ("misty", cb);
+		Engine.Step (1);
 		Assert.Equal ("misty", created.userName);
 		Assert.Contains (GUI.Controls, c => c.kind == "TextArea" && c.value.Contains ("misty"));
 	}

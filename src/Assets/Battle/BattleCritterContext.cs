@@ -38,6 +38,9 @@ namespace zalsario
 
 			commandBinder.Bind<BattleStageStartSignal>().To<BattleStageStartCommand>();
 			mediationBinder.Bind<BattleCritterView>().To<BattleCritterMediator>();
+			mediationBinder.Bind<CritterGOView>().To<CritterGOMediator>();
+			injectionBinder.Bind<LoadMaterialSignal>().ToSingleton();
+			commandBinder.Bind<LoadMaterialSignal>().To<SetMaterialAssetCommand>();
 		}
 
 		protected override void postBindings()

@@ -84,6 +84,7 @@ namespace zalsario
 
 		private string sessionId = string.Empty;
 		private string transferCode = string.Empty;
+		private CCNetPlayerInfo netPlayerInfo;
 
 		public Networking ()
 		{
@@ -237,7 +238,6 @@ namespace zalsario
 			staticIsGuest = false;
 			isConnected = true;
 			isConnecting = false;
-			lastLoginDate = DateTime.Now;
 			sessionId = newSessionId ?? string.Empty;
 			netUserService.SetSessionId (sessionId);
 			netStorageService.SetSessionId (sessionId);
@@ -503,13 +503,17 @@ namespace zalsario
 			CallStorage (cb => netStorageService.FindDocumentByKeyValue (GameCollections.PlayerNetInfo, "username", user.userName, cb), (result, data) => {
 				CCNetPlayerInfo info = new CCNetPlayerInfo ();
 				if (data is Storage) {
-					info = JsonFx.Json.JsonReader.Deserialize<CCNetPlayerInfo> (((Storage)data).GetJsonDocList () [0].jsonDoc);
-					if (oldLoginPlayerInfo == null)
-						oldLoginPlayerInfo = info;
+					string doc = ((Storage)data).GetJsonDocList () [0].jsonDoc;
+					info = JsonFx.Json.JsonReader.Deserialize<CCNetPlayerInfo> (doc);
+					if (oldLoginPlayerInfo == null) {
+						oldLoginPlayerInfo = JsonFx.Json.JsonReader.Deserialize<CCNetPlayerInfo> (doc);
+						lastLoginDate = Utilities.ConvertUTCTimeStampToUTCDateTime (Convert.ToInt64 (info.timeStampLastLogin)).ToLocalTime ();
+					}
 				} else {
 					info.timeStampLastAPSave = info.timeStampLastPPSave = info.timeStampLastSave = Utilities.GetUTCTimeStampNow ().ToString ();
 				}
 				info.timeStampLastLogin = Utilities.GetUTCTimeStampNow ().ToString ();
+				netPlayerInfo = info;
 				SaveNetPlayerInfo (info, (saveResult, saveData) => {
 					if (OnNetworkingNetPlayerInfoLoaded != null)
 						OnNetworkingNetPlayerInfoLoaded ();
@@ -520,7 +524,7 @@ namespace zalsario
 
 		public void SaveNetPlayerInfo ()
 		{
-			CCNetPlayerInfo info = oldLoginPlayerInfo ?? new CCNetPlayerInfo ();
+			CCNetPlayerInfo info = netPlayerInfo ?? new CCNetPlayerInfo ();
 			info.timeStampLastSave = Utilities.GetUTCTimeStampNow ().ToString ();
 			SaveNetPlayerInfo (info, (result, data) => {
 				if (OnNetworkingNetPlayerInfoSaved != null)

@@ -176,14 +176,14 @@ namespace zalsario
 
         bool CheckIfLoginIsNextDay(long currentLoginTimestamp, long latestTimeStamp = 0)
         {                        
-            DateTime dateTimeOldLogin = networking.lastLoginDate;
+            DateTime dateTimeOldLogin = Utilities.ConvertUTCTimeStampToUTCDateTime(currentLoginTimestamp);
             Debug.Log("rewards compare: lastlogindate: " + dateTimeOldLogin.ToString("d"));
             if(latestTimeStamp == 0)
             {     
                 throw new System.Exception("checking if login is for the next day, but server time is not yet initialized");
             }                
             
-            DateTime dateTimeCurrent = networking.currentDate;
+            DateTime dateTimeCurrent = Utilities.ConvertUTCTimeStampToUTCDateTime(latestTimeStamp);
             Debug.Log("rewards compare: currentdate: " + dateTimeCurrent.ToString("d"));
 
             if(dateTimeOldLogin.Date < dateTimeCurrent.Date)                    

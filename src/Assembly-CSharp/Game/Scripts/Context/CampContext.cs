@@ -40,6 +40,7 @@ namespace zalsario
             injectionBinder.Bind<CloseFeedInventorySignal>().ToSingleton();
             mediationBinder.Bind<FeedUIView>().To<FeedUIMediator>();
             mediationBinder.Bind<CampUIFeedView>().To<CampUIFeedMediator>();
+            mediationBinder.Bind<AssistantView>().To<AssistantMediator>();
             commandBinder.Bind<RestCritterSignal>().To<RestCritterCommand>();
             commandBinder.Bind<ReduceAPSignal>().To<ReduceAPCommand>();
             commandBinder.Bind<StartSignal>().To<CampStartCommand>();

@@ -468,7 +468,7 @@ namespace zalsario
 				battleCritterRight.SetNextSkill(battleCritterLeft);
 			}
 			
-			if (isFirstTurn)
+			if (isFirstTurn && battleConfig.battleType != BATTLE_TYPE.STANDALONE)
 			{
 				isFirstTurn = false;
 				
