@@ -147,8 +147,7 @@ namespace zalsario
 				}
 			}
 
-			GenerateCritterHub();
-			player.ArrangeCritters();
+			GetApplyPVPRewards();
 			// If you got your reward from the PVP, consume it.
 			if (PlayerPrefs.HasKey("receivedasparagus") && PlayerPrefs.GetInt("receivedasparagus") == 1)
 			{

@@ -183,4 +183,33 @@ public class BattleTests : GameTest
 			Assert.Equal(file, played[b].Take(file.Count));
 		}
 	}
+
+	// Job 8: once a tournament cycle has ended, entering the hub applies the player's PvP rewards and saves them
+	[Fact]
+	public void PvpRewardsOfAnEndedCycleAreAppliedInTheHub()
+	{
+		GameScenes.settings.useNetworking = true;
+		Open("main", 30);
+		var storage = App42API.BuildStorageService();
+		storage.InsertJSONDocument("ZALSARIO", "PvpRewards", "{\"rewardsType\":\"default\",\"rewards\":[{\"rank\":10,\"gemRewards\":5,\"coinRewards\":100,\"apRewards\":0,\"itemRewards\":[]}]}", new NetworkingStorageCallback());
+		storage.UpdateDocumentByKeyValue("ZALSARIO", "Admin", "dataContent", "pvp", "{\"dataContent\":\"pvp\",\"isRunning\":true,\"cycle\":1}", new NetworkingStorageCallback());
+		Get<INetworking>("Networking").LoginUsername("ash");
+		Engine.Step(60);
+		var player = Get<IPlayer>();
+		int gems = player.gems, coins = player.coins;
+		Get<EnterSceneTransitionSignal>().Dispatch("ui_hub", false);
+		Engine.Step(200);
+		Object.FindObjectOfType<NetworkingMessageView>().OnPressOK();
+		Engine.Step(5);
+
+		Assert.Equal(gems + 5, player.gems);
+		Assert.Equal(coins + 100, player.coins);
+		Assert.Equal(gems + 5, JsonFx.Json.JsonReader.Deserialize<Player>(Doc(GameCollections.Player, "playerName", "ash")).gems);
+		// claimed once: a second entry gives nothing more
+		Get<EnterSceneTransitionSignal>().Dispatch("shop", false);
+		Engine.Step(200);
+		Get<EnterSceneTransitionSignal>().Dispatch("ui_hub", false);
+		Engine.Step(200);
+		Assert.Equal(gems + 5, player.gems);
+	}
 }

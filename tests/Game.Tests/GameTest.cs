@@ -43,6 +43,17 @@ public abstract class GameTest
 		return GameObject.Find(path);
 	}
 
+	// a document stored in the backend, or null
+	protected static string Doc(string collection, string key, string value)
+	{
+		string doc = null;
+		var cb = new AssemblyCSharp.NetworkingStorageCallback();
+		cb.OnNetworkingStorageFinished += (r, d) => doc = d is com.shephertz.app42.paas.sdk.csharp.storage.Storage ? ((com.shephertz.app42.paas.sdk.csharp.storage.Storage)d).GetJsonDocList()[0].jsonDoc : null;
+		new NetworkingStorage().FindDocumentByKeyValue(collection, key, value, cb);
+		Engine.Step();
+		return doc;
+	}
+
 	protected static bool Logged(string text)
 	{
 		return Debug.Lines.Any(l => l.Contains(text));

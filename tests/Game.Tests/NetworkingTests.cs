@@ -43,17 +43,6 @@ public class NetworkingTests : GameTest
 		Engine.Step (30);
 	}
 
-	// the stored document of a collection, or null
-	static string Doc (string collection, string key, string value)
-	{
-		string doc = null;
-		var cb = new NetworkingStorageCallback ();
-		cb.OnNetworkingStorageFinished += (r, d) => doc = d is Storage ? ((Storage)d).GetJsonDocList () [0].jsonDoc : null;
-		new NetworkingStorage ().FindDocumentByKeyValue (collection, key, value, cb);
-		Engine.Step (1);
-		return doc;
-	}
-
 	[Fact]
 	public void GuestLoginKeepsThePlayerInTheGuestPrefsForTheNextStart ()
 	{
@@ -164,5 +153,28 @@ public class NetworkingTests : GameTest
 		Assert.IsType<long> (time);
 		Assert.IsType<string> (critter);
 		Assert.False (Net.isBusy);
+	}
+
+	// a call the server refuses is retried through the networking message, twice, then the player is told and the game restarts (error 7)
+	[Fact]
+	public void ARefusedCallIsRetriedThroughTheMessageThenEndsInError7 ()
+	{
+		Start ();
+		SubmitName ("erin");
+		int errors = 0, answers = 0, messages = 0;
+		Net.OnNetworkingError += (code, data) => errors += code == 7 ? 1 : 0;
+		Net.ReduceAP (string.Empty, 1, (r, d) => answers++);
+		for (int i = 0; i < 4; i++) {
+			Engine.Step (2);
+			var message = Object.FindObjectOfType<NetworkingMessageView> ();
+			if (message != null && message.gameObject.activeSelf) {
+				messages++;
+				message.OnPressOK ();
+			}
+		}
+
+		Assert.Equal (3, messages);
+		Assert.Equal (1, errors);
+		Assert.Equal (0, answers);
 	}
 }

@@ -95,12 +95,7 @@ public class ShellTests : GameTest
 	// the App42 document of player "ash" in a collection
 	static string Doc (string collection)
 	{
-		string doc = null;
-		var cb = new NetworkingStorageCallback ();
-		cb.OnNetworkingStorageFinished += (r, d) => doc = ((com.shephertz.app42.paas.sdk.csharp.storage.Storage)d).GetJsonDocList () [0].jsonDoc;
-		App42API.BuildStorageService ().FindDocumentByKeyValue ("ZALSARIO", collection, "playerName", "ash", cb);
-		Engine.Step (1);
-		return doc;
+		return Doc (collection, "playerName", "ash");
 	}
 
 	// online start, logged in as a new user

@@ -383,9 +383,7 @@ namespace zalsario
 				cb.OnNetworkingStorageFinished -= subCallback;
 				isBusy = false;
 				if (data is Exception && !(data is App42NotFoundException)) {
-					RemoveFaceBookEvents ();
-					if (OnNetworkingError != null)
-						OnNetworkingError (7, data);
+					Restart (data);
 				} else if (callback != null) {
 					callback (result, data);
 				}
@@ -413,9 +411,7 @@ namespace zalsario
 				bc.OnNetworkingBackendFinished -= subCallback;
 				isBusy = false;
 				if (data is Exception) {
-					RemoveFaceBookEvents ();
-					if (OnNetworkingError != null)
-						OnNetworkingError (7, data);
+					Restart (data);
 				} else {
 					callback (result, data);
 				}
@@ -423,6 +419,20 @@ namespace zalsario
 			bc.OnNetworkingBackendFinished += subCallback;
 			isBusy = true;
 			call ();
+		}
+
+		// the last failure: the player is told, then the game restarts (OnNetworkingError 7)
+		private void Restart (object data)
+		{
+			NetworkingMessageHandler restart = subResult => {
+				RemoveFaceBookEvents ();
+				if (OnNetworkingError != null)
+					OnNetworkingError (7, data);
+			};
+			if (networkingMessageSignal != null)
+				networkingMessageSignal.Dispatch (NET_MESSAGE_RETRY, NETWORKING_MESSAGE_TYPE.OK, restart);
+			else
+				restart (false);
 		}
 
 		private JSONClass UserBody (string username)
