@@ -54,7 +54,7 @@ public static partial class GameScenes
 			go.tag = "ngui";
 			var view = go.GetComponent<ShrineUIView> ();
 			view.token3DModel.AddComponent<Renderer> ();
-			Children (go, new[] { "ground_shad" }) [0].AddComponent<SpriteRenderer> ();
+			Children (Children (go, new[] { "ShrineBG" }) [0], new[] { "ground_shad" }) [0].AddComponent<SpriteRenderer> (); // under ShrineBG, the one part the wait leaves active
 			view.critterFadeMaterial = new Material (Shader.Find ("Unlit/Transparent"));
 		}, typeof(ShrineUIView));
 		Prefab ("ui_endless_scroll_ngui", go => new GameObject ("grid").AddComponent<UIGrid> ().transform.SetParent (go.transform, false));
@@ -63,7 +63,7 @@ public static partial class GameScenes
 			go.tag = "namethatcrittertag";
 			var view = go.GetComponent<ShrineNameCritterView> ();
 			view.okButton.gameObject.AddComponent<BoxCollider> ();
-			view.lastInput.label = view.lastInput.gameObject.AddComponent<UILabel> ();
+			view.lastInput.label = view.critterName; // the name typed shows in (and is read from) the critter's name label
 		}, typeof(ShrineNameCritterView));
 		Prefab ("ui_shop_buy_qty", go => {
 			var view = go.GetComponent<ItemQuantityView> ();

@@ -27,7 +27,30 @@ public static partial class GameScenes
 		Prefab ("Lantevia/prefabs/NetworkErrorPopup", go => Clicks (go, go.GetComponent<NetworkErrorPopUpView> ().UnloadWindow), typeof(NetworkErrorPopUpView));
 		Prefab ("Lantevia/prefabs/MysteryBox", go => Clicks (go, go.GetComponent<MysteryBoxView> ().UnloadWindow), typeof(MysteryBoxView));
 		Prefab ("Lantevia/prefabs/InsufficientLoadPopUp", go => go.GetComponent<InsufficientLoadPopUpView> ().popUpType = POPUP_TYPE.INSUFFICIENT_LOAD, typeof(InsufficientLoadPopUpView));
-		Prefab ("Lantevia/prefabs/DailyRewards", go => go.GetComponent<DailyRewardsPopUpView> ().popUpType = POPUP_TYPE.DAILY_REWARD, typeof(DailyRewardsPopUpView));
+		Prefab ("Lantevia/prefabs/DailyRewards", go => { go.GetComponent<DailyRewardsPopUpView> ().popUpType = POPUP_TYPE.DAILY_REWARD; Clicks (go, go.GetComponent<DailyRewardsPopUpView> ().ClaimReward); }, typeof(DailyRewardsPopUpView));
+		// the pages: credits, terms (its scroll view's panel, its buttons' colliders) and the lore (five backgrounds,
+		// the animation's part triggers, a collider for the tap that skips)
+		Prefab ("ui_credits_ngui", typeof(CreditsUIView));
+		Prefab ("ui_terms_ngui", go => {
+			var view = go.GetComponent<TermsUIView> ();
+			view.scrollView.gameObject.AddComponent<UIPanel> ();
+			view.acceptButton.gameObject.AddComponent<BoxCollider> ();
+			view.declineButton.gameObject.AddComponent<BoxCollider> ();
+		}, typeof(TermsUIView));
+		Prefab ("ui_lore", go => {
+			var view = go.GetComponent<LoreViewNew> ();
+			go.AddComponent<BoxCollider> ();
+			view.animatedLore.gameObject.AddComponent<LoreAnimationTriggers> ();
+			for (int i = 0; i < 5; i++) {
+				var bg = new GameObject ("bg" + i).AddComponent<UITexture> ();
+				bg.transform.SetParent (go.transform, false);
+				view.background.Add (bg.gameObject);
+			}
+		}, typeof(LoreViewNew));
+		// the main scene's ad manager (Chartboost, no in-play icon) and Google Analytics' object, which MainBootstrap
+		// destroys for the brands without metrics
+		SceneChild ("main", "ChartBoost", true, go => go.GetComponent<ChartBoostAppManager> ().inPlayIcon = null, typeof(ChartBoostAppManager));
+		SceneChild ("main", "GAv3", true, typeof(GoogleAnalyticsV3));
 		Engine.AddScene ("networking_tester", () => new GameObject ("NetworkingTester").AddComponent<NetworkingTester> ());
 		Engine.AddScene ("backend_tester", () => new GameObject ("NetworkingBackendTester").AddComponent<NetworkingBackendTester> ());
 		Engine.AddScene ("zalsario_tester", () => new GameObject ("NetworkingZalsaRioTester").AddComponent<NetworkingZalsaRioTester> ());

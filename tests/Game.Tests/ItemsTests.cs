@@ -72,6 +72,27 @@ public class ItemsTests : GameTest
 		Assert.Equal(gems, player.gems);
 	}
 
+	// TELNOTIX's shop holds the slot machine: its coin lever takes 1000 coins, rolls, and pays the prize its table gives for the roll
+	[Fact]
+	public void TheCoinLeverTakesItsPriceAndPaysThePrizeItsTableGivesForTheRoll()
+	{
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.TELNOTIX;
+		Go("shop");
+		player.coins = 1500;
+		var machine = Find<ShopMachineUIView>();
+		Random.InitState(3);
+		float roll = Random.Range(0f, 100f), sum = 0;
+		string prize = machine.coinProbabilities.First(p => (sum += p.Value) >= roll).Key;
+		string food = FoodLookup.GetFoodIdByName(prize).ToString();
+		int had = player.GetItemCountByTypeId("food", food);
+		Random.InitState(3);
+		machine.PullCoinLever();
+		Engine.Step(400);
+		Assert.Equal(500, player.coins);
+		Assert.Equal(prize, Find<UICenterOnChild>("coinCenterOnChild").centeredObject.name);
+		Assert.Equal(had + 1, player.GetItemCountByTypeId("food", food));
+	}
+
 	[Fact]
 	public void ATokenDroppedOnTheShrineBecomesACritter()
 	{
@@ -97,6 +118,33 @@ public class ItemsTests : GameTest
 		Assert.Equal(1, player.GetItemCountByTypeId("token", "0"));
 		Assert.Empty(player.critters);
 		Assert.Contains("No slot available", offer);
+	}
+
+	// the revealed critter is named through the form: a refused name keeps the form open, an accepted one renames it,
+	// and leaving the shrine saves it (here in a guest's prefs)
+	[Fact]
+	public void ARevealedCritterIsNamedThroughTheFormAndSaved()
+	{
+		Go("shrine", () => {
+			Networking.staticIsGuest = true;
+			player.AddItem("token", "0", "1");
+			Get<IGameSettingsModel>().isTutorialFinished = true;
+		});
+		Find<ShrineTokenView>().DispatchExtractSignal(null);
+		Engine.Step(5);
+		Find<ShrineUIView>().OnSkipGetAnimation();
+		Find<AssistantView>().OnClickClose();
+		var form = Find<ShrineNameCritterView>();
+		foreach (string name in new[] { "shithead", "Bob" }) {
+			Assert.True(form.nameCritterForm.activeSelf);
+			form.lastInput.value = name;
+			form.OnPressOk();
+		}
+		Assert.False(form.nameCritterForm.activeSelf);
+		Assert.Equal("Bob", player.critters[0].name);
+		Find<ShrineUIView>().OnClickBack();
+		Engine.Step(120);
+		Assert.Contains("\"name\":\"Bob\"", PlayerPrefs.GetString(GuestData.GuestDataPrefix + "player"));
 	}
 
 	static string AType => CritterLookup.CritterReference().Keys.First();

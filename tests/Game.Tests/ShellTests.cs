@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 using zalsario;
 
-// Jobs 16, 24–29, 31: settings, assistant, energy timers, achievements, notifications, game events, testers, admin overlay
+// Jobs 16, 24–29, 31: settings, sound, assistant, pages, energy timers, achievements, notifications, ads, game events, testers, admin overlay
 public class ShellTests : GameTest
 {
 	static T Field<T> (object o, string name)
@@ -58,6 +58,62 @@ public class ShellTests : GameTest
 		view.ClickExitGame ();
 		assistant.OnClickYes ();
 		Assert.True (Engine.HasQuit);
+	}
+
+	// the first two types play on the effects source, the rest on the other; none when effects are off
+	[Fact]
+	public void ASoundEffectPlaysItsTypesClipUnlessEffectsAreOff ()
+	{
+		Open ("main", 30);
+		var sound = Find ("main").transform.Find ("SoundManager").GetComponent<SoundView> ();
+		SoundMediator.soundEffectSingleton.Dispatch (SOUND_TYPES.SHOP_PURCHASE);
+		Assert.True (sound.gfx.isPlaying);
+		Assert.Equal ("SHOP_PURCHASE", sound.gfx.clip.name);
+
+		Get<IGameSettingsModel> ().effectsOn = false;
+		SoundMediator.soundEffectSingleton.Dispatch (SOUND_TYPES.BUTTON);
+		Assert.False (sound.soundeff.isPlaying);
+	}
+
+	// TELNOTIX: the lore plays while the bundles update and ends with them; the credits open and close by their signals
+	[Fact]
+	public void TheLoreEndsWithTheBundleUpdateAndTheCreditsCloseOnTheirSignal ()
+	{
+		string dir = System.IO.Path.Combine (System.IO.Path.GetTempPath (), "zalsario-lore-" + System.Guid.NewGuid ().ToString ("N"));
+		System.Environment.SetEnvironmentVariable ("UNITY_PERSISTENT_DATA_PATH", dir);
+		AssetBundleUpdaterMediator.runonce = true;
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.TELNOTIX;
+		Open ("main", 30);
+		AssetBundleManager.useAssetBundles = true;
+		string[] paths = AssetBundleDownloadList.Paths ();
+		for (int i = 0; i < paths.Length; i++) {
+			System.IO.File.WriteAllText (System.IO.Path.Combine (dir, paths [i]), "bundle");
+			PlayerPrefs.SetInt (paths [i] + "_CRC", (int)AssetBundleDownloadList.OnlineVersions () [i]);
+		}
+		Application.LoadLevelAdditive ("assetbundle");
+		Engine.Step (3);
+		Assert.NotNull (Object.FindObjectOfType<LoreViewNew> ());
+		Engine.Step (300);
+		Assert.Null (Object.FindObjectOfType<LoreViewNew> ());
+
+		Get<OnShowCreditsPageSignal> ().Dispatch ();
+		Engine.Step (2);
+		Assert.NotNull (Find ("main").transform.Find ("ui_credits_ngui(Clone)"));
+		Get<OnHideCreditsPageSignal> ().Dispatch ();
+		Engine.Step (2);
+		Assert.Null (Find ("main").transform.Find ("ui_credits_ngui(Clone)"));
+	}
+
+	// MIRIZO: the title asks Chartboost for an interstitial; the stand-in's "failed to load" leaves none on screen, so the touch goes on
+	[Fact]
+	public void AnAdThatFailsToLoadLetsTheTitleTouchGoOn ()
+	{
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.MIRIZO;
+		Open ("main", 30);
+		Assert.True (Logged ("didFailToLoadInterstitial: NoAdFound at location Default"));
+		UICamera.Click (Find ("main/ui_game_sceen_ngui(Clone)"));
+		Engine.Step (150);
+		Assert.Null (Find ("main/ui_game_sceen_ngui(Clone)"));
 	}
 
 	[Fact]

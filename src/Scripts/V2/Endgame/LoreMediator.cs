@@ -12,11 +12,13 @@ namespace zalsario
 		{
 			view.OnUpdateGameSettings (gameSettings);
 			view.endLoreSignal.AddListener (OnEndLore);
+			endLoreSignal.AddListener (view.DestroyLore);
 		}
 
 		public override void OnRemove ()
 		{
 			view.endLoreSignal.RemoveListener (OnEndLore);
+			endLoreSignal.RemoveListener (view.DestroyLore);
 		}
 
 		void OnEndLore ()
