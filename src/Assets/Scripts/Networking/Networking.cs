@@ -95,7 +95,9 @@ namespace zalsario
 		// checks whether the backend answers
 		public static void CheckInternetConnection (Action<bool> callback)
 		{
-			callback (Application.internetReachability != NetworkReachability.NotReachable);
+			NetworkingBackendCallback cb = new NetworkingBackendCallback ();
+			cb.OnNetworkingBackendFinished += (result, data) => callback (!(data is Exception));
+			App42API.BuildCustomCodeService ().RunJavaCode (NetworkingBackend.ServiceNames [(int)NetworkingBackend.Service.Ping], new JSONClass (), cb);
 		}
 
 		public void ResetNetErrorDelegate ()
