@@ -201,8 +201,7 @@ namespace zalsario
 		{
 			loggingInFirstTimeUser = true;
 			isConnecting = false;
-			if (OnNetworkingAskUsername != null)
-				OnNetworkingAskUsername (0, null);
+			AskUserNameExt (0, null);
 		}
 
 		// a new name is created; a name already created from this device signs in; another's name is taken (3)
@@ -213,10 +212,7 @@ namespace zalsario
 			isConnecting = true;
 			string password = SystemInfo.deviceUniqueIdentifier;
 			NetworkingUserCallback createCallback = new NetworkingUserCallback ();
-			createCallback.OnNetworkingUserFinished += (result, data) => Authenticate (userName, password, (authResult, authData) => {
-				if (OnNetworkingAskUsername != null)
-					OnNetworkingAskUsername (3, authData);
-			});
+			createCallback.OnNetworkingUserFinished += (result, data) => Authenticate (userName, password, (authResult, authData) => AskUserNameExt (3, authData));
 			netUserService.CreateUser (userName, password, userName + "@critters.zalsario", createCallback);
 		}
 
@@ -371,56 +367,45 @@ namespace zalsario
 		// a storage call, retried through the networking message, then OnNetworkingError 7; not found is handed on
 		private void CallStorage (Action<NetworkingStorageCallback> call, NetworkingStorageCallback.ResultHandler callback)
 		{
-			int retries = 3;
 			NetworkingStorageCallback cb = new NetworkingStorageCallback ();
-			NetworkingStorageCallback.ResultHandler subCallback = null;
-			subCallback = (result, data) => {
-				if (data is Exception && !(data is App42NotFoundException) && --retries > 0) {
-					if (networkingMessageSignal != null)
-						networkingMessageSignal.Dispatch (NET_MESSAGE_RETRY, NETWORKING_MESSAGE_TYPE.OK, subResult => call (cb));
-					else
-						call (cb);
-					return;
-				}
-				cb.OnNetworkingStorageFinished -= subCallback;
-				isBusy = false;
-				if (data is Exception && !(data is App42NotFoundException)) {
-					Restart (data);
-				} else if (callback != null) {
+			Action<string, object> answer = Retried (() => call (cb), data => data is Exception && !(data is App42NotFoundException), (result, data) => {
+				if (callback != null)
 					callback (result, data);
-				}
-			};
-			cb.OnNetworkingStorageFinished += subCallback;
-			isBusy = true;
+			});
+			cb.OnNetworkingStorageFinished += (result, data) => answer (result, data);
 			call (cb);
 		}
 
 		// a custom code call, retried the same way
 		private void CallBackend (NetworkingBackend.Service service, JSONClass body, NetworkingBackendCallback.ResultHandler callback)
 		{
-			int retries = 3;
 			NetworkingBackendCallback bc = new NetworkingBackendCallback ();
-			NetworkingBackendCallback.ResultHandler subCallback = null;
 			Action call = () => netBackendService.RunBackendCode (NetworkingBackend.ServiceNames [(int)service], body, bc);
-			subCallback = (result, data) => {
-				if (data is Exception && --retries > 0) {
+			Action<string, object> answer = Retried (call, data => data is Exception, (result, data) => callback (result, data));
+			bc.OnNetworkingBackendFinished += (result, data) => answer (result, data);
+			call ();
+		}
+
+		// the answer to a call (busy until then): a failure is tried again after the networking message, twice, then
+		// the game restarts; anything else is handed on
+		private Action<string, object> Retried (Action call, Func<object, bool> failed, Action<string, object> handOn)
+		{
+			int retries = 3;
+			isBusy = true;
+			return (result, data) => {
+				if (failed (data) && --retries > 0) {
 					if (networkingMessageSignal != null)
 						networkingMessageSignal.Dispatch (NET_MESSAGE_RETRY, NETWORKING_MESSAGE_TYPE.OK, subResult => call ());
 					else
 						call ();
 					return;
 				}
-				bc.OnNetworkingBackendFinished -= subCallback;
 				isBusy = false;
-				if (data is Exception) {
+				if (failed (data))
 					Restart (data);
-				} else {
-					callback (result, data);
-				}
+				else
+					handOn (result, data);
 			};
-			bc.OnNetworkingBackendFinished += subCallback;
-			isBusy = true;
-			call ();
 		}
 
 		// the last failure: the player is told, then the game restarts (OnNetworkingError 7)
