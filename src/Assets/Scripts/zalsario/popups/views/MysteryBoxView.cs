@@ -1,25 +1,10 @@
-using strange.extensions.mediation.impl;
-using strange.extensions.signal.impl;
-
 namespace zalsario
 {
-	public class MysteryBoxView : View
+	public class MysteryBoxView : PopUpView
 	{
-		public POPUP_TYPE popUpType = POPUP_TYPE.MYSTERY_BOX;
-
-		[Inject]
-		public UnloadPreloaderSignal unloadPreloaderSignal { get; set; }
-
-		public Signal unloadWindowSignal = new Signal();
-
-		internal void Init()
+		public MysteryBoxView()
 		{
-			unloadPreloaderSignal.Dispatch ();
-		}
-
-		public void UnloadWindow()
-		{
-			unloadWindowSignal.Dispatch ();
+			popUpType = POPUP_TYPE.MYSTERY_BOX;
 		}
 	}
 }

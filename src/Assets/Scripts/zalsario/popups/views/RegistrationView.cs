@@ -1,31 +1,17 @@
-using strange.extensions.mediation.impl;
-using strange.extensions.signal.impl;
-
 namespace zalsario
 {
-	public class RegistrationView : View
+	public class RegistrationView : PopUpView
 	{
-		public POPUP_TYPE popUpType = POPUP_TYPE.REGISTRATION;
 		public UIInput input;
 
-		[Inject]
-		public UnloadPreloaderSignal unloadPreloaderSignal { get; set; }
-
-		public Signal unloadWindowSignal = new Signal();
-
-		internal void Init()
+		public RegistrationView()
 		{
-			unloadPreloaderSignal.Dispatch ();
+			popUpType = POPUP_TYPE.REGISTRATION;
 		}
 
 		public void Submit()
 		{
 			LanteviaPluginView.Instance.SendSMSToNumber (input.value);
-		}
-
-		public void UnloadWindow()
-		{
-			unloadWindowSignal.Dispatch ();
 		}
 	}
 }

@@ -1,25 +1,10 @@
-using strange.extensions.mediation.impl;
-using strange.extensions.signal.impl;
-
 namespace zalsario
 {
-	public class SubscriptionErrorPopUpView : View
+	public class SubscriptionErrorPopUpView : PopUpView
 	{
-		public POPUP_TYPE popUpType = POPUP_TYPE.SUBSCRIPTION_ERROR;
-
-		[Inject]
-		public UnloadPreloaderSignal unloadPreloaderSignal { get; set; }
-
-		public Signal unloadWindowSignal = new Signal();
-
-		internal void Init()
+		public SubscriptionErrorPopUpView()
 		{
-			unloadPreloaderSignal.Dispatch ();
-		}
-
-		public void UnloadWindow()
-		{
-			unloadWindowSignal.Dispatch ();
+			popUpType = POPUP_TYPE.SUBSCRIPTION_ERROR;
 		}
 	}
 }

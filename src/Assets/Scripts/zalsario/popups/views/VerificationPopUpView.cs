@@ -1,31 +1,17 @@
-using strange.extensions.mediation.impl;
-using strange.extensions.signal.impl;
-
 namespace zalsario
 {
-	public class VerificationPopUpView : View
+	public class VerificationPopUpView : PopUpView
 	{
-		public POPUP_TYPE popUpType = POPUP_TYPE.VERIFICATION;
 		public UIInput input;
 
-		[Inject]
-		public UnloadPreloaderSignal unloadPreloaderSignal { get; set; }
-
-		public Signal unloadWindowSignal = new Signal();
-
-		internal void Init()
+		public VerificationPopUpView()
 		{
-			unloadPreloaderSignal.Dispatch ();
+			popUpType = POPUP_TYPE.VERIFICATION;
 		}
 
 		public void Submit()
 		{
 			LanteviaPluginView.Instance.CheckVerificationCode (input.value);
-		}
-
-		public void UnloadWindow()
-		{
-			unloadWindowSignal.Dispatch ();
 		}
 	}
 }
