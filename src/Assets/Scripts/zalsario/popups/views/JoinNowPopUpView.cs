@@ -1,31 +1,10 @@
-using strange.extensions.mediation.impl;
-using UnityEngine;
-using strange.extensions.signal.impl;
-
 namespace zalsario
 {
-	public class JoinNowPopUpView : View
+	public class JoinNowPopUpView : PopUpView
 	{
-		public POPUP_TYPE popUpType;
-
-		[Inject]
-		public UnloadPreloaderSignal unloadPreloaderSignal { get; set; }
-
-		public Signal unloadWindowSignal = new Signal();
-
-		internal void Init()
-		{
-			unloadPreloaderSignal.Dispatch ();
-		}
-
 		public void CheckSubscriptionStatus()
 		{
 			LanteviaPluginView.Instance.VerifySubscriptionStatus ();
-		}
-
-		public void UnloadWindow()
-		{
-			unloadWindowSignal.Dispatch ();
 		}
 	}
 }
