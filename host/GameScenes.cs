@@ -205,8 +205,32 @@ public static partial class GameScenes
 
 	static GameObject Child (Component script, string name)
 	{
-		GameObject child = new GameObject (name);
-		child.transform.SetParent (script.transform, false);
-		return child;
+		return Blanks (script.gameObject, new[] { name }) [0];
+	}
+
+	// blank children under go, named name (one) or name0, name1, … (more)
+	public static GameObject[] Blanks (GameObject go, string name, int count)
+	{
+		return Blanks (go, Enumerable.Range (0, count).Select (i => count == 1 ? name : name + i));
+	}
+
+	public static GameObject[] Blanks (GameObject go, IEnumerable<string> names)
+	{
+		return names.Select (n => {
+			GameObject child = new GameObject (n);
+			child.transform.SetParent (go.transform, false);
+			return child;
+		}).ToArray ();
+	}
+
+	// an inspector field of a script, serialized private ones included
+	public static T FieldOf<T> (object o, string name)
+	{
+		return (T)o.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue (o);
+	}
+
+	public static void Field<T> (object o, string name, T value)
+	{
+		o.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue (o, value);
 	}
 }

@@ -58,7 +58,11 @@ public static partial class GameScenes
 	// an NGUI button under a prefab: its click runs the handler (the hub panel's buttons also turn, by a TweenRotation)
 	static void Button (GameObject prefab, string name, EventDelegate.Callback onClick, bool tween = true)
 	{
-		GameObject button = prefab.transform.Find (name).gameObject;
+		Button (prefab.transform.Find (name).gameObject, onClick, tween);
+	}
+
+	static void Button (GameObject button, EventDelegate.Callback onClick, bool tween = false)
+	{
 		button.AddComponent<BoxCollider> ();
 		if (tween)
 			button.AddComponent<TweenRotation> ().enabled = false;

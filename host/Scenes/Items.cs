@@ -33,14 +33,14 @@ public static partial class GameScenes
 		// the shop: its four category sleeves, and the slot machine (levers, reels holding a child per prize)
 		Prefab ("ui_shop_ngui", go => {
 			go.tag = "ngui";
-			Field<GameObject[]> (go.GetComponent<ShopUIView> (), "shopMenu", Children (go, "menu", 4));
+			Field<GameObject[]> (go.GetComponent<ShopUIView> (), "shopMenu", Blanks (go, "menu", 4));
 		}, typeof(ShopUIView));
 		Prefab ("NewUI/ShopMachineUI", go => {
 			var view = go.GetComponent<ShopMachineUIView> ();
 			foreach (string lever in new[] { "goCoinLever", "goRubyLever" })
 				go.transform.Find (lever).gameObject.AddComponent<Animator> ();
-			Field (view, "rubyItems", Children (go, view.rubyProbabilities.Keys));
-			Field (view, "coinItems", Children (go, view.coinProbabilities.Keys));
+			Field (view, "rubyItems", Blanks (go, view.rubyProbabilities.Keys));
+			Field (view, "coinItems", Blanks (go, view.coinProbabilities.Keys));
 		}, typeof(ShopMachineUIView));
 		// the item window: its grid sits in the scroll view; the item card it clones has the card's parts
 		Prefab ("ui_shop_window_ngui", go => {
@@ -54,7 +54,7 @@ public static partial class GameScenes
 			go.tag = "ngui";
 			var view = go.GetComponent<ShrineUIView> ();
 			view.token3DModel.AddComponent<Renderer> ();
-			Children (Children (go, new[] { "ShrineBG" }) [0], new[] { "ground_shad" }) [0].AddComponent<SpriteRenderer> (); // under ShrineBG, the one part the wait leaves active
+			Blanks (Blanks (go, new[] { "ShrineBG" }) [0], new[] { "ground_shad" }) [0].AddComponent<SpriteRenderer> (); // under ShrineBG, the one part the wait leaves active
 			view.critterFadeMaterial = new Material (Shader.Find ("Unlit/Transparent"));
 		}, typeof(ShrineUIView));
 		Prefab ("ui_endless_scroll_ngui", go => new GameObject ("grid").AddComponent<UIGrid> ().transform.SetParent (go.transform, false));
@@ -74,13 +74,13 @@ public static partial class GameScenes
 		Prefab ("ui_storage_ngui", go => {
 			go.tag = "ngui";
 			var view = go.GetComponent<StorageUIView> ();
-			view.grids = Children (go, "grid", 3);
+			view.grids = Blanks (go, "grid", 3);
 			foreach (var grid in view.grids)
 				grid.AddComponent<UIGrid> ();
 			var slot = view.critterItemGO.AddComponent<StorageCritterItem> ();
 			Field (slot, "storageView", view);
 			Wire (slot, 0);
-			Children (FieldOf<GameObject> (slot, "starsParent"), "star", 5).ToList ().ForEach (s => s.AddComponent<UISprite> ());
+			Blanks (FieldOf<GameObject> (slot, "starsParent"), "star", 5).ToList ().ForEach (s => s.AddComponent<UISprite> ());
 			var card = view.storageItemGO.AddComponent<StorageItem> ();
 			Field (card, "storageView", view);
 			Wire (card, 0);
@@ -89,10 +89,10 @@ public static partial class GameScenes
 		Prefab ("ui_bestiary_ngui_new", go => {
 			go.tag = "ngui";
 			var view = go.GetComponent<BestiaryUIViewTG> ();
-			view.grids = Children (go, "grid", 3);
-			view.tabCovers = Children (go, "tabCover", 3);
-			view.scrollSystems = Children (go, "scrollSystem", 3);
-			view.uiDragCameras = Children (go, "dragCamera", 3).Select (c => c.AddComponent<UIDraggableCamera> ()).ToArray ();
+			view.grids = Blanks (go, "grid", 3);
+			view.tabCovers = Blanks (go, "tabCover", 3);
+			view.scrollSystems = Blanks (go, "scrollSystem", 3);
+			view.uiDragCameras = Blanks (go, "dragCamera", 3).Select (c => c.AddComponent<UIDraggableCamera> ()).ToArray ();
 			foreach (var grid in view.grids)
 				grid.AddComponent<UIGrid> ();
 			view.critterItemGO.AddComponent<UIDragCamera> ();
@@ -105,14 +105,14 @@ public static partial class GameScenes
 		Prefab ("ui_common_critter_profile_window_ngui", go => {
 			go.tag = "critterprofileui";
 			var view = go.GetComponent<CritterProfileView> ();
-			view.tabs = Children (go, "tab", 2);
+			view.tabs = Blanks (go, "tab", 2);
 			foreach (var tab in view.tabs)
 				tab.AddComponent<BoxCollider> ();
-			Children (view.rarityGrid.gameObject, "star", 5).ToList ().ForEach (s => s.AddComponent<UISprite> ());
-			view.critterSkills = Children (go, "skill", 4).Select (c => c.AddComponent<UISprite> ()).ToArray ();
-			view.critterSkillsDesc = Children (go, "skillDesc", 4).Select (c => { Wire (c.AddComponent<CritterSkillDescUI> (), 0); return c.AddComponent<UISprite> (); }).ToArray ();
-			view.skills = Children (go, "skillName", 4).Select (c => c.AddComponent<UILabel> ()).ToArray ();
-			Action<Transform> frame = part => part.SetParent (Children (part.parent.gameObject, new[] { part.name + "Frame" }) [0].transform, false);
+			Blanks (view.rarityGrid.gameObject, "star", 5).ToList ().ForEach (s => s.AddComponent<UISprite> ());
+			view.critterSkills = Blanks (go, "skill", 4).Select (c => c.AddComponent<UISprite> ()).ToArray ();
+			view.critterSkillsDesc = Blanks (go, "skillDesc", 4).Select (c => { Wire (c.AddComponent<CritterSkillDescUI> (), 0); return c.AddComponent<UISprite> (); }).ToArray ();
+			view.skills = Blanks (go, "skillName", 4).Select (c => c.AddComponent<UILabel> ()).ToArray ();
+			Action<Transform> frame = part => part.SetParent (Blanks (part.parent.gameObject, new[] { part.name + "Frame" }) [0].transform, false);
 			frame (view.newStressProgBar.transform);
 			frame (view.newHungerProgBar.transform);
 			frame (view.goMaturityBGParent.transform);
@@ -133,7 +133,7 @@ public static partial class GameScenes
 		// the daily login reward: the window holds the parent its cards are dealt under (a shuffle animation); a card
 		// (its own prefab, as the window's inspector points at one) flips, shows its prize and pops the item received
 		Prefab ("ui_fb_daily_login", go => {
-			var parent = Children (go, new[] { "RewardItemParent" }) [0];
+			var parent = Blanks (go, new[] { "RewardItemParent" }) [0];
 			parent.AddComponent<Animator> ();
 			parent.AddComponent<Animation> ().clip = new AnimationClip ();
 			parent.AddComponent<ShuffleItems> ();
@@ -151,29 +151,5 @@ public static partial class GameScenes
 			foreach (var part in new[] { view.window, view.backDrop, view.assignedCamera })
 				part.SetActive (false);
 		}, typeof(CritterNotificationView));
-	}
-
-	static void Field<T> (object o, string name, T value)
-	{
-		o.GetType ().GetField (name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue (o, value);
-	}
-
-	static T FieldOf<T> (object o, string name)
-	{
-		return (T)o.GetType ().GetField (name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue (o);
-	}
-
-	static GameObject[] Children (GameObject parent, string prefix, int n)
-	{
-		return Children (parent, System.Linq.Enumerable.Range (0, n).Select (i => prefix + i));
-	}
-
-	static GameObject[] Children (GameObject parent, System.Collections.Generic.IEnumerable<string> names)
-	{
-		return names.Select (n => {
-			var child = new GameObject (n);
-			child.transform.SetParent (parent.transform, false);
-			return child;
-		}).ToArray ();
 	}
 }

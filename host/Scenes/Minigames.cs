@@ -147,14 +147,4 @@ public static partial class GameScenes
 			Wire (child.AddComponent (script), 0);
 		return child;
 	}
-
-	// blank children under go, named name, name1, …
-	static GameObject[] Blanks (GameObject go, string name, int count)
-	{
-		return Enumerable.Range (0, count).Select (i => {
-			GameObject child = new GameObject (count == 1 ? name : name + i);
-			child.transform.SetParent (go.transform, false);
-			return child;
-		}).ToArray ();
-	}
 }

@@ -13,7 +13,7 @@ public static partial class GameScenes
 		Prefab ("Quest/ui_quest_world_ngui", go => {
 			var world = go.GetComponent<QuestWorldView> ();
 			go.tag = "ngui"; // QuestRegionView finds the world map by it
-			((UIPanel)QuestField (world, "questWorldPanel").GetValue (world)).gameObject.AddComponent<UIScrollView> ();
+			FieldOf<UIPanel> (world, "questWorldPanel").gameObject.AddComponent<UIScrollView> ();
 			world.worldRegions = Locations<QuestWorldLocation> (go, QuestLookup.QuestRegionNames.Length);
 		}, typeof(QuestWorldView));
 		for (int r = 0; r < QuestLookup.QuestRegionMaps.Length; r++) {
@@ -26,22 +26,19 @@ public static partial class GameScenes
 		Prefab ("Quest/ui_quest_critter_selection", go => {
 			var view = go.GetComponent<BattleCritterSelectionView> ();
 			go.AddComponent<UIScrollView> ();
-			((GameObject)QuestField (view, "dropsGO").GetValue (view)).AddComponent<UISprite> ();
+			FieldOf<GameObject> (view, "dropsGO").AddComponent<UISprite> ();
 			var energy = new GameObject ("energy");
 			energy.transform.SetParent (go.transform, false);
-			((UILabel)QuestField (view, "lblEnergy").GetValue (view)).transform.SetParent (energy.transform, false);
+			FieldOf<UILabel> (view, "lblEnergy").transform.SetParent (energy.transform, false);
 			var slot = view.playerCrittersGO.AddComponent<CritterSelectionUI> ();
-			QuestField (slot, "multiCritterSelectionPageBase").SetValue (slot, view);
-			QuestField (slot, "cointainerColors").SetValue (slot, Enumerable.Range (0, 3).Select (i => {
-				var color = new GameObject ("color" + i);
-				color.transform.SetParent (slot.transform, false);
+			Field (slot, "multiCritterSelectionPageBase", view);
+			var colors = Blanks (slot.gameObject, "color", 3);
+			foreach (var color in colors)
 				color.SetActive (false);
-				return color;
-			}).ToArray ());
+			Field (slot, "cointainerColors", colors);
 			Wire (slot, 0);
-			var inst = QuestField (slot, "critterInst");
-			UnityEngine.Object.DestroyImmediate ((GameObject)inst.GetValue (slot));
-			inst.SetValue (slot, null); // the slot's critter, empty until one is placed
+			UnityEngine.Object.DestroyImmediate (FieldOf<GameObject> (slot, "critterInst"));
+			Field<GameObject> (slot, "critterInst", null); // the slot's critter, empty until one is placed
 			view.playerCrittersGO.AddComponent<UIEventTrigger> ();
 			var grid = view.multiCritterSelectionView;
 			grid.gameObject.AddComponent<UIScrollView> ();
@@ -49,7 +46,7 @@ public static partial class GameScenes
 			view.questCritterProfile.gameObject.SetActive (false);
 			view.compCritterProfile.SetActive (false);
 			grid.questCritterProfile.gameObject.SetActive (false);
-			var item = (GameObject)QuestField (grid, "multiCritterSelectionPrefab").GetValue (grid);
+			var item = FieldOf<GameObject> (grid, "multiCritterSelectionPrefab");
 			item.AddComponent<TweenPosition> ();
 			item.AddComponent<CritterSelectionItem> ();
 			var pic = new GameObject ("critterpic");
@@ -59,12 +56,6 @@ public static partial class GameScenes
 		}, typeof(BattleCritterSelectionView));
 		Prefab ("SmallCritterAvatar", typeof(CritterAvatar));
 		Prefab ("ui_common_scroll_description", typeof(CommonScrollView));
-	}
-
-	// an inspector field of a script (serialized private fields included)
-	static FieldInfo QuestField (object o, string name)
-	{
-		return o.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
 	}
 
 	// children named 1…n carrying T, each with the "friendProgress" holder the views fill

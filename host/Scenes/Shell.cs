@@ -19,15 +19,15 @@ public static partial class GameScenes
 		SceneChild ("main", "PushNotification", true, typeof(PushNotificationView));
 		SceneChild ("main", "LanteviaPlugin", true, typeof(LanteviaPluginView));
 		// the plug-in's popups (InstantiatePopUpCommand loads Lantevia/prefabs/<name>); a popup's UIButton sends its main action
-		Prefab ("Lantevia/prefabs/RegistrationPopup", go => Clicks (go, go.GetComponent<RegistrationView> ().Submit), typeof(RegistrationView));
-		Prefab ("Lantevia/prefabs/VerificationPopup", go => Clicks (go, go.GetComponent<VerificationPopUpView> ().Submit), typeof(VerificationPopUpView));
-		Prefab ("Lantevia/prefabs/JoinNowPopup", go => { go.GetComponent<JoinNowPopUpView> ().popUpType = POPUP_TYPE.JOIN_NOW; Clicks (go, go.GetComponent<JoinNowPopUpView> ().CheckSubscriptionStatus); }, typeof(JoinNowPopUpView));
-		Prefab ("Lantevia/prefabs/CongratulationsPopUp", go => { go.GetComponent<CongratulationsPopUpView> ().popUpType = POPUP_TYPE.CONGRATULATIONS; Clicks (go, go.GetComponent<CongratulationsPopUpView> ().PlayNow); }, typeof(CongratulationsPopUpView));
-		Prefab ("Lantevia/prefabs/SubscriptionErrorPopup", go => Clicks (go, go.GetComponent<SubscriptionErrorPopUpView> ().UnloadWindow), typeof(SubscriptionErrorPopUpView));
-		Prefab ("Lantevia/prefabs/NetworkErrorPopup", go => Clicks (go, go.GetComponent<NetworkErrorPopUpView> ().UnloadWindow), typeof(NetworkErrorPopUpView));
-		Prefab ("Lantevia/prefabs/MysteryBox", go => Clicks (go, go.GetComponent<MysteryBoxView> ().UnloadWindow), typeof(MysteryBoxView));
+		Prefab ("Lantevia/prefabs/RegistrationPopup", go => Button (go, go.GetComponent<RegistrationView> ().Submit), typeof(RegistrationView));
+		Prefab ("Lantevia/prefabs/VerificationPopup", go => Button (go, go.GetComponent<VerificationPopUpView> ().Submit), typeof(VerificationPopUpView));
+		Prefab ("Lantevia/prefabs/JoinNowPopup", go => { go.GetComponent<JoinNowPopUpView> ().popUpType = POPUP_TYPE.JOIN_NOW; Button (go, go.GetComponent<JoinNowPopUpView> ().CheckSubscriptionStatus); }, typeof(JoinNowPopUpView));
+		Prefab ("Lantevia/prefabs/CongratulationsPopUp", go => { go.GetComponent<CongratulationsPopUpView> ().popUpType = POPUP_TYPE.CONGRATULATIONS; Button (go, go.GetComponent<CongratulationsPopUpView> ().PlayNow); }, typeof(CongratulationsPopUpView));
+		Prefab ("Lantevia/prefabs/SubscriptionErrorPopup", go => Button (go, go.GetComponent<SubscriptionErrorPopUpView> ().UnloadWindow), typeof(SubscriptionErrorPopUpView));
+		Prefab ("Lantevia/prefabs/NetworkErrorPopup", go => Button (go, go.GetComponent<NetworkErrorPopUpView> ().UnloadWindow), typeof(NetworkErrorPopUpView));
+		Prefab ("Lantevia/prefabs/MysteryBox", go => Button (go, go.GetComponent<MysteryBoxView> ().UnloadWindow), typeof(MysteryBoxView));
 		Prefab ("Lantevia/prefabs/InsufficientLoadPopUp", go => go.GetComponent<InsufficientLoadPopUpView> ().popUpType = POPUP_TYPE.INSUFFICIENT_LOAD, typeof(InsufficientLoadPopUpView));
-		Prefab ("Lantevia/prefabs/DailyRewards", go => { go.GetComponent<DailyRewardsPopUpView> ().popUpType = POPUP_TYPE.DAILY_REWARD; Clicks (go, go.GetComponent<DailyRewardsPopUpView> ().ClaimReward); }, typeof(DailyRewardsPopUpView));
+		Prefab ("Lantevia/prefabs/DailyRewards", go => { go.GetComponent<DailyRewardsPopUpView> ().popUpType = POPUP_TYPE.DAILY_REWARD; Button (go, go.GetComponent<DailyRewardsPopUpView> ().ClaimReward); }, typeof(DailyRewardsPopUpView));
 		// the pages: credits, terms (its scroll view's panel, its buttons' colliders) and the lore (five backgrounds,
 		// the animation's part triggers, a collider for the tap that skips)
 		Prefab ("ui_credits_ngui", typeof(CreditsUIView));
@@ -54,10 +54,5 @@ public static partial class GameScenes
 		Engine.AddScene ("networking_tester", () => new GameObject ("NetworkingTester").AddComponent<NetworkingTester> ());
 		Engine.AddScene ("backend_tester", () => new GameObject ("NetworkingBackendTester").AddComponent<NetworkingBackendTester> ());
 		Engine.AddScene ("zalsario_tester", () => new GameObject ("NetworkingZalsaRioTester").AddComponent<NetworkingZalsaRioTester> ());
-	}
-
-	static void Clicks (GameObject go, EventDelegate.Callback action)
-	{
-		EventDelegate.Add (go.AddComponent<UIButton> ().onClick, action);
 	}
 }

@@ -11,11 +11,6 @@ using zalsario;
 // Jobs 16, 24–29, 31: settings, sound, assistant, pages, energy timers, achievements, notifications, ads, game events, testers, admin overlay
 public class ShellTests : GameTest
 {
-	static T Field<T> (object o, string name)
-	{
-		return (T)o.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue (o);
-	}
-
 	// main, then the hub's UI context with a settings window opened in it
 	SettingsView OpenSettings ()
 	{
@@ -34,7 +29,7 @@ public class ShellTests : GameTest
 	public void SoundSwitchedOffIsSavedAndReadBackOnRestart ()
 	{
 		var view = OpenSettings ();
-		Field<UISlider> (view, "audioSwitch").value = 1f;
+		GameScenes.FieldOf<UISlider> (view, "audioSwitch").value = 1f;
 		view.MusicOnOff ();
 		Assert.False (Get<IGameSettingsModel> ().effectsOn);
 		Assert.Equal (0, PlayerPrefs.GetInt ("isMusicOn"));
@@ -50,9 +45,9 @@ public class ShellTests : GameTest
 		var view = OpenSettings ();
 		var assistant = Object.FindObjectOfType<AssistantView> ();
 		view.ClickExitGame ();
-		Assert.True (Field<GameObject> (assistant, "assistantGO").activeSelf);
+		Assert.True (GameScenes.FieldOf<GameObject> (assistant, "assistantGO").activeSelf);
 		assistant.OnClickNo ();
-		Assert.False (Field<GameObject> (assistant, "assistantGO").activeSelf);
+		Assert.False (GameScenes.FieldOf<GameObject> (assistant, "assistantGO").activeSelf);
 		Assert.False (Engine.HasQuit);
 
 		view.ClickExitGame ();
