@@ -10,12 +10,7 @@ using zalsario;
 // Job 6: a quest battle from the lineup (as BattleCritterSelectionMediator sets it) through the "battle" scene to the rewards
 public class BattleTests : GameTest
 {
-	static Critter NewCritter(string type)
-	{
-		var c = new Critter();
-		c.GenerateDefault(type);
-		return c;
-	}
+	static Critter NewCritter(string type) => (Critter)Utilities.CreateCritter(0, type);
 
 	static int Food3(IPlayer p) => p.playerItems.Where(i => i[0] == "food" && i[1] == "3").Sum(i => int.Parse(i[2]));
 
@@ -25,16 +20,15 @@ public class BattleTests : GameTest
 	{
 		GameScenes.settings.corporateSettings = corporate;
 		Networking.staticIsGuest = type == BATTLE_TYPE.QUEST;
-		GameScenes.settings.useNetworking = !Networking.staticIsGuest;
-		Open("main", 40);
 		if (type == BATTLE_TYPE.PVP)
 		{
-			Get<INetworking>("Networking").LoginUsername("ash");
-			Engine.Step(60);
+			LogIn("ash");
 			var pvp = Get<INetworkingPVP>("NetworkingPVP");
 			pvp.GetOwnRankFromServer(Get<IPlayer>(), (r, d) => { });
 			pvp.GetEnemyPlayer("brock", (r, d) => { });
 		}
+		else
+			Open("main", 40);
 		var config = Get<IBattleConfig>();
 		config.crittersRoster = new[] { new ICritter[] { NewCritter(left) }, new ICritter[] { NewCritter(right) } };
 		Get<IPlayer>().critters = new[] { (Critter)config.crittersRoster[0][0] };
@@ -188,13 +182,10 @@ public class BattleTests : GameTest
 	[Fact]
 	public void PvpRewardsOfAnEndedCycleAreAppliedInTheHub()
 	{
-		GameScenes.settings.useNetworking = true;
-		Open("main", 30);
 		var storage = App42API.BuildStorageService();
 		storage.InsertJSONDocument("ZALSARIO", "PvpRewards", "{\"rewardsType\":\"default\",\"rewards\":[{\"rank\":10,\"gemRewards\":5,\"coinRewards\":100,\"apRewards\":0,\"itemRewards\":[]}]}", new NetworkingStorageCallback());
 		storage.UpdateDocumentByKeyValue("ZALSARIO", "Admin", "dataContent", "pvp", "{\"dataContent\":\"pvp\",\"isRunning\":true,\"cycle\":1}", new NetworkingStorageCallback());
-		Get<INetworking>("Networking").LoginUsername("ash");
-		Engine.Step(60);
+		LogIn("ash");
 		var player = Get<IPlayer>();
 		int gems = player.gems, coins = player.coins;
 		Get<EnterSceneTransitionSignal>().Dispatch("ui_hub", false);

@@ -31,6 +31,17 @@ public abstract class GameTest
 		Engine.Step(frames);
 	}
 
+	// an online start, then the player logged in under a new name
+	protected INetworking LogIn(string name)
+	{
+		GameScenes.settings.useNetworking = true;
+		Open("main", 30);
+		var networking = Get<INetworking>("Networking");
+		networking.LoginUsername(name);
+		Engine.Step(60);
+		return networking;
+	}
+
 	// what the first context's injector holds
 	protected T Get<T>(string name = null)
 	{

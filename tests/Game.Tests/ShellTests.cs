@@ -149,24 +149,13 @@ public class ShellTests : GameTest
 		return Doc (collection, "playerName", "ash");
 	}
 
-	// online start, logged in as a new user
-	INetworking LogIn ()
-	{
-		GameScenes.settings.useNetworking = true;
-		Open ("main", 30);
-		var networking = Get<INetworking> ("Networking");
-		networking.LoginUsername ("ash");
-		Engine.Step (60);
-		return networking;
-	}
-
 	[Fact]
 	public void CoinsEarnedCompleteAnAchievementThatIsSaved ()
 	{
 		var lookup = Resources.Load<GameObject> ("AchievementLookUpPrefab").GetComponent<AchievementListLookUp> ();
 		lookup.achievementData = lookup.achievementData.Append (new AchievementData { name = "Rich", maxQuestProgress = 500,
 			rewardQuantity = new RewardAndQuantity[0], achievementDependency = new[] { ACHIEVEMENT_DEPENDENCY.GOLD } }).ToArray ();
-		LogIn ();
+		LogIn ("ash");
 		var apm = Get<IPlayeraAchievementsManager> ();
 		int rich = System.Array.FindIndex (apm.GetAllAchievementData (), a => a.name == "Rich");
 
@@ -187,7 +176,7 @@ public class ShellTests : GameTest
 		var storage = App42API.BuildStorageService ();
 		foreach (var e in new[] { ("1", "Boss_Battle", now + 3600), ("3", "collect_n_relics_at_regions", now + 3600) })
 			storage.InsertJSONDocument ("ZALSARIO", "GameEvents", "{\"eventId\":\"" + e.Item1 + "\",\"eventType\":\"" + e.Item2 + "\",\"timeStampStart\":\"" + (now - 7200) + "\",\"timeStampEnd\":\"" + e.Item3 + "\"}", new NetworkingStorageCallback ());
-		LogIn ();
+		LogIn ("ash");
 		Application.LoadLevelAdditive ("ui_hub");
 		Engine.Step (30);
 
@@ -200,7 +189,7 @@ public class ShellTests : GameTest
 	{
 		GameScenes.settings.RichMode = true;
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.TELNOTIX;
-		var networking = LogIn ();
+		var networking = LogIn ("ash");
 		var player = Get<IPlayer> ();
 		player.actionPoints = 0;
 		GUI.QueueClick ("Get Energy");
