@@ -78,7 +78,6 @@ public static partial class GameScenes
 		Prefab ("ui_game_sceen_ngui", go => EventDelegate.Add (go.AddComponent<UIButton> ().onClick, go.GetComponent<GameScreenView> ().OnTouchScreen), typeof(GameScreenView));
 		Prefab ("Networking/ui_login_ngui", typeof(LoginView));
 		Prefab ("Networking/ui_login_username_ngui", typeof(LoginUsernameView));
-		Prefab ("ui_assistant_ngui", go => go.tag = "assistant", typeof(AssistantView));
 		SceneChild ("main", "SceneTransition", true, go => {
 			TweenAlpha fade = go.transform.Find ("tweenObj").GetComponent<TweenAlpha> ();
 			fade.enabled = false;

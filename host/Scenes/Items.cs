@@ -9,24 +9,6 @@ public static partial class GameScenes
 {
 	static partial void AddItems ()
 	{
-		// the assistant's "item received" pop-up and drag hint (the assistant itself is the shell's)
-		var assistant = Engine.PrefabFill ("ui_assistant_ngui");
-		Engine.AddPrefab ("ui_assistant_ngui", go => {
-			assistant?.Invoke (go);
-			foreach (string pop in new[] { "itemResultGO", "tutorialDrag" }) {
-				var item = go.transform.Find (pop).gameObject;
-				new GameObject ("sprite").AddComponent<UISprite> ().transform.SetParent (item.transform, false);
-				item.AddComponent<ItemResult> ();
-			}
-		});
-		// once an item pop-up ends the common UI shows again, playing finalUI's Animator (until the hub's prefab has it)
-		var common = Engine.PrefabFill ("ui_common_ngui");
-		Engine.AddPrefab ("ui_common_ngui", go => {
-			common?.Invoke (go);
-			var finalUI = go.transform.Find ("finalUI");
-			if (finalUI != null && finalUI.GetComponent<Animator> () == null)
-				finalUI.gameObject.AddComponent<Animator> ();
-		});
 		// the main scene's sound player (SoundMediator hands its signal on as soundEffectSingleton): a clip per sound type
 		SceneChild ("main", "SoundManager", true, go => go.GetComponent<SoundView> ().sfx = Enum.GetValues (typeof(SOUND_TYPES)).Cast<SOUND_TYPES> ()
 			.Select (t => new AudioClip { name = t.ToString (), length = 0.5f }).ToArray (), typeof(SoundView));

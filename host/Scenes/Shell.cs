@@ -9,12 +9,18 @@ public static partial class GameScenes
 {
 	static partial void AddShell ()
 	{
-		// the assistant's atlases hold the NPC sprites its dialogs size themselves by
+		// the assistant's atlases hold the NPC sprites its dialogs size themselves by; its "item received" pop-up and
+		// drag hint carry ItemResult
 		Prefab ("ui_assistant_ngui", go => {
 			go.tag = "assistant";
 			foreach (string atlas in new[] { "assistantAtlas", "merchantAtlas" })
 				go.transform.Find (atlas).GetComponent<UIAtlas> ().spriteList.AddRange (new[] { "encouraging", "happy", "sad", "surprised", "worried" }
 					.Select (e => new UISpriteData { name = "npc_asst_" + e, width = 256, height = 256 }));
+			foreach (string pop in new[] { "itemResultGO", "tutorialDrag" }) {
+				var item = go.transform.Find (pop).gameObject;
+				Blanks (item, "sprite", 1) [0].AddComponent<UISprite> ();
+				item.AddComponent<ItemResult> ();
+			}
 		}, typeof(AssistantView));
 		SceneChild ("main", "PushNotification", true, typeof(PushNotificationView));
 		SceneChild ("main", "LanteviaPlugin", true, typeof(LanteviaPluginView));

@@ -29,7 +29,6 @@ namespace UnityEngine
         // Prefab table: what a Resources prefab holds (its scripts) beyond the blank placeholder.
         internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>();
         public static void AddPrefab(string path, Action<GameObject> fill) => prefabs[path] = fill;
-        public static Action<GameObject> PrefabFill(string path) => prefabs.TryGetValue(path, out var f) ? f : null;
         // What kind of asset a Resources path without a data file here holds (an AudioClip, a Texture2D…), as Unity knows from its file.
         internal static readonly Dictionary<string, Type> assetTypes = new Dictionary<string, Type>();
         public static void AddAsset(string path, Type type) => assetTypes[path] = type;
