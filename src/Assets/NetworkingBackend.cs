@@ -10,8 +10,6 @@ namespace AssemblyCSharp
 	{
 		public enum Service
 		{
-			Ping,
-			Echo,
 			CreateNewPlayer,
 			ReduceAP,
 			ReducePP,
@@ -24,7 +22,7 @@ namespace AssemblyCSharp
 			ApplyPVPRewards
 		}
 
-		public static string[] ServiceNames = { "ping", "echo", "createnewplayer", "reduceap", "reducepp", "createnewcritterfromtoken", "getservertime",
+		public static string[] ServiceNames = { "createnewplayer", "reduceap", "reducepp", "createnewcritterfromtoken", "getservertime",
 			"getrankings", "getownrank", "getpossiblematches", "updaterankings", "applypvprewards" };
 
 		private CustomCodeService customCodeService;

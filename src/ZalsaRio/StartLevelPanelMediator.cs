@@ -2,7 +2,6 @@ using strange.extensions.mediation.impl;
 using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
-using System.Linq;
 using strange.extensions.signal.impl;
 using AssemblyCSharp;
 
@@ -182,7 +181,15 @@ namespace zalsario
 
         void OnLoadGameEvents(string result, object data)
         {
-            if (data is com.shephertz.app42.paas.sdk.csharp.storage.Storage) gameEventManager.RefreshGameEvents(((com.shephertz.app42.paas.sdk.csharp.storage.Storage)data).GetJsonDocList().Select(d => (IModelGameEvent)JsonFx.Json.JsonReader.Deserialize<ModelGameEvent>(d.jsonDoc)).ToList());
+            if (data is com.shephertz.app42.paas.sdk.csharp.storage.Storage)
+            {
+                List<IModelGameEvent> gameEvents = new List<IModelGameEvent>();
+                foreach (com.shephertz.app42.paas.sdk.csharp.storage.Storage.JSONDocument doc in ((com.shephertz.app42.paas.sdk.csharp.storage.Storage)data).GetJsonDocList())
+                {
+                    gameEvents.Add(JsonFx.Json.JsonReader.Deserialize<ModelGameEvent>(doc.jsonDoc));
+                }
+                gameEventManager.RefreshGameEvents(gameEvents);
+            }
             gameEventManager.UpdateGameEvents(NetworkingOnlineTicker.runningServerTime);
         }
 

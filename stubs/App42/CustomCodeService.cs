@@ -27,12 +27,6 @@ namespace com.shephertz.app42.paas.sdk.csharp.customcode
 			var reply = new NJ.JObject ();
 			string service = new string ((name ?? string.Empty).ToLowerInvariant ().Where (char.IsLetterOrDigit).ToArray ());
 			switch (service) {
-			case "ping":
-				reply ["resp_bool"] = "true";
-				break;
-			case "echo":
-				reply = (NJ.JObject)body.DeepClone ();
-				break;
 			case "createnewplayer": {
 					string user = User (body);
 					var rec = Find ("Player", "playerName", user) ?? Insert ("Player", StarterPlayer (user, Arg (body, "fbemail", "email")));

@@ -1,5 +1,6 @@
 // Stand-in for the Soomla Store plug-in (no app store here): the store holds the items of the game's IStoreAssets;
 // a purchase answers unpaid (OnMarketPurchaseCancelled) unless a test's own call, SoomlaStore.TestMarkPaid(itemId), has marked the item paid.
+// As the market's, a purchase's answer reaches the game on the next frame.
 using System;
 using System.Collections.Generic;
 
@@ -114,6 +115,18 @@ namespace Soomla.Store
 
 		public static void BuyItem(string itemId)
 		{
+			if (SoomlaAnswers.instance == null)
+			{
+				SoomlaAnswers.pending.Clear(); // a new engine: the old one's answers are dropped
+				UnityEngine.GameObject go = new UnityEngine.GameObject("SoomlaAnswers");
+				UnityEngine.Object.DontDestroyOnLoad(go);
+				SoomlaAnswers.instance = go.AddComponent<SoomlaAnswers>();
+			}
+			SoomlaAnswers.pending.Add(() => Answer(itemId));
+		}
+
+		static void Answer(string itemId)
+		{
 			PurchasableVirtualItem item = SoomlaStore.Initialized ? StoreInfo.Find(itemId) : null;
 			if (item == null)
 			{
@@ -134,6 +147,20 @@ namespace Soomla.Store
 			}
 			else balances[item.ItemId] = GetItemBalance(item.ItemId) + 1;
 			if (StoreEvents.OnItemPurchased != null) StoreEvents.OnItemPurchased(item, string.Empty);
+		}
+	}
+
+	// hands the purchases' answers of a frame to the game on the next frame
+	class SoomlaAnswers : UnityEngine.MonoBehaviour
+	{
+		internal static readonly List<Action> pending = new List<Action>();
+		internal static SoomlaAnswers instance;
+
+		void Update()
+		{
+			Action[] answers = pending.ToArray();
+			pending.Clear();
+			foreach (Action a in answers) a();
 		}
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Unibill billing plug-in (no app store here): the store holds the items of the game's Resources/unibillInventory.json;
 // a purchase answers unpaid (onPurchaseFailed) unless a test's own call, Unibiller.TestMarkPaid(id), has marked the item paid.
+// As the app store's, a purchase's answer reaches the game on the next frame.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
@@ -99,13 +100,40 @@ public static class Unibiller
 		if (!Initialised || item == null || !paid.Remove(purchasableId))
 		{
 			string reason = !Initialised ? "BILLER_NOT_READY" : item == null ? "UNKNOWN_PRODUCT" : "USER_CANCELLED";
-			if (onPurchaseFailed != null) onPurchaseFailed(new PurchaseFailedEvent(item ?? new PurchasableItem(purchasableId, purchasableId, string.Empty, null), reason));
+			PurchaseFailedEvent failed = new PurchaseFailedEvent(item ?? new PurchasableItem(purchasableId, purchasableId, string.Empty, null), reason);
+			Later(() => { if (onPurchaseFailed != null) onPurchaseFailed(failed); });
 			return;
 		}
 		purchaseCounts[item.Id] = GetPurchaseCount(item) + 1;
-		if (onPurchaseCompleteEvent != null) onPurchaseCompleteEvent(new PurchaseEvent(item, developerPayload));
+		Later(() => { if (onPurchaseCompleteEvent != null) onPurchaseCompleteEvent(new PurchaseEvent(item, developerPayload)); });
+	}
+
+	static void Later(Action answer)
+	{
+		if (UnibillAnswers.instance == null)
+		{
+			UnibillAnswers.pending.Clear(); // a new engine: the old one's answers are dropped
+			GameObject go = new GameObject("UnibillAnswers");
+			UnityEngine.Object.DontDestroyOnLoad(go);
+			UnibillAnswers.instance = go.AddComponent<UnibillAnswers>();
+		}
+		UnibillAnswers.pending.Add(answer);
 	}
 
 	// For tests only: the next purchase of this item is paid.
 	public static void TestMarkPaid(string purchasableId) { paid.Add(purchasableId); }
+}
+
+// hands the purchases' answers of a frame to the game on the next frame
+class UnibillAnswers : MonoBehaviour
+{
+	internal static readonly List<Action> pending = new List<Action>();
+	internal static UnibillAnswers instance;
+
+	void Update()
+	{
+		Action[] answers = pending.ToArray();
+		pending.Clear();
+		foreach (Action a in answers) a();
+	}
 }

@@ -12,8 +12,8 @@ namespace UnityEngine
 
     public static class Application
     {
-        // there is no network here; the host or a test may say otherwise
-        public static NetworkReachability internetReachability { get; set; }
+        // this machine is reachable; the host or a test may say otherwise
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         internal static LogCallback logCallback;

@@ -56,7 +56,7 @@ namespace UnityEngine
             Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = Time.timeSinceLevelLoad = 0;
             Time.frameCount = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
             Resources.cache.Clear(); Input.Reset(); PlayerPrefs.store = new PlayerPrefs.Store(); Debug.Lines.Clear();
-            Application.logCallback = null; Application.internetReachability = NetworkReachability.NotReachable;
+            Application.logCallback = null; Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         }
 
         static void Frame()

@@ -1,3 +1,5 @@
+using AssemblyCSharp;
+using com.shephertz.app42.paas.sdk.csharp;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -243,16 +245,17 @@ public class ItemsTests : GameTest
 
 	int ItemCount() => player.playerItems.Sum(e => int.Parse(e[2]));
 
-	// the title's daily reward check, the last login that many days back: cards are dealt only on a new day, and the
-	// card picked grants the prize ProbabilityComputationManager chose
+	// the title's daily reward check, the player's last login (kept in the backend) that many days back: cards are dealt
+	// only on a new day, and the card picked grants the prize ProbabilityComputationManager chose
 	[Theory]
 	[InlineData(1, true)]
 	[InlineData(0, false)]
 	public void ADailyRewardComesOnANewDayWithThePickedPrize(int daysSinceLogin, bool dealt)
 	{
-		Open("main", 30);
+		string lastLogin = (Utilities.GetUTCTimeStampNow() - daysSinceLogin * 86400).ToString();
+		App42API.BuildStorageService().InsertJSONDocument("ZALSARIO", GameCollections.PlayerNetInfo, "{\"username\":\"ash\",\"timeStampLastLogin\":\"" + lastLogin + "\"}", new NetworkingStorageCallback());
+		LogIn("ash");
 		player = Get<IPlayer>();
-		Get<INetworking>("Networking").oldLoginPlayerInfo = new CCNetPlayerInfo { timeStampLastLogin = (Utilities.GetUTCTimeStampNow() - daysSinceLogin * 86400).ToString() };
 		Get<LoadRewardManagerWindowSignal>().Dispatch(false);
 		Engine.Step(400);
 		Assert.Equal(dealt, Object.FindObjectsOfType<RewardItemUI>().Any());

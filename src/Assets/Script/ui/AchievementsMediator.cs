@@ -33,7 +33,7 @@ namespace zalsario{
 			finishedLoadingContextsSignal.AddListener(OnAbnormalStart);
 			view.init(networking, player);
 			view.critterRewardsOkBtnSignal.AddListener(OnClickOk);
-			view.updateAchievements.AddListener((a, p) => StartCoroutine(WaitForNetworking()));
+			view.updateAchievements.AddListener(OnUpdateAchievements);
 
 			hideCommonUISignal.Dispatch ();
 			hideUIScroll.Dispatch ();
@@ -54,8 +54,13 @@ namespace zalsario{
 		{
 			finishedLoadingContextsSignal.RemoveListener(OnAbnormalStart);
 			view.critterRewardsOkBtnSignal.RemoveListener(ExitRewards);
+			view.updateAchievements.RemoveListener(OnUpdateAchievements);
 			showCommonUISignal.Dispatch ();
 			showUIScroll.Dispatch ();
+		}
+
+		void OnUpdateAchievements(IPlayeraAchievementsManager achievementsManager, IPlayer updatedPlayer){
+			StartCoroutine(WaitForNetworking());
 		}
 
 		IEnumerator WaitForNetworking(){

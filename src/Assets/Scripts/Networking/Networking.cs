@@ -92,12 +92,10 @@ namespace zalsario
 			editUserName = string.Empty;
 		}
 
-		// checks whether the backend answers
+		// checks whether the device reaches the internet
 		public static void CheckInternetConnection (Action<bool> callback)
 		{
-			NetworkingBackendCallback cb = new NetworkingBackendCallback ();
-			cb.OnNetworkingBackendFinished += (result, data) => callback (!(data is Exception));
-			App42API.BuildCustomCodeService ().RunJavaCode (NetworkingBackend.ServiceNames [(int)NetworkingBackend.Service.Ping], new JSONClass (), cb);
+			callback (Application.internetReachability != NetworkReachability.NotReachable);
 		}
 
 		public void ResetNetErrorDelegate ()

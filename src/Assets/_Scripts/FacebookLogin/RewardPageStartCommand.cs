@@ -176,14 +176,14 @@ namespace zalsario
 
         bool CheckIfLoginIsNextDay(long currentLoginTimestamp, long latestTimeStamp = 0)
         {                        
-            DateTime dateTimeOldLogin = Utilities.ConvertUTCTimeStampToUTCDateTime(currentLoginTimestamp);
+            DateTime dateTimeOldLogin = networking.lastLoginDate;
             Debug.Log("rewards compare: lastlogindate: " + dateTimeOldLogin.ToString("d"));
             if(latestTimeStamp == 0)
             {     
                 throw new System.Exception("checking if login is for the next day, but server time is not yet initialized");
             }                
             
-            DateTime dateTimeCurrent = Utilities.ConvertUTCTimeStampToUTCDateTime(latestTimeStamp);
+            DateTime dateTimeCurrent = networking.currentDate;
             Debug.Log("rewards compare: currentdate: " + dateTimeCurrent.ToString("d"));
 
             if(dateTimeOldLogin.Date < dateTimeCurrent.Date)                    

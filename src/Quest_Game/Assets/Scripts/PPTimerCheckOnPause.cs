@@ -4,19 +4,36 @@ namespace zalsario
 {
 	public class PPTimerCheckOnPause : MonoBehaviour {
 
-		PPTimerView pp;
-		System.DateTime beforePause;
+		private bool paused = false;
+		private PPTimerView pp;
+		private System.DateTime beforePause;
+		private System.DateTime afterPause;
+		private float secondsPass;
 
 		void Start()
 		{
-			pp = GetComponent<PPTimerView>();
+			pp = this.GetComponent<PPTimerView>();
 		}
 
 		void OnApplicationPause(bool pauseStatus)
 		{
-			if (pauseStatus) { beforePause = System.DateTime.Now; pp.paused = true; return; }
-			float secondsPass = (float)(System.DateTime.Now - beforePause).TotalSeconds;
-			if (secondsPass >= 1f) { pp.paused = false; pp.SetTimeDate(secondsPass); }
+			paused = pauseStatus;
+			if (paused) {
+				beforePause = System.DateTime.Now;
+				pp.paused = true;
+			}
+			else
+			{
+				afterPause = System.DateTime.Now;
+				System.TimeSpan difference = afterPause - beforePause;
+				secondsPass = (float)difference.TotalSeconds;
+
+				if (secondsPass >= 1f)
+				{
+					pp.paused = false;
+					pp.SetTimeDate((float)secondsPass);
+				}
+			}
 		}
 
 		void OnApplicationFocus(bool focusStatus)

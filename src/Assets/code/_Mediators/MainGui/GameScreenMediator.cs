@@ -160,8 +160,8 @@ namespace zalsario {
                 LoadIngameAds();
             }
             // Redirect to the daily reward if it is in the next time to see it and the touch starts the tutorial.
-            else if (view.forceDailyRewardToShow || (gameSettings.isNetworkLoaded && !networking.loggingInFirstTimeUser 
-                    && !networking.loggingInFirstTimeAsGuest && gameSettings.isTutorialFinished)) {
+            else if (view.forceDailyRewardToShow || (gameSettings.isNetworkLoaded && !((Networking)networking).loggingInFirstTimeUser 
+                    && !((Networking)networking).loggingInFirstTimeAsGuest && gameSettings.isTutorialFinished)) {
                 gameScreenTouch.Dispatch();
                 UnityEngine.Object.Destroy(gameObject);
             } else {
@@ -217,7 +217,7 @@ namespace zalsario {
         }
 
         private void SetUserName () {
-            view.SetTrainerName(networking.user.userName, networking.loggingInFirstTimeUser);
+            view.SetTrainerName(networking.user.userName, ((Networking)networking).loggingInFirstTimeUser);
         }
 
         private void EndIngameAds() {

@@ -468,7 +468,7 @@ namespace zalsario
 				battleCritterRight.SetNextSkill(battleCritterLeft);
 			}
 			
-			if (isFirstTurn && battleConfig.battleType != BATTLE_TYPE.STANDALONE)
+			if (isFirstTurn)
 			{
 				isFirstTurn = false;
 				

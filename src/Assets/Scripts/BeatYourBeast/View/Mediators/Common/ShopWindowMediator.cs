@@ -303,7 +303,6 @@ namespace zalsario
             if (!isBuyingRuby && uniBillConfig.isInitialized)
             {
                 itemIndex = idx;
-                isBuyingRuby = true;
                 loadPreloader.Dispatch("noText", PRELOADER_TYPE.PART_SCREEN);
                 if(Networking.CorporateSettings == CORPORATE_SETTINGS.CAFE_BAZAAR)
                 {
@@ -314,6 +313,7 @@ namespace zalsario
                 {
                     Unibiller.initiatePurchase(shopItems.gemItems[idx].cashItemitemId, string.Empty);
                 }
+                isBuyingRuby = true;
             }
             else if (!uniBillConfig.isInitialized)
             {

@@ -18,7 +18,7 @@ namespace zalsario {
 		public override void Execute() {
 			NetworkingFacebook fb = networking.netFacebookInstance;
 			if (fbFriendLoadinProgress) return; // the running load dispatches when done
-			if (!networking.isConnected || fb == null || fb.fbFriends == null || fb.fbFriends.Count == 0) {
+			if (!networking.isConnected || fb.fbFriends.Count == 0) {
 				flfqps.Dispatch();
 				return;
 			}
@@ -36,11 +36,14 @@ namespace zalsario {
 				// the friend's net info names its player; the player holds the quest progress
 				networking.GetFriendFromFBID(friendFbId, friendFbId, (result, data) => {
 					Storage info = data as Storage;
-					if (info == null || info.GetJsonDocList().Count == 0) { done(); return; }
+					if (info == null) {
+						done();
+						return;
+					}
 					string friendName = JsonFx.Json.JsonReader.Deserialize<CCNetPlayerInfo>(info.GetJsonDocList()[0].jsonDoc).username;
 					networking.GetPlayer(friendName, (pResult, pData) => {
 						Storage doc = pData as Storage;
-						if (doc != null && doc.GetJsonDocList().Count > 0) {
+						if (doc != null) {
 							IPlayer friend = JsonFx.Json.JsonReader.Deserialize<Player>(doc.GetJsonDocList()[0].jsonDoc);
 							questConfig.AddOrUpdateFriendProgress(new FriendQuestProgress(friendName, friendFbId, QuestConfig.GetFBFriendProgress(friend)));
 						}
