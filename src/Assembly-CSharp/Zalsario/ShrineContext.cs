@@ -33,7 +33,6 @@ namespace zalsario
 
 				injectionBinder.Bind<FinishedLoadingContextsSignal>().ToSingleton().CrossContext();
 				injectionBinder.Bind<ExtractCritterFromTokenSignal>().ToSingleton().CrossContext();
-				commandBinder.Bind<ExtractCritterFromTokenSignal>().To<ExtractCritterFromTokenCommand>();
 				injectionBinder.Bind<UpdateTokenCountSignal>().ToSingleton().CrossContext();
 			}
 
