@@ -55,12 +55,51 @@ public static partial class GameScenes
 		Prefab ("ui_battle_countdown_ngui", go => go.AddComponent<AnimatorClips> ().Set ("preVs", "preVs", 1f, "OnFinishPreVs", null, "postBattleEffect", 1f, "OnFinishTween", null), typeof(BattleUICountdownView));
 		// "you win / you lose": its clip ends in OnFinishTween; then the rewards window
 		Prefab ("ui_battle_victory_ngui", go => go.AddComponent<AnimatorClips> ().Set ("result", "result", 2f, "OnFinishTween", null), typeof(BattleVictoryUIView));
+		// the rewards window: two tabs, the experience and loot pages its centering grid holds, the tips a loss shows
 		foreach (string rewards in new[] { "ui_battle_critter_rewards_ngui_latest", "ui_battle_critter_rewards_ngui_telnotix" })
-			Prefab (rewards, go => go.GetComponent<QuestBattleRewardsView> ().goTabs = Enumerable.Range (0, 2).Select (i => {
-				var tab = new GameObject ("tab" + i, typeof(UISprite), typeof(BoxCollider));
-				tab.transform.SetParent (go.transform, false);
-				return tab;
-			}).ToArray (), typeof(QuestBattleRewardsView));
+			Prefab (rewards, go => {
+				var view = go.GetComponent<QuestBattleRewardsView> ();
+				view.goTabs = Enumerable.Range (0, 2).Select (i => {
+					var tab = new GameObject ("tab" + i, typeof(UISprite), typeof(BoxCollider));
+					tab.transform.SetParent (go.transform, false);
+					return tab;
+				}).ToArray ();
+				view.items = Blanks (view.itemsCenterScript.gameObject, new[] { "Experience", "Loot" });
+				var exp = view.critterExperienceGO.AddComponent<CritterExpRewardUI> ();
+				Wire (exp, 0);
+				Field (exp, "skillAtlas", Blanks (go, "skillAtlas", 2).Select (a => a.AddComponent<UIAtlas> ()).ToArray ());
+				foreach (var loot in new[] { view.lootUI.lootRewardsGO, view.lootUITelnotix.lootRewardsTelnotixGO })
+					Wire (loot.AddComponent<LootRewardsUI> (), 0);
+				view.tipsForNoobs = new[] { "Feed your creature before it gets hungry.", "Train your critter to raise its stats." };
+			}, typeof(QuestBattleRewardsView));
+		// the crit/evade dial: BattleMinigameView clones its dial (a prefab of its own), whose scale-in starts the round;
+		// the circle's colour tween (played on a tap, a miss or a fail) ends it
+		Prefab ("ui_battle_crit_chance_ngui", go => Field (go.GetComponent<BattleMinigameView> (), "dialGO", Resources.Load<GameObject> ("Battle/BattleDial")), typeof(BattleMinigameView));
+		Prefab ("Battle/BattleDial", go => {
+			go.AddComponent<TweenScale> ().enabled = false;
+			go.AddComponent<TweenRotation> ().enabled = false;
+			var circle = Blanks (go, new[] { "circle" }) [0];
+			var tint = circle.AddComponent<TweenColor> ();
+			tint.enabled = false;
+			var view = circle.AddComponent<BattleCircleView> ();
+			Field (view, "failTweenColorDial", tint);
+			Field (view, "successTweenColorDial", tint);
+			Wire (view, 0);
+			EventDelegate.Add (go.GetComponent<TweenScale> ().onFinished, view.ReadyStartRound);
+			EventDelegate.Add (tint.onFinished, view.TriggerEndOfRound);
+			Field (view, "circleSpriteTypes", new[] { new Sprite (), new Sprite () });
+			foreach (string areas in new[] { "critAreas", "evadeAreas" })
+				Field (view, areas, Blanks (circle, areas, 1).Select (a => {
+					var area = a.AddComponent<CircleArea> ();
+					area.areaRange = 10;
+					area.rotationRange = 36;
+					area.goodToPerfectRange = 3;
+					area.perfectAreaRange = 4;
+					area.score = 100;
+					area.perfectScore = 120;
+					return a;
+				}).ToArray ());
+		});
 		// the critters' sound effects
 		foreach (var sfx in CritterLookup.CritterReference ().Values.SelectMany (t => t.sfx).Distinct ())
 			Engine.AddAsset ("SFX/" + sfx, typeof(AudioClip));
@@ -73,6 +112,10 @@ public static partial class GameScenes
 			ui.animTexts.AddComponent<Animator> ();
 			foreach (var b in new[] { ui.mainButton, ui.skipCollider, ui.fforwardCollider })
 				b.AddComponent<BoxCollider> ();
+			// the auto button's label reads and shows AUTO ON/OFF; a click toggles it
+			Blanks (ui.autoBattleBtn.gameObject, new[] { "Label" }) [0].AddComponent<UILabel> ().text = "AUTO OFF";
+			ui.autoBattleBtn.gameObject.AddComponent<BoxCollider> ();
+			EventDelegate.Add (ui.autoBattleBtn.onClick, ui.ToggleAutoBattle);
 		}, typeof(BattleUIView));
 	}
 

@@ -34,7 +34,7 @@ public class BattleTests : GameTest
 		Get<IPlayer>().critters = new[] { (Critter)config.crittersRoster[0][0] };
 		config.stageBackground = "stage_el_nido";
 		config.randomSeed = 7;
-		config.isFirstBattle = config.isPlayerOnLeftSide = config.isTutorialFinished = true;
+		config.isFirstBattle = config.isPlayerOnLeftSide = config.isTutorialFinished = Get<IGameSettingsModel>().isTutorialFinished = true;
 		config.battleType = type;
 		config.rewards = new BattleRewards { coins = 50, exp = 200, items = new[] { new[] { 3, 2 } }, critterTokens = new int[0], newCritters = new string[0], droppableItems = new int[0][] };
 		Get<IQuestManager>().currentRegion = Get<IQuestManager>().currentStage = 0;
@@ -64,6 +64,38 @@ public class BattleTests : GameTest
 		Assert.True(bm.winningCritter.currentHP < bm.winningCritter.maxHP);
 		Assert.True(poisoned);
 		Assert.NotNull(Object.FindObjectOfType<QuestBattleRewardsView>());
+	}
+
+	// the dial's arrow, in the score units its area is set in
+	static int Arrow(BattleCircleView circle) => 100 - Mathf.RoundToInt(circle.arrow.transform.rotation.eulerAngles.z / 360f * 100);
+
+	// outside TELNOTIX/MIRIZO the player's crit comes as the dial: the battle waits while its arrow turns; a tap as it
+	// crosses the dial's area makes the skill a critical one, and the battle goes on to its end
+	[Fact]
+	public void ATapInTheDialsAreaMakesACritAndTheBattleGoesOn()
+	{
+		var bm = StartQuestBattle(CORPORATE_SETTINGS.MELRILOR, "Herp", "Ferp");
+		int dials = 0;
+		bool crit = false, paused = false;
+		BattleCircleView last = null;
+		for (int i = 0; i < 6000 && !bm.isBattleFinished; i++)
+		{
+			var circle = Object.FindObjectOfType<BattleCircleView>();
+			if (circle != null && circle != last)
+				dials++;
+			last = circle ?? last;
+			paused |= circle != null && bm.isMinigameRunning;
+			var area = circle == null ? null : GameScenes.FieldOf<CircleArea>(circle, "circleArea");
+			Input.SetMouseButton(0, area != null && circle.circleType == BATTLE_DIAL_TYPE.CRITICAL && Arrow(circle) > area.areaStart && Arrow(circle) < area.areaEnd - 4);
+			Engine.Step();
+			crit |= bm.battleCritterLeft.isCrit;
+		}
+		Engine.Step(300);
+
+		Assert.True(dials > 0 && paused && crit);
+		Assert.True(bm.isBattleFinished);
+		Assert.NotNull(Object.FindObjectOfType<QuestBattleRewardsView>());
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
 	// TELNOTIX: a fire skill does half again on a wind critter; a water skill does nothing extra
