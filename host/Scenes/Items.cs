@@ -38,9 +38,20 @@ public static partial class GameScenes
 			view.token3DModel.AddComponent<Renderer> ();
 			Blanks (Blanks (go, new[] { "ShrineBG" }) [0], new[] { "ground_shad" }) [0].AddComponent<SpriteRenderer> (); // under ShrineBG, the one part the wait leaves active
 			view.critterFadeMaterial = new Material (Shader.Find ("Unlit/Transparent"));
+			// the orthographic camera the tokens scale by, and the window a token is dropped on
+			view.shrineCam.name = "OrthoCamera";
+			Blanks (go, new[] { "Window" }) [0].AddComponent<BoxCollider> ();
 		}, typeof(ShrineUIView));
-		Prefab ("ui_endless_scroll_ngui", go => new GameObject ("grid").AddComponent<UIGrid> ().transform.SetParent (go.transform, false));
-		Prefab ("Shrine/ShrineToken", typeof(UISprite), typeof(ShrineTokenView), typeof(ShrineTokenDragController));
+		// the token scroll: its grid (centring the token clicked) in a scroll view, two levels under the widget
+		Prefab ("ui_endless_scroll_ngui", go => {
+			var scroll = Blanks (go, new[] { "ScrollView" }) [0];
+			scroll.AddComponent<UIPanel> ();
+			scroll.AddComponent<UIScrollView> ();
+			var grid = Blanks (scroll, new[] { "grid" }) [0];
+			grid.AddComponent<UIGrid> ();
+			grid.AddComponent<UICenterOnChild> ();
+		});
+		Prefab ("Shrine/ShrineToken", typeof(UISprite), typeof(BoxCollider), typeof(ShrineTokenView), typeof(ShrineTokenScroll), typeof(ShrineTokenDragController));
 		Prefab ("ui_shrine_name_critt", go => {
 			go.tag = "namethatcrittertag";
 			var view = go.GetComponent<ShrineNameCritterView> ();

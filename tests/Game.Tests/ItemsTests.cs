@@ -93,31 +93,47 @@ public class ItemsTests : GameTest
 		Assert.Equal(had + 1, player.GetItemCountByTypeId("food", food));
 	}
 
+	// the player drags a token from the shrine's scroll onto its window
+	static void DropToken()
+	{
+		UICamera.DragAndDrop(Find<ShrineTokenView>().gameObject, Vector2.zero, Find<BoxCollider>("Window").gameObject);
+		Engine.Step(5);
+	}
+
 	[Fact]
 	public void ATokenDroppedOnTheShrineBecomesACritter()
 	{
 		Go("shrine", () => player.AddItem("token", "0", "1"));
-		Find<ShrineTokenView>().DispatchExtractSignal(null);
-		Engine.Step(5);
+		DropToken();
 		Assert.Equal(0, player.GetItemCountByTypeId("token", "0"));
 		Assert.Single(player.critters);
 		Assert.False(string.IsNullOrEmpty(player.critters[0].name));
 	}
 
+	// a full stable offers a slot; once it is bought the shrine rebuilds its token scroll, and the token then awakens a critter
 	[Fact]
-	public void AFullStableOffersASlotInstead()
+	public void AFullStableOffersASlotAndTheTokenAwakensACritterOnceItIsBought()
 	{
 		string offer = null;
 		Go("shrine", () => {
 			player.AddItem("token", "0", "1");
 			player.stableSize = 0;
+			player.gems = 100;
 			Get<ShowYesNoAssistantSignal>().AddListener((text, t, p, n) => offer = text);
 		});
-		Find<ShrineTokenView>().DispatchExtractSignal(null);
-		Engine.Step(5);
+		DropToken();
 		Assert.Equal(1, player.GetItemCountByTypeId("token", "0"));
 		Assert.Empty(player.critters);
 		Assert.Contains("No slot available", offer);
+		Find<AssistantView>().OnClickYes();
+		Engine.Step(90);
+		Find<AssistantView>().OnClickClose();
+		Engine.Step(5);
+		Assert.Equal(1, player.stableSize);
+		Assert.NotNull(Find("shrine_ui/ui_shrine_ngui(Clone)"));
+		DropToken();
+		Assert.Single(player.critters);
+		Assert.Equal(0, player.GetItemCountByTypeId("token", "0"));
 	}
 
 	// the revealed critter is named through the form: a refused name keeps the form open, an accepted one renames it,
@@ -130,8 +146,7 @@ public class ItemsTests : GameTest
 			player.AddItem("token", "0", "1");
 			Get<IGameSettingsModel>().isTutorialFinished = true;
 		});
-		Find<ShrineTokenView>().DispatchExtractSignal(null);
-		Engine.Step(5);
+		DropToken();
 		Find<ShrineUIView>().OnSkipGetAnimation();
 		Find<AssistantView>().OnClickClose();
 		var form = Find<ShrineNameCritterView>();
