@@ -164,17 +164,21 @@ public class ItemsTests : GameTest
 
 	static string AType => CritterLookup.CritterReference().Keys.First();
 
+	// the stable's pages of eight slots are built until they hold the stable: its critter, its empty slots, then locked ones
 	[Fact]
 	public void TheStorageListsCrittersAndItemsAndAnEnergyRefillFillsAP()
 	{
 		Go("stable", () => {
 			player.AddCritter(AType);
+			player.stableSize = 10;
 			player.AddItem("energy", "0", "1");
 			player.AddItem("food", "1", "2");
 			player.actionPoints = 5;
 		});
 		var storage = Find<StorageUIView>();
 		Assert.Equal(player.critters[0].name, storage.grids[0].GetComponentInChildren<StorageCritterItem>().GetComponentInChildren<UILabel>().text);
+		var slots = storage.gridsPanel.GetComponentsInChildren<StableCritterUIView>(true).Select(v => v.buttonType).ToList();
+		Assert.Equal(new[] { BUTTON_TYPE.CRITTER }.Concat(Enumerable.Repeat(BUTTON_TYPE.EMPTY_SLOT, 9)).Concat(Enumerable.Repeat(BUTTON_TYPE.LOCKED_SLOT, 6)), slots);
 		storage.OnClickConsumables();
 		var cards = storage.grids[1].GetComponentsInChildren<StorageItem>();
 		Assert.Equal(player.playerItems.Count(e => e[0] == "food" || e[0] == "energy"), cards.Length);
