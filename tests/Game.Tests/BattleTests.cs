@@ -151,6 +151,7 @@ public class BattleTests : GameTest
 
 		Assert.Equal(coins, player.coins);
 		Assert.InRange(player.critters[0].experience - exp, 90, 110);
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
 	// the rating in a player's PvpRankings document

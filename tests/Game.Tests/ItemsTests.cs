@@ -108,6 +108,7 @@ public class ItemsTests : GameTest
 		Assert.Equal(0, player.GetItemCountByTypeId("token", "0"));
 		Assert.Single(player.critters);
 		Assert.False(string.IsNullOrEmpty(player.critters[0].name));
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
 	// a full stable offers a slot; once it is bought the shrine rebuilds its token scroll, and the token then awakens a critter
@@ -134,6 +135,7 @@ public class ItemsTests : GameTest
 		DropToken();
 		Assert.Single(player.critters);
 		Assert.Equal(0, player.GetItemCountByTypeId("token", "0"));
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
 	// the revealed critter is named through the form: a refused name keeps the form open, an accepted one renames it,
