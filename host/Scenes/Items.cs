@@ -38,9 +38,20 @@ public static partial class GameScenes
 			view.token3DModel.AddComponent<Renderer> ();
 			Blanks (Blanks (go, new[] { "ShrineBG" }) [0], new[] { "ground_shad" }) [0].AddComponent<SpriteRenderer> (); // under ShrineBG, the one part the wait leaves active
 			view.critterFadeMaterial = new Material (Shader.Find ("Unlit/Transparent"));
+			// the orthographic camera the tokens scale by, and the window a token is dropped on
+			view.shrineCam.name = "OrthoCamera";
+			Blanks (go, new[] { "Window" }) [0].AddComponent<BoxCollider> ();
 		}, typeof(ShrineUIView));
-		Prefab ("ui_endless_scroll_ngui", go => new GameObject ("grid").AddComponent<UIGrid> ().transform.SetParent (go.transform, false));
-		Prefab ("Shrine/ShrineToken", typeof(UISprite), typeof(ShrineTokenView), typeof(ShrineTokenDragController));
+		// the token scroll: its grid (centring the token clicked) in a scroll view, two levels under the widget
+		Prefab ("ui_endless_scroll_ngui", go => {
+			var scroll = Blanks (go, new[] { "ScrollView" }) [0];
+			scroll.AddComponent<UIPanel> ();
+			scroll.AddComponent<UIScrollView> ();
+			var grid = Blanks (scroll, new[] { "grid" }) [0];
+			grid.AddComponent<UIGrid> ();
+			grid.AddComponent<UICenterOnChild> ();
+		});
+		Prefab ("Shrine/ShrineToken", typeof(UISprite), typeof(BoxCollider), typeof(ShrineTokenView), typeof(ShrineTokenScroll), typeof(ShrineTokenDragController));
 		Prefab ("ui_shrine_name_critt", go => {
 			go.tag = "namethatcrittertag";
 			var view = go.GetComponent<ShrineNameCritterView> ();
@@ -67,6 +78,9 @@ public static partial class GameScenes
 			Field (card, "storageView", view);
 			Wire (card, 0);
 		}, typeof(StorageUIView));
+		// the stable's pages (CreateStableGridPageCommand) and their slots (CreateStableGridPageItemCommand); a slot's click selects it
+		Prefab ("stable_critters_grid", typeof(StableGridPageUIView));
+		Prefab ("stable_grid_item", go => Button (go, go.GetComponent<StableCritterUIView> ().SelectItem), typeof(UISprite), typeof(StableCritterUIView));
 		// the bestiary: a grid, tab cover, scroll system and drag camera per star tab; the critter card it clones
 		Prefab ("ui_bestiary_ngui_new", go => {
 			go.tag = "ngui";

@@ -95,31 +95,49 @@ public class ItemsTests : GameTest
 		Assert.Equal(had + 1, player.GetItemCountByTypeId("food", food));
 	}
 
+	// the player drags a token from the shrine's scroll onto its window
+	static void DropToken()
+	{
+		UICamera.DragAndDrop(Find<ShrineTokenView>().gameObject, Vector2.zero, Find<BoxCollider>("Window").gameObject);
+		Engine.Step(5);
+	}
+
 	[Fact]
 	public void ATokenDroppedOnTheShrineBecomesACritter()
 	{
 		Go("shrine", () => player.AddItem("token", "0", "1"));
-		Find<ShrineTokenView>().DispatchExtractSignal(null);
-		Engine.Step(5);
+		DropToken();
 		Assert.Equal(0, player.GetItemCountByTypeId("token", "0"));
 		Assert.Single(player.critters);
 		Assert.False(string.IsNullOrEmpty(player.critters[0].name));
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
+	// a full stable offers a slot; once it is bought the shrine rebuilds its token scroll, and the token then awakens a critter
 	[Fact]
-	public void AFullStableOffersASlotInstead()
+	public void AFullStableOffersASlotAndTheTokenAwakensACritterOnceItIsBought()
 	{
 		string offer = null;
 		Go("shrine", () => {
 			player.AddItem("token", "0", "1");
 			player.stableSize = 0;
+			player.gems = 100;
 			Get<ShowYesNoAssistantSignal>().AddListener((text, t, p, n) => offer = text);
 		});
-		Find<ShrineTokenView>().DispatchExtractSignal(null);
-		Engine.Step(5);
+		DropToken();
 		Assert.Equal(1, player.GetItemCountByTypeId("token", "0"));
 		Assert.Empty(player.critters);
 		Assert.Contains("No slot available", offer);
+		Find<AssistantView>().OnClickYes();
+		Engine.Step(90);
+		Find<AssistantView>().OnClickClose();
+		Engine.Step(5);
+		Assert.Equal(1, player.stableSize);
+		Assert.NotNull(Find("shrine_ui/ui_shrine_ngui(Clone)"));
+		DropToken();
+		Assert.Single(player.critters);
+		Assert.Equal(0, player.GetItemCountByTypeId("token", "0"));
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
 	// the revealed critter is named through the form: a refused name keeps the form open, an accepted one renames it,
@@ -132,8 +150,7 @@ public class ItemsTests : GameTest
 			player.AddItem("token", "0", "1");
 			Get<IGameSettingsModel>().isTutorialFinished = true;
 		});
-		Find<ShrineTokenView>().DispatchExtractSignal(null);
-		Engine.Step(5);
+		DropToken();
 		Find<ShrineUIView>().OnSkipGetAnimation();
 		Find<AssistantView>().OnClickClose();
 		var form = Find<ShrineNameCritterView>();
@@ -151,17 +168,21 @@ public class ItemsTests : GameTest
 
 	static string AType => CritterLookup.CritterReference().Keys.First();
 
+	// the stable's pages of eight slots are built until they hold the stable: its critter, its empty slots, then locked ones
 	[Fact]
 	public void TheStorageListsCrittersAndItemsAndAnEnergyRefillFillsAP()
 	{
 		Go("stable", () => {
 			player.AddCritter(AType);
+			player.stableSize = 10;
 			player.AddItem("energy", "0", "1");
 			player.AddItem("food", "1", "2");
 			player.actionPoints = 5;
 		});
 		var storage = Find<StorageUIView>();
 		Assert.Equal(player.critters[0].name, storage.grids[0].GetComponentInChildren<StorageCritterItem>().GetComponentInChildren<UILabel>().text);
+		var slots = storage.gridsPanel.GetComponentsInChildren<StableCritterUIView>(true).Select(v => v.buttonType).ToList();
+		Assert.Equal(new[] { BUTTON_TYPE.CRITTER }.Concat(Enumerable.Repeat(BUTTON_TYPE.EMPTY_SLOT, 9)).Concat(Enumerable.Repeat(BUTTON_TYPE.LOCKED_SLOT, 6)), slots);
 		storage.OnClickConsumables();
 		var cards = storage.grids[1].GetComponentsInChildren<StorageItem>();
 		Assert.Equal(player.playerItems.Count(e => e[0] == "food" || e[0] == "energy"), cards.Length);
