@@ -77,6 +77,8 @@ public class NetworkingTests : GameTest
 		Assert.Equal (1, mainMenus);
 		Assert.False (Networking.staticIsGuest);
 		Assert.Equal ("alice", Get<IPlayer> ().playerName);
+		// the ticker's clock is the server's (UTC seconds), fetched once logged in
+		Assert.InRange (NetworkingOnlineTicker.runningServerTime - Utilities.GetUTCTimeStampNow (), -5, 5);
 		// created by createnewplayer (no defense slots), validated (three slots) and saved by UpdatePlayer
 		Assert.Equal (3, JsonFx.Json.JsonReader.Deserialize<Player> (Doc (GameCollections.Player, "playerName", "alice")).defenseCritters.Length);
 		Assert.NotNull (Doc (GameCollections.PlayerAchievements, "playerName", "alice"));

@@ -80,6 +80,11 @@ namespace zalsario
 			userCurrentTimeInactive = 0.0f;
             base.Start ();
 			tickerPaused = false;
+			networkingInstance.GetServerTime(OnGetServerTime);
+		}
+
+		private void OnGetServerTime(string result, object data)
+		{
 		}
 		
 		private void Update()
