@@ -18,6 +18,7 @@ public static partial class GameScenes
 		public bool useNetworking;
 		public bool RichMode;
 		public CORPORATE_SETTINGS corporateSettings;
+		public bool enableGameEvents;
 	}
 
 	public static Settings settings = new Settings ();
@@ -152,6 +153,7 @@ public static partial class GameScenes
 				main.useNetworking = settings.useNetworking;
 				main.RichMode = settings.RichMode;
 				main.corporateSettings = settings.corporateSettings;
+				main.enableGameEvents = settings.enableGameEvents;
 				main.useAssetBundles = false;
 				main.skipAssetBundleChecking = true;
 				main.noMetrics = true;

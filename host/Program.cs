@@ -17,6 +17,7 @@ public static class Program
 		int corporate = Array.IndexOf (args, "--corporate");
 		GameScenes.settings.useNetworking = args.Contains ("--online");
 		GameScenes.settings.RichMode = args.Contains ("--rich");
+		GameScenes.settings.enableGameEvents = args.Contains ("--events");
 		if (corporate >= 0)
 			GameScenes.settings.corporateSettings = (CORPORATE_SETTINGS)Enum.Parse (typeof(CORPORATE_SETTINGS), args [corporate + 1]);
 		GameScenes.Register ();

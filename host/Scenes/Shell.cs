@@ -57,6 +57,8 @@ public static partial class GameScenes
 		// destroys for the brands without metrics
 		SceneChild ("main", "ChartBoost", true, go => go.GetComponent<ChartBoostAppManager> ().inPlayIcon = null, typeof(ChartBoostAppManager));
 		SceneChild ("main", "GAv3", true, typeof(GoogleAnalyticsV3));
+		// the event scheduler's object: its mediator keeps the item and boss events the battle rewards report
+		SceneChild ("main", "EventScheduler", true, typeof(EventSchedulerView));
 		Engine.AddScene ("networking_tester", () => new GameObject ("NetworkingTester").AddComponent<NetworkingTester> ());
 		Engine.AddScene ("backend_tester", () => new GameObject ("NetworkingBackendTester").AddComponent<NetworkingBackendTester> ());
 		Engine.AddScene ("zalsario_tester", () => new GameObject ("NetworkingZalsaRioTester").AddComponent<NetworkingZalsaRioTester> ());

@@ -169,12 +169,13 @@ public class ShellTests : GameTest
 		Assert.True (JsonFx.Json.JsonReader.Deserialize<AchievementItemForSreialization> (Doc ("PlayerAchievements")).isDOne [rich]);
 	}
 
+	// an event that has ended (by the server's clock) is dropped
 	[Fact]
 	public void TheHubFindsTheActiveGameEventOfAType ()
 	{
 		long now = Utilities.GetUTCTimeStampNow ();
 		var storage = App42API.BuildStorageService ();
-		foreach (var e in new[] { ("1", "Boss_Battle", now + 3600), ("3", "collect_n_relics_at_regions", now + 3600) })
+		foreach (var e in new[] { ("1", "Boss_Battle", now + 3600), ("2", "Boss_Battle", now - 60), ("3", "collect_n_relics_at_regions", now + 3600) })
 			storage.InsertJSONDocument ("ZALSARIO", "GameEvents", "{\"eventId\":\"" + e.Item1 + "\",\"eventType\":\"" + e.Item2 + "\",\"timeStampStart\":\"" + (now - 7200) + "\",\"timeStampEnd\":\"" + e.Item3 + "\"}", new NetworkingStorageCallback ());
 		LogIn ("ash");
 		Application.LoadLevelAdditive ("ui_hub");

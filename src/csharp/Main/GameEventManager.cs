@@ -61,16 +61,26 @@ namespace zalsario
 		public void RefreshGameEvents (IList<IModelGameEvent> newGameEvents)
 		{
 			gameEvents = new List<IModelGameEvent>(newGameEvents);
-			foreach (IModelGameEvent e in gameEvents) gameEventAddedSignal.Dispatch(e);
+			for( int ctr = 0; ctr < gameEvents.Count; ++ctr)
+			{
+				gameEventAddedSignal.Dispatch(gameEvents[ctr]);
+			}
 		}
 
 		/// <summary>
 		/// Update all game events
 		/// </summary>
 		public void UpdateGameEvents(long currentTimeStamp)
-		{
-			foreach (IModelGameEvent e in new List<IModelGameEvent>(gameEvents))
-				if (Convert.ToInt64(e.timeStampEnd) < currentTimeStamp) { gameEvents.Remove(e); gameEventRemovedSignal.Dispatch(e); }
+		{ 
+			for( int ctr = gameEvents.Count - 1; ctr >= 0; --ctr)
+			{
+				IModelGameEvent gameEvent = gameEvents[ctr];
+				if( Convert.ToInt64(gameEvent.timeStampEnd) < currentTimeStamp)
+				{
+					gameEvents.RemoveAt(ctr);
+					gameEventRemovedSignal.Dispatch(gameEvent);
+				}
+			}
 		}
 
 		/// <summary>
@@ -106,7 +116,9 @@ namespace zalsario
 		/// <param name="newDataItem">New data item.</param>
 		public void InsertNewPlayerEventDataItem( ModelPlayerEventDataItem newDataItem )
 		{
-			playerEventData.dataItems = new List<ModelPlayerEventDataItem>(playerEventData.dataItems) { newDataItem }.ToArray();
+			List<ModelPlayerEventDataItem> dataItems = new List<ModelPlayerEventDataItem>(playerEventData.dataItems);
+			dataItems.Add(newDataItem);
+			playerEventData.dataItems = dataItems.ToArray();
 		}
 
 		/// <summary>
@@ -116,8 +128,14 @@ namespace zalsario
 		/// <param name="eventId">Event identifier.</param>
 		public IModelPlayerEventDataItem GetPlayerEventDataForEventId( int eventId)
 		{
-			foreach (ModelPlayerEventDataItem item in playerEventData.dataItems)
-				if (Convert.ToInt32(item.eventId) == eventId) return item;
+			for( int ctr = 0; ctr < playerEventData.dataItems.Length; ++ctr)
+			{
+				ModelPlayerEventDataItem dataItem = playerEventData.dataItems[ctr];
+				if( Convert.ToInt32(dataItem.eventId) == eventId)
+				{
+					return dataItem;
+				}
+			}
 			return null;
 		}
 

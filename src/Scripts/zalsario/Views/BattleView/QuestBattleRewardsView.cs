@@ -11,6 +11,7 @@ namespace zalsario
 	public class QuestBattleRewardsView : View
 	{
 		[Inject] public CheckItemEvent checkItemEvent{ get; set; }
+		[Inject] public CheckBossEvent checkBossEvent{ get; set; }
 		[Inject] public IGameEventManager gameEventManager { get; set; }
 		[Inject("Networking")] public INetworking networking { get; set; }
 		[Inject] public IPlayer player {get; set;}
@@ -403,6 +404,7 @@ namespace zalsario
 									lootUI.InitTokenRewards(token, 3, int.Parse(rewardsManager.battleConfig.rewards.eventItems[ctr][2]));
 
 								}
+								checkBossEvent.Dispatch(matchingGameEvents[index]);
 							}
 						}
 					}
