@@ -40,6 +40,9 @@ public static partial class GameScenes
 			Button (go, "shrineButton", view.OnClickShrine, false);
 			Button (go, "trainingButton", view.OnClickTraining, false);
 			Button (go, "questButton", view.OnClickQuest, false);
+			// the achievement icon opens the achievements page; its count label shows the claimable ones
+			Button (go, "achievementIcon", view.ClickAchievement, false);
+			view.achievementCount.AddComponent<UILabel> ();
 		}, typeof(CommonHubView));
 		Prefab ("ui_hub_ngui", go => {
 			go.tag = "ngui";

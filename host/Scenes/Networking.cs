@@ -1,7 +1,6 @@
 // Networking's part of the scene tables: the main scene's message box (its buttons carry caption labels); the name
-// prompt's OK button carries the collider its view switches; the achievement list the login loads (one prefab per
-// corporate setting) holds the achievements the code names (the real list lived in the Unity prefab).
-using System.Linq;
+// prompt's OK button carries the collider its view switches; the achievement list and page (the real list lived in
+// the Unity prefab).
 using UnityEngine;
 using zalsario;
 
@@ -19,8 +18,41 @@ public static partial class GameScenes
 		}, typeof(NetworkingMessageView));
 		Prefab ("Networking/ui_login_username_ngui", go => go.GetComponent<LoginUsernameView> ().okButton.gameObject.AddComponent<BoxCollider> (), typeof(LoginUsernameView));
 		foreach (string path in new[] { "AchievementLookUpPrefab", "AchievementLookUpPrefabTelnotix", "AchievementLookUpPrefabMirizo" })
-			Prefab (path, go => go.GetComponent<AchievementListLookUp> ().achievementData = new[] { "You Already", "Yuppie", "Is There A Problem? " }
-				.Select (n => new AchievementData { name = n, maxQuestProgress = 1, rewardQuantity = new RewardAndQuantity[0], achievementDependency = new ACHIEVEMENT_DEPENDENCY[0] }).ToArray (),
-				typeof(AchievementListLookUp));
+			Prefab (path, go => go.GetComponent<AchievementListLookUp> ().achievementData = new[] {
+				Achievement ("You Already", "Complete 3 achievements.", 3, REWARD_TYPE.RUBY, 1),
+				Achievement ("Yuppie", "Be rich for a day.", 1, REWARD_TYPE.GOLD, 100),
+				Achievement ("Is There A Problem? ", "Stay away for a week.", 1, REWARD_TYPE.GOLD, 100),
+				Achievement ("Rich", "Earn 500 coins.", 500, REWARD_TYPE.GOLD, 100, ACHIEVEMENT_DEPENDENCY.GOLD),
+				Achievement ("Hoarder", "Keep 30 items in storage.", 30, REWARD_TYPE.ASPARAGUS, 5, ACHIEVEMENT_DEPENDENCY.STORAGE_COUNT),
+				Achievement ("Breeder", "Own 3 creatures.", 3, REWARD_TYPE.COMMON_TOKEN, 1, ACHIEVEMENT_DEPENDENCY.CRITTER_COUNT),
+				Achievement ("Three Stars", "Get a 3-star creature.", 1, REWARD_TYPE.RUBY, 1, ACHIEVEMENT_DEPENDENCY._3STAR),
+				Achievement ("Four Stars", "Get a 4-star creature.", 1, REWARD_TYPE.RUBY, 2, ACHIEVEMENT_DEPENDENCY._4STAR),
+				Achievement ("Five Stars", "Get a 5-star creature.", 1, REWARD_TYPE.RUBY, 3, ACHIEVEMENT_DEPENDENCY._5STAR),
+				Achievement ("Creature Collector", "Obtain every creature.", CritterLookup.CritterReference ().Count, REWARD_TYPE.EXOTIC_TOKEN, 1, ACHIEVEMENT_DEPENDENCY.OBTAIN_ALL_CRITTER),
+				Achievement ("Trainer", "Raise a creature to level 10.", 10, REWARD_TYPE.PIZZA, 2, ACHIEVEMENT_DEPENDENCY.CRITTER_LEVEL),
+				Achievement ("Master Trainer", "Raise 10 creatures to level 20.", 10, REWARD_TYPE.RARE_TOKEN, 1, ACHIEVEMENT_DEPENDENCY.CRITTER_LEVEL20),
+			}, typeof(AchievementListLookUp));
+		// the achievements page (the hub's achievement icon opens it) lists each achievement with its AchievementItem;
+		// an item's reward panels hold a sprite and a label per reward, its claim button a collider, and its "item
+		// received" pop-up carries ItemResult (the item's view reference is set when it is filled)
+		Prefab ("ui_achievements_ngui", go => go.GetComponent<AchievementsView> ().critterExperienceGO = Resources.Load<GameObject> ("AchievementItem"), typeof(AchievementsView));
+		Prefab ("AchievementItem", go => {
+			var item = go.GetComponent<AchievementItem> ();
+			Object.DestroyImmediate (FieldOf<AchievementsView> (item, "achievementsView").gameObject);
+			foreach (var panel in new[] { (item.OneReward, 1), (item.twoReward, 2) })
+				foreach (GameObject reward in Blanks (panel.Item1, "reward", panel.Item2)) {
+					reward.AddComponent<UISprite> ();
+					Blanks (reward, "label", 1) [0].AddComponent<UILabel> ();
+				}
+			item.claimButton.gameObject.AddComponent<BoxCollider> ();
+			Blanks (item.itemResultGO, "sprite", 1) [0].AddComponent<UISprite> ();
+			item.itemResultGO.AddComponent<ItemResult> ();
+		}, typeof(AchievementItem));
+	}
+
+	static AchievementData Achievement (string name, string description, int goal, REWARD_TYPE reward, int quantity, params ACHIEVEMENT_DEPENDENCY[] dependency)
+	{
+		return new AchievementData { name = name, description = description, maxQuestProgress = goal, achievementDependency = dependency,
+			rewardQuantity = new[] { new RewardAndQuantity { rewardType = reward, quantity = quantity } } };
 	}
 }

@@ -149,20 +149,20 @@ public class ShellTests : GameTest
 		return Doc (collection, "playerName", "ash");
 	}
 
+	// the list's coin achievement (500) is counted from the player's coins; once done it counts towards "You Already"
 	[Fact]
 	public void CoinsEarnedCompleteAnAchievementThatIsSaved ()
 	{
-		var lookup = Resources.Load<GameObject> ("AchievementLookUpPrefab").GetComponent<AchievementListLookUp> ();
-		lookup.achievementData = lookup.achievementData.Append (new AchievementData { name = "Rich", maxQuestProgress = 500,
-			rewardQuantity = new RewardAndQuantity[0], achievementDependency = new[] { ACHIEVEMENT_DEPENDENCY.GOLD } }).ToArray ();
 		LogIn ("ash");
 		var apm = Get<IPlayeraAchievementsManager> ();
-		int rich = System.Array.FindIndex (apm.GetAllAchievementData (), a => a.name == "Rich");
+		int rich = System.Array.FindIndex (apm.GetAllAchievementData (), a => a.achievementDependency.Contains (ACHIEVEMENT_DEPENDENCY.GOLD));
 
 		Get<IPlayer> ().IncreaseCoins (200);
 		Assert.False (apm.GetAchievementPerIndex (rich).isDOne);
 		Get<IPlayer> ().IncreaseCoins (300);
 		Assert.True (apm.GetAchievementPerIndex (rich).isDOne);
+		Assert.Equal (1, apm.GetAllAchievementData ().First (a => a.name == "You Already").questProgress);
+		Assert.Equal (1, apm.GetNumberOfClaimableAchievements ());
 
 		var saved = JsonFx.Json.JsonReader.Deserialize<AchievementItemForSreialization> (ObscuredPrefs.GetString (Networking.SEC_PLAYER_PREFS_ACHIEVEMENTS));
 		Assert.True (saved.isDOne [rich]);
