@@ -57,6 +57,20 @@ public static partial class GameScenes
 		// destroys for the brands without metrics
 		SceneChild ("main", "ChartBoost", true, go => go.GetComponent<ChartBoostAppManager> ().inPlayIcon = null, typeof(ChartBoostAppManager));
 		SceneChild ("main", "GAv3", true, typeof(GoogleAnalyticsV3));
+		// the in-game ads page (LoadIngameAdsCommand): four pages, each a texture holding the button (AdsButton) that
+		// leads to its ad's window, the whole-screen ad's texture and its button, the close button
+		Prefab ("ui_ingame_ads", go => {
+			var view = go.GetComponent<IngameAdsView> ();
+			view.numberOfPages = Blanks (go, "page", 4);
+			foreach (GameObject page in view.numberOfPages) {
+				page.AddComponent<UITexture> ();
+				GameObject button = Blanks (page, "button", 1) [0];
+				Button (button, button.AddComponent<AdsButton> ().OnClickAds);
+			}
+			Blanks (view.wholeScreenAd, "texture", 1) [0].AddComponent<UITexture> ();
+			Button (view.wholeScreenAd, view.ClickWholeScreenAds);
+			Button (view.closeButton, view.OnClickCLoseBtn);
+		}, typeof(IngameAdsView));
 		// the event scheduler's object: its mediator keeps the item and boss events the battle rewards report
 		SceneChild ("main", "EventScheduler", true, typeof(EventSchedulerView));
 		Engine.AddScene ("networking_tester", () => new GameObject ("NetworkingTester").AddComponent<NetworkingTester> ());

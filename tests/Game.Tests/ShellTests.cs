@@ -111,6 +111,24 @@ public class ShellTests : GameTest
 		Assert.Null (Find ("main/ui_game_sceen_ngui(Clone)"));
 	}
 
+	// the title's in-game ads forced on (its inspector switch): the ads page opens, has no event to show, closes, and the touch goes on
+	[Fact]
+	public void TheInGameAdsPageOpensOnTheTouchAndItsCloseLetsTheTouchGoOn ()
+	{
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.MELRILOR;
+		Open ("main", 60);
+		var title = Find ("main/ui_game_sceen_ngui(Clone)");
+		title.GetComponent<GameScreenView> ().forceInGameAds = true;
+		int ended = 0;
+		Get<OnEndIngameAdsSignal> ().AddListener (() => ended++);
+		UICamera.Click (title);
+		Assert.NotNull (Object.FindObjectOfType<IngameAdsView> ());
+		Engine.Step (150);
+		Assert.Equal (1, ended);
+		Assert.Null (Object.FindObjectOfType<IngameAdsView> ());
+		Assert.NotNull (Find ("ui_hub"));
+	}
+
 	[Fact]
 	public void APTimerRegainsAPointAfterItsIntervalAndCreditsPausedTime ()
 	{
