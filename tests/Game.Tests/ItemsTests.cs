@@ -266,19 +266,30 @@ public class ItemsTests : GameTest
 		Assert.Contains(Find<RewardItemUI>("RewardItem2").GetComponentsInChildren<UILabel>(), l => l.text == RewardManagerConstants.actualNames[prize]);
 	}
 
-	[Fact]
-	public void ACritterStatusNoticeShowsTheStatusAndHungerThenCloses()
+	// the hub's status check (on entering it from the title) gives a hungry or sick active critter a notice with its status and hunger
+	[Theory]
+	[InlineData(60, ILLNESS_TYPE.NONE, "Hungry")]
+	[InlineData(0, ILLNESS_TYPE.MEASLES, "Sick")]
+	[InlineData(0, ILLNESS_TYPE.NONE, null)]
+	public void AHungryOrSickCritterGetsANoticeInTheHub(int hunger, ILLNESS_TYPE illness, string status)
 	{
-		Go("camp", TiredCritter);
-		Get<OnShowCritterWindowSignal>().Dispatch("Hungry");
-		Engine.Step(2);
-		Get<AddCritterNotifSignal>().Dispatch("Hungry");
-		var notice = Find<CritterNotificationView>();
-		Assert.True(notice.window.activeSelf);
-		Assert.Equal("Hungry", notice.hunger.text);
-		Assert.Equal(player.critters[0].GetHunger().ToString(), notice.hungerLevel.text);
-		Get<OnHideCritterWindowSignal>().Dispatch();
-		Engine.Step(2);
-		Assert.Empty(Object.FindObjectsOfType<CritterNotificationView>());
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.MELRILOR;
+		Open("main", 60);
+		player = Get<IPlayer>();
+		player.AddCritter(AType);
+		player.activeCritterIndex = 0;
+		player.critters[0].IncreaseHunger(hunger);
+		player.critters[0].illness = (int)illness;
+		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
+		Engine.Step(150);
+		Assert.NotNull(Find("ui_hub"));
+		Assert.False(Logged("Exception"));
+		var notice = Object.FindObjectsOfType<CritterNotificationView>().SingleOrDefault();
+		Assert.Equal(status, notice?.hunger.text);
+		if (status != null)
+		{
+			Assert.True(notice.window.activeSelf);
+			Assert.Equal(hunger.ToString(), notice.hungerLevel.text);
+		}
 	}
 }

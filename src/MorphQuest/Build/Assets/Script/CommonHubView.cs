@@ -1326,6 +1326,23 @@ public class CommonHubView : strange.extensions.mediation.impl.View {
 		stress = PlayerPrefs.GetInt(guestDataPrefix + "isStress");
 		stressedCritter = PlayerPrefs.GetString(guestDataPrefix + "stressedCritter");
 		
+		if(player.activeCritterIndex >= 0){
+			critter = player.critters[player.activeCritterIndex];
+			currentStatus = string.Empty;
+			if(critter.GetHunger() > 25){
+				currentStatus = "Hungry";
+			}
+			if(critter.GetIllness() != (int)ILLNESS_TYPE.NONE){
+				currentStatus = "Sick";
+			}
+			if(currentStatus != string.Empty && GameObject.Find("ui_notification_ngui(Clone)") == null){
+				critterShowWindow.Dispatch(currentStatus);
+			}
+			if(currentStatus != string.Empty){
+				addCritterSignal.Dispatch(currentStatus);
+			}
+		}
+		
 		hasStatus = fat + ranaway + sad + 
 						energyFull + 
 						hungry + 
