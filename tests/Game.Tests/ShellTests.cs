@@ -111,6 +111,24 @@ public class ShellTests : GameTest
 		Assert.Null (Find ("main/ui_game_sceen_ngui(Clone)"));
 	}
 
+	// the title's in-game ads forced on (its inspector switch): the ads page opens, has no event to show, closes, and the touch goes on
+	[Fact]
+	public void TheInGameAdsPageOpensOnTheTouchAndItsCloseLetsTheTouchGoOn ()
+	{
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.MELRILOR;
+		Open ("main", 60);
+		var title = Find ("main/ui_game_sceen_ngui(Clone)");
+		title.GetComponent<GameScreenView> ().forceInGameAds = true;
+		int ended = 0;
+		Get<OnEndIngameAdsSignal> ().AddListener (() => ended++);
+		UICamera.Click (title);
+		Assert.NotNull (Object.FindObjectOfType<IngameAdsView> ());
+		Engine.Step (150);
+		Assert.Equal (1, ended);
+		Assert.Null (Object.FindObjectOfType<IngameAdsView> ());
+		Assert.NotNull (Find ("ui_hub"));
+	}
+
 	[Fact]
 	public void APTimerRegainsAPointAfterItsIntervalAndCreditsPausedTime ()
 	{
@@ -149,32 +167,33 @@ public class ShellTests : GameTest
 		return Doc (collection, "playerName", "ash");
 	}
 
+	// the list's coin achievement (500) is counted from the player's coins; once done it counts towards "You Already"
 	[Fact]
 	public void CoinsEarnedCompleteAnAchievementThatIsSaved ()
 	{
-		var lookup = Resources.Load<GameObject> ("AchievementLookUpPrefab").GetComponent<AchievementListLookUp> ();
-		lookup.achievementData = lookup.achievementData.Append (new AchievementData { name = "Rich", maxQuestProgress = 500,
-			rewardQuantity = new RewardAndQuantity[0], achievementDependency = new[] { ACHIEVEMENT_DEPENDENCY.GOLD } }).ToArray ();
 		LogIn ("ash");
 		var apm = Get<IPlayeraAchievementsManager> ();
-		int rich = System.Array.FindIndex (apm.GetAllAchievementData (), a => a.name == "Rich");
+		int rich = System.Array.FindIndex (apm.GetAllAchievementData (), a => a.achievementDependency.Contains (ACHIEVEMENT_DEPENDENCY.GOLD));
 
 		Get<IPlayer> ().IncreaseCoins (200);
 		Assert.False (apm.GetAchievementPerIndex (rich).isDOne);
 		Get<IPlayer> ().IncreaseCoins (300);
 		Assert.True (apm.GetAchievementPerIndex (rich).isDOne);
+		Assert.Equal (1, apm.GetAllAchievementData ().First (a => a.name == "You Already").questProgress);
+		Assert.Equal (1, apm.GetNumberOfClaimableAchievements ());
 
 		var saved = JsonFx.Json.JsonReader.Deserialize<AchievementItemForSreialization> (ObscuredPrefs.GetString (Networking.SEC_PLAYER_PREFS_ACHIEVEMENTS));
 		Assert.True (saved.isDOne [rich]);
 		Assert.True (JsonFx.Json.JsonReader.Deserialize<AchievementItemForSreialization> (Doc ("PlayerAchievements")).isDOne [rich]);
 	}
 
+	// an event that has ended (by the server's clock) is dropped
 	[Fact]
 	public void TheHubFindsTheActiveGameEventOfAType ()
 	{
 		long now = Utilities.GetUTCTimeStampNow ();
 		var storage = App42API.BuildStorageService ();
-		foreach (var e in new[] { ("1", "Boss_Battle", now + 3600), ("3", "collect_n_relics_at_regions", now + 3600) })
+		foreach (var e in new[] { ("1", "Boss_Battle", now + 3600), ("2", "Boss_Battle", now - 60), ("3", "collect_n_relics_at_regions", now + 3600) })
 			storage.InsertJSONDocument ("ZALSARIO", "GameEvents", "{\"eventId\":\"" + e.Item1 + "\",\"eventType\":\"" + e.Item2 + "\",\"timeStampStart\":\"" + (now - 7200) + "\",\"timeStampEnd\":\"" + e.Item3 + "\"}", new NetworkingStorageCallback ());
 		LogIn ("ash");
 		Application.LoadLevelAdditive ("ui_hub");
