@@ -24,7 +24,7 @@ public static partial class GameScenes
 
 	// scene → bootstrap types and the sub-scenes its ContextsToLoad lists
 	static readonly (string scene, Type[] bootstraps, string[] subScenes)[] scenes = {
-		("main", new[] { typeof(MainBootstrap) }, null),
+		("main", new[] { typeof(MainBootstrap), typeof(PlayerPrefsDelete) }, null),
 		("ui_hub", new[] { typeof(UIBootstrap) }, new[] { "hub_server" }),
 		("hub_server", new[] { typeof(HubServerBootstrap) }, null),
 		("quest", new[] { typeof(QuestBootstrap) }, new[] { "quest_server", "quest_ui" }),
@@ -76,8 +76,6 @@ public static partial class GameScenes
 			Engine.AddScene (scene.scene, () => Build (scene.scene, scene.bootstraps, scene.subScenes));
 		}
 		Prefab ("ui_game_sceen_ngui", go => EventDelegate.Add (go.AddComponent<UIButton> ().onClick, go.GetComponent<GameScreenView> ().OnTouchScreen), typeof(GameScreenView));
-		Prefab ("Networking/ui_login_ngui", typeof(LoginView));
-		Prefab ("Networking/ui_login_username_ngui", typeof(LoginUsernameView));
 		SceneChild ("main", "SceneTransition", true, go => {
 			TweenAlpha fade = go.transform.Find ("tweenObj").GetComponent<TweenAlpha> ();
 			fade.enabled = false;

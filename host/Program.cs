@@ -1,17 +1,22 @@
 // The start: Unity's part. Fills the scene and prefab tables, opens a scene and runs frames, printing the log.
-// usage: dotnet run --project host [-- SCENE [FRAMES] [--online] [--corporate NAME] [--rich] [--key KEYCODE] [--click LABEL]… [--direct]]
-// --key presses a key once the scene is open; each --click queues one click on the next GUI button drawn with that label.
+// usage: dotnet run --project host [-- SCENE [FRAMES] [--online] [--corporate NAME] [--rich] [--key KEYCODE] [--click NAME]… [--text NAME=VALUE]… [--direct]]
+// --key presses a key once the scene is open. --click presses an NGUI button by its object's name (UICamera.Click) or a
+// GUI button by its label; --text fills an NGUI input by its object's name or the GUI text field under a label. Each
+// --click and --text waits for the first frame on which its target is open and active, in the order given.
 // A SCENE other than main is entered as the player does (title touch → hub → scene); --direct opens it alone.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using zalsario;
 
 public static class Program
 {
+	static readonly string[] valued = { "--click", "--text", "--key", "--corporate" };
+
 	public static int Main (string[] args)
 	{
-		string[] plain = args.Where ((a, i) => !a.StartsWith ("--") && (i == 0 || args [i - 1] != "--click" && args [i - 1] != "--key" && args [i - 1] != "--corporate")).ToArray ();
+		string[] plain = args.Where ((a, i) => !a.StartsWith ("--") && (i == 0 || !valued.Contains (args [i - 1]))).ToArray ();
 		string scene = plain.Length > 0 ? plain [0] : "main";
 		int frames = plain.Length > 1 ? int.Parse (plain [1]) : 300;
 		int corporate = Array.IndexOf (args, "--corporate");
@@ -24,15 +29,54 @@ public static class Program
 			GameScenes.Open (scene);
 		else
 			GameScenes.Enter (scene);
+		var queued = new Queue<(string flag, string name)> ();
 		for (int i = 0; i < args.Length - 1; i++)
-			if (args [i] == "--click")
-				GUI.QueueClick (args [i + 1]);
+			if (args [i] == "--click" || args [i] == "--text")
+				queued.Enqueue ((args [i], args [i + 1]));
 			else if (args [i] == "--key")
 				Input.SetKey ((KeyCode)Enum.Parse (typeof(KeyCode), args [i + 1]), true);
-		Engine.Step (frames);
-		if (args.Contains ("--click"))
+		// one queued action a frame at most, so a GUI click queued now is taken by this frame's OnGUI before the next
+		for (int f = 0; f < frames; f++) {
+			if (queued.Count > 0 && Act (queued.Peek ().flag, queued.Peek ().name)) {
+				var done = queued.Dequeue ();
+				Console.WriteLine ("frame " + Time.frameCount + ": " + done.flag + " " + done.name);
+			}
+			Engine.Step ();
+		}
+		foreach (var left in queued)
+			Console.WriteLine ("not done (its target never opened): " + left.flag + " " + left.name);
+		if (args.Contains ("--click") || args.Contains ("--text"))
 			Console.WriteLine ("GUI: " + string.Join (" | ", GUI.Controls.Where (c => c.kind != "Button").Select (c => c.kind + " " + (c.value ?? c.label))));
 		Console.WriteLine ("ran " + frames + " frames of scene " + scene + "; objects: " + string.Join (", ", GameScenes.Roots ()));
 		return 0;
+	}
+
+	// does a --click or --text once its target is open and active: an NGUI object of that name (a button, an input),
+	// else a GUI control the latest frame drew (a button with that label, a text field under that label). An object is
+	// taken a frame after it is found open, once its scripts have started, as a player's touch comes in a frame's Update.
+	static GameObject found;
+
+	static bool Act (string flag, string target)
+	{
+		string name = flag == "--text" ? target.Substring (0, target.IndexOf ('=')) : target;
+		string text = flag == "--text" ? target.Substring (target.IndexOf ('=') + 1) : null;
+		GameObject go = GameObject.Find (name);
+		bool button = flag == "--click" && go != null && go.GetComponent<UIButton> () != null && go.GetComponent<UIButton> ().isEnabled;
+		bool input = flag == "--text" && go != null && go.GetComponent<UIInput> () != null;
+		if ((button || input) && found != go) {
+			found = go;
+			return false;
+		}
+		if (button)
+			UICamera.Click (go);
+		else if (input)
+			go.GetComponent<UIInput> ().value = text;
+		else if (flag == "--click" && GUI.Controls.Any (c => c.kind == "Button" && c.label == name && c.enabled))
+			GUI.QueueClick (name);
+		else if (flag == "--text" && GUI.Controls.Any (c => (c.kind == "TextField" || c.kind == "TextArea") && c.label == name && c.enabled))
+			GUI.QueueText (name, text);
+		else
+			return false;
+		return true;
 	}
 }

@@ -1,5 +1,6 @@
 // The hub's part of the scene and prefab tables: the main scene's energy timers, the common UI and the hub panel
-// that UIStartCommand instantiates, their buttons wired to the views' handlers as the inspector does.
+// that UIStartCommand instantiates, the settings window they open, their buttons and tweens wired to the views'
+// handlers as the inspector does; the hub's daily reward trigger.
 using System;
 using UnityEngine;
 using zalsario;
@@ -17,6 +18,9 @@ public static partial class GameScenes
 		Prefab ("ui_common_ngui", go => {
 			go.tag = "commonui";
 			var view = go.GetComponent<CommonHubView> ();
+			Field (view, "settingsUI", Resources.Load<GameObject> ("ui_settings_ngui"));
+			view.achievementCount.AddComponent<UILabel> ();
+			view.apTimer.AddComponent<UILabel> ();
 			go.transform.Find ("notifScrollButton").gameObject.AddComponent<Animator> ();
 			go.transform.Find ("finalUI").gameObject.AddComponent<Animator> ();
 			// the AP timer labels init finds by name
@@ -45,6 +49,7 @@ public static partial class GameScenes
 			go.tag = "ngui";
 			var view = go.GetComponent<StartLevelPanelView> ();
 			go.transform.Find ("mascot").gameObject.AddComponent<Animator> ();
+			view.settingsins = Resources.Load<GameObject> ("ui_settings_ngui");
 			Button (go, "campButton", view.OnClickCamp);
 			Button (go, "questButton", view.OnClickQuestButton);
 			Button (go, "shrineButton", view.OnClickShrineButton);
@@ -52,7 +57,24 @@ public static partial class GameScenes
 			Button (go, "shopButton", view.OnClickShop);
 			Button (go, "storageButton", view.OnClickStorage);
 			Button (go, "settingsButton", view.OnClickSettings);
+			// the shrine and settings buttons go on when their turn ends
+			EventDelegate.Add (go.transform.Find ("shrineButton").GetComponent<TweenRotation> ().onFinished, view.OnFinishShrineTween);
+			EventDelegate.Add (go.transform.Find ("settingsButton").GetComponent<TweenRotation> ().onFinished, view.OnFinishSettingsTween);
 		}, typeof(StartLevelPanelView));
+		// the settings window both hubs' settings buttons open: the sound switch, the volume sliders, its buttons
+		Prefab ("ui_settings_ngui", go => {
+			var view = go.GetComponent<SettingsView> ();
+			Button (FieldOf<UISlider> (view, "audioSwitch").gameObject, view.MusicOnOff);
+			EventDelegate.Add (FieldOf<UISlider> (view, "bgmSlider").onChange, view.OnBGMSliderChange);
+			EventDelegate.Add (FieldOf<UISlider> (view, "sfxSlider").onChange, view.OnSFXSliderChange);
+			Button (FieldOf<GameObject> (view, "logoutBtn"), view.ClickLogout);
+			Button (FieldOf<GameObject> (view, "fbLogin"), view.SettingsFBLogIn);
+			Button (Blanks (go, "exitBtn", 1) [0], view.ClickExitGame);
+			Button (Blanks (go, "faqBtn", 1) [0], view.ClickFAQ);
+			Button (Blanks (go, "closeBtn", 1) [0], view.ClickClose);
+		}, typeof(SettingsView));
+		// the hub's daily reward trigger (its OnGUI button)
+		SceneChild ("ui_hub", "DailyRewardTrigger", true, typeof(DailyRewardTriggerView));
 	}
 
 	// an NGUI button under a prefab: its click runs the handler (the hub panel's buttons also turn, by a TweenRotation)

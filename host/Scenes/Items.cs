@@ -15,7 +15,11 @@ public static partial class GameScenes
 		// the shop: its four category sleeves, and the slot machine (levers, reels holding a child per prize)
 		Prefab ("ui_shop_ngui", go => {
 			go.tag = "ngui";
-			Field<GameObject[]> (go.GetComponent<ShopUIView> (), "shopMenu", Blanks (go, "menu", 4));
+			var view = go.GetComponent<ShopUIView> ();
+			Field<GameObject[]> (view, "shopMenu", Blanks (go, "menu", 4));
+			Button (Blanks (go, "gemsSleeve", 1) [0], view.OnClickGems);
+			Button (view.creatureBtn.gameObject, view.OnClickCritters);
+			Button (Blanks (go, "foodSleeve", 1) [0], view.OnClickFood);
 		}, typeof(ShopUIView));
 		Prefab ("NewUI/ShopMachineUI", go => {
 			var view = go.GetComponent<ShopMachineUIView> ();
@@ -29,7 +33,9 @@ public static partial class GameScenes
 			go.tag = "shopui";
 			var view = go.GetComponent<ShopWindowView> ();
 			view.gridParent.transform.SetParent (view.scrollView.transform, false);
-			Wire (view.itemSold.AddComponent<ShopItemUI> (), 0);
+			var card = view.itemSold.AddComponent<ShopItemUI> ();
+			Wire (card, 0);
+			Button (Blanks (view.itemSold, "buyBtn", 1) [0], card.OnClickBuyBtn);
 		}, typeof(ShopWindowView));
 		// the shrine: its panel, the token scroll (a grid), a token, the naming panel
 		Prefab ("ui_shrine_ngui", go => {
@@ -49,7 +55,7 @@ public static partial class GameScenes
 		}, typeof(ShrineNameCritterView));
 		Prefab ("ui_shop_buy_qty", go => {
 			var view = go.GetComponent<ItemQuantityView> ();
-			view.okButton.gameObject.AddComponent<BoxCollider> ();
+			Button (view.okButton.gameObject, view.OnClickOk);
 			view.itemCountTextBox.label = view.itemCountTextBox.gameObject.AddComponent<UILabel> ();
 		}, typeof(ItemQuantityView));
 		// the storage: three tab grids; the critter slot (name, five stars) and the item card it clones

@@ -1,6 +1,6 @@
 // The shell's part of the scene tables: the main scene's notification and Lantevia plug-in objects (MainBootstrap
-// destroys "LanteviaPlugin" unless the corporate setting is LANTEVIA), and a scene per networking tester, each an
-// object carrying the tester alone, as the testers' own Unity scenes held them.
+// destroys "LanteviaPlugin" unless the corporate setting is LANTEVIA), and a scene per networking tester, as the
+// testers' own Unity scenes held them.
 using System.Linq;
 using UnityEngine;
 using zalsario;
@@ -58,7 +58,11 @@ public static partial class GameScenes
 		SceneChild ("main", "ChartBoost", true, go => go.GetComponent<ChartBoostAppManager> ().inPlayIcon = null, typeof(ChartBoostAppManager));
 		SceneChild ("main", "GAv3", true, typeof(GoogleAnalyticsV3));
 		Engine.AddScene ("networking_tester", () => new GameObject ("NetworkingTester").AddComponent<NetworkingTester> ());
-		Engine.AddScene ("backend_tester", () => new GameObject ("NetworkingBackendTester").AddComponent<NetworkingBackendTester> ());
-		Engine.AddScene ("zalsario_tester", () => new GameObject ("NetworkingZalsaRioTester").AddComponent<NetworkingZalsaRioTester> ());
+		// the backend tester waits for a login, which the networking tester beside it makes; the ZalsaRio tester runs online
+		Engine.AddScene ("backend_tester", () => {
+			new GameObject ("NetworkingTester").AddComponent<NetworkingTester> ();
+			new GameObject ("NetworkingBackendTester").AddComponent<NetworkingBackendTester> ();
+		});
+		Engine.AddScene ("zalsario_tester", () => new GameObject ("NetworkingZalsaRioTester").AddComponent<NetworkingZalsaRioTester> ().useNetworking = true);
 	}
 }

@@ -442,10 +442,12 @@ namespace zalsario
 		{
 			JSONClass body = UserBody (username);
 			body.Add ("fbEmail", fbEmail);
-			// the created player is also the cache InitialNetworkCommand.OnCreateNewPlayer reads
+			// the created player is also the cache InitialNetworkCommand.OnCreateNewPlayer reads, and only that: once read it
+			// is dropped, so CheckCachedPlayer keeps the starter items OnCreateNewPlayer adds (the next save caches the player)
 			CallBackend (NetworkingBackend.Service.CreateNewPlayer, body, (result, data) => {
 				ObscuredPrefs.SetString (SEC_PLAYER_PREFS_PLAYER, new StorageResponseBuilder ().BuildResponse ((string)((JObject)data) ["resp_storage"]).GetJsonDocList () [0].jsonDoc);
 				callback (result, data);
+				ObscuredPrefs.DeleteKey (SEC_PLAYER_PREFS_PLAYER);
 			});
 		}
 
@@ -747,9 +749,12 @@ namespace zalsario
 			isUpdating = false;
 		}
 
-		// finds where the bundle is served from (our uploads), else keeps its url
+		// finds where the bundle is served from (our uploads), else keeps its url (also when App42 wasn't set up)
 		public IEnumerator UpdateAssetBundle (string url, MonoBehaviour mbRef, uint currentCRC)
 		{
+			AssetBundleManager.lastABUrlLoaded = url;
+			if (netUploadService == null)
+				yield break;
 			bool done = false;
 			NetworkingUploadCallback cb = new NetworkingUploadCallback ();
 			cb.OnNetworkingUploadFinished += (result, data) => {

@@ -405,6 +405,7 @@ namespace zalsario
             commandBinder.Bind<ExitBattleSignal>().To<ExitBattleCommand>();
 
             commandBinder.Bind<GameScreenTouchSignal>().To<GameScreenTouchCommand>();
+            commandBinder.Bind<ValidateTutorialSignal>().To<ValidateTutorialCommand>();
 
             commandBinder.Bind<AssetBundlesUpdatedSignal>().To<AssetBundlePostLoadCommand>();
 
