@@ -567,12 +567,14 @@ namespace zalsario
 			CallStorage (cb => netStorageService.SaveOrUpdateDocumentByKeyValue (GameCollections.PlayerAchievements, "playerName", player.playerName, json, cb), callback);
 		}
 
-		// the stored achievements become the cache the game validates against
+		// the stored achievements become the cache the game validates against; a player with none starts from the list
 		public void LoadPlayerAchievementsStorage (IPlayer player, NetworkingStorageCallback.ResultHandler callback)
 		{
 			CallStorage (cb => netStorageService.FindDocumentByKeyValue (GameCollections.PlayerAchievements, "playerName", player.playerName, cb), (result, data) => {
 				if (data is Storage)
 					ObscuredPrefs.SetString (SEC_PLAYER_PREFS_ACHIEVEMENTS, ((Storage)data).GetJsonDocList () [0].jsonDoc);
+				else
+					apm.SetInitialAchievementsStorage ();
 				callback (result, data);
 			});
 		}
