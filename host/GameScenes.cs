@@ -75,7 +75,12 @@ public static partial class GameScenes
 			var scene = s;
 			Engine.AddScene (scene.scene, () => Build (scene.scene, scene.bootstraps, scene.subScenes));
 		}
-		Prefab ("ui_game_sceen_ngui", go => EventDelegate.Add (go.AddComponent<UIButton> ().onClick, go.GetComponent<GameScreenView> ().OnTouchScreen), typeof(GameScreenView));
+		// the title: a touch anywhere, or on its "touch to start" label (shown once the title takes touches), goes on
+		Prefab ("ui_game_sceen_ngui", go => {
+			var view = go.GetComponent<GameScreenView> ();
+			EventDelegate.Add (go.AddComponent<UIButton> ().onClick, view.OnTouchScreen);
+			Button (FieldOf<GameObject> (view, "touchLbl"), view.OnTouchScreen);
+		}, typeof(GameScreenView));
 		SceneChild ("main", "SceneTransition", true, go => {
 			TweenAlpha fade = go.transform.Find ("tweenObj").GetComponent<TweenAlpha> ();
 			fade.enabled = false;

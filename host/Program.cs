@@ -29,6 +29,8 @@ public static class Program
 			GameScenes.Open (scene);
 		else
 			GameScenes.Enter (scene);
+		// the pointer rests mid-screen, where --key Mouse0 taps
+		Input.mousePosition = new Vector3 (Screen.width / 2, Screen.height / 2, 0);
 		var queued = new Queue<(string flag, string name)> ();
 		for (int i = 0; i < args.Length - 1; i++)
 			if (args [i] == "--click" || args [i] == "--text")
@@ -53,14 +55,16 @@ public static class Program
 
 	// does a --click or --text once its target is open and active: an NGUI object of that name (a button, an input),
 	// else a GUI control the latest frame drew (a button with that label, a text field under that label). An object is
-	// taken a frame after it is found open, once its scripts have started, as a player's touch comes in a frame's Update.
+	// taken a frame after it is found open, once its scripts have started, as a player's touch comes in a frame's Update,
+	// and not while the scene transition's fade or its preloader covers the screen (their colliders take the touch).
 	static GameObject found;
 
 	static bool Act (string flag, string target)
 	{
 		string name = flag == "--text" ? target.Substring (0, target.IndexOf ('=')) : target;
 		string text = flag == "--text" ? target.Substring (target.IndexOf ('=') + 1) : null;
-		GameObject go = GameObject.Find (name);
+		bool covered = SceneTransitionView.isTransitioning || GameObject.Find ("SceneTransition/preloader") != null;
+		GameObject go = covered ? null : GameObject.Find (name);
 		bool button = flag == "--click" && go != null && go.GetComponent<UIButton> () != null && go.GetComponent<UIButton> ().isEnabled;
 		bool input = flag == "--text" && go != null && go.GetComponent<UIInput> () != null;
 		if ((button || input) && found != go) {

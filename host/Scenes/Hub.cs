@@ -21,6 +21,7 @@ public static partial class GameScenes
 			Field (view, "settingsUI", Resources.Load<GameObject> ("ui_settings_ngui"));
 			view.achievementCount.AddComponent<UILabel> ();
 			view.apTimer.AddComponent<UILabel> ();
+			Button (view.achievementIcon.gameObject, view.ClickAchievement);
 			go.transform.Find ("notifScrollButton").gameObject.AddComponent<Animator> ();
 			go.transform.Find ("finalUI").gameObject.AddComponent<Animator> ();
 			// the AP timer labels init finds by name

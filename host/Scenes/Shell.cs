@@ -10,7 +10,7 @@ public static partial class GameScenes
 	static partial void AddShell ()
 	{
 		// the assistant's atlases hold the NPC sprites its dialogs size themselves by; its "item received" pop-up and
-		// drag hint carry ItemResult
+		// drag hint carry ItemResult; its dialog boxes' buttons answer it
 		Prefab ("ui_assistant_ngui", go => {
 			go.tag = "assistant";
 			foreach (string atlas in new[] { "assistantAtlas", "merchantAtlas" })
@@ -21,6 +21,13 @@ public static partial class GameScenes
 				Blanks (item, "sprite", 1) [0].AddComponent<UISprite> ();
 				item.AddComponent<ItemResult> ();
 			}
+			// the yes/no box's buttons, the OK box's close
+			var view = go.GetComponent<AssistantView> ();
+			GameObject yesNo = go.transform.Find ("yesNoDialogBox").gameObject;
+			view.yesBtn.transform.SetParent (yesNo.transform, false);
+			Button (view.yesBtn, view.OnClickYes);
+			Button (Blanks (yesNo, "noBtn", 1) [0], view.OnClickNo);
+			Button (Blanks (go.transform.Find ("okDialogBox").gameObject, "closeBtn", 1) [0], view.OnClickClose);
 		}, typeof(AssistantView));
 		SceneChild ("main", "PushNotification", true, typeof(PushNotificationView));
 		SceneChild ("main", "LanteviaPlugin", true, typeof(LanteviaPluginView));

@@ -23,7 +23,6 @@ namespace zalsario
 			
             this.injectionBinder.Bind<IRewardManager>().To<FacebookDailyRewardManager>().ToSingleton();
             this.injectionBinder.Bind<IProbabilityComputationManager>().To<ProbabilityComputationManager>();
-            commandBinder.Bind<LoadRewardManagerWindowSignal>().To<RewardPageStartCommand>();
             this.mediationBinder.Bind<FacebookManagerView>().To<FacebookManagerMediator>();
             this.mediationBinder.Bind<DailyRewardTriggerView>().To<DailyRewardTriggerViewMediator>();
 
