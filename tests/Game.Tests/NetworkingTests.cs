@@ -20,15 +20,29 @@ public class NetworkingTests : GameTest
 		Engine.Step (30);
 	}
 
-	// the create-user button opens the name prompt; its OK submits the typed name
+	static void Click (string path, int frames)
+	{
+		UICamera.Click (Find (path));
+		Engine.Step (frames);
+	}
+
+	// the create-user button opens the name prompt; the name typed in its field, its OK submits it
 	void SubmitName (string name)
 	{
-		Object.FindObjectOfType<LoginView> ().OnClickCreateUser ();
-		Engine.Step (2);
-		var view = Object.FindObjectOfType<LoginUsernameView> ();
-		view.textField.value = name;
-		view.OnClickSubmitUsername ();
-		Engine.Step (30);
+		Click ("createNewUserButton", 2);
+		Find ("ui_login_username_ngui(Clone)/textField").GetComponent<UIInput> ().value = name;
+		Engine.Step (1);
+		Click ("ui_login_username_ngui(Clone)/okButton", 30);
+	}
+
+	// the login shows its guest button once a Facebook sign-in is cancelled: the one the settings' Facebook button
+	// asks for on the next start (settingsFB), which the stand-in cancels; the guest button, then the message's yes
+	void LogInAsGuest ()
+	{
+		PlayerPrefs.SetInt ("settingsFB", 1);
+		Start ();
+		Click ("guestLoginButton", 2);
+		Click ("NetworkingMessage/yesBtn", 30);
 	}
 
 	// what the game does to restart (MainBootstrap.ResetApp reloads the scene after 2 s), then the new start
@@ -46,11 +60,7 @@ public class NetworkingTests : GameTest
 	[Fact]
 	public void GuestLoginKeepsThePlayerInTheGuestPrefsForTheNextStart ()
 	{
-		Start ();
-		Object.FindObjectOfType<LoginView> ().OnClickLoginGuest ();
-		Engine.Step (2);
-		Object.FindObjectOfType<NetworkingMessageView> ().OnPressYes ();
-		Engine.Step (30);
+		LogInAsGuest ();
 
 		Assert.Equal (1, mainMenus);
 		Assert.True (Networking.staticIsGuest);
@@ -59,13 +69,16 @@ public class NetworkingTests : GameTest
 		string guest = Get<IPlayer> ().playerName;
 		Assert.Contains (guest, PlayerPrefs.GetString (GuestData.GuestDataPrefix + "player"));
 
-		// a guest's save goes to the guest prefs; a new start logs the guest in again and reads it back
+		// a guest's save goes to the guest prefs; a new start logs the guest in again and reads it back, with the
+		// tutorial state the title touch saved for the guest (not finished) over MainBootstrap's switch
+		Click ("main/ui_game_sceen_ngui(Clone)", 150);
 		Get<IPlayer> ().coins = 4321;
 		Net.UpdatePlayer (Get<IPlayer> (), null);
 		Restart (() => Get<ResetAppSignal> ().Dispatch ());
 		Assert.Equal (1, mainMenus);
 		Assert.Equal (guest, Get<IPlayer> ().playerName);
 		Assert.Equal (4321, Get<IPlayer> ().coins);
+		Assert.False (Get<IGameSettingsModel> ().isTutorialFinished);
 	}
 
 	[Fact]
@@ -77,8 +90,12 @@ public class NetworkingTests : GameTest
 		Assert.Equal (1, mainMenus);
 		Assert.False (Networking.staticIsGuest);
 		Assert.Equal ("alice", Get<IPlayer> ().playerName);
-		// created by createnewplayer (no defense slots), validated (three slots) and saved by UpdatePlayer
-		Assert.Equal (3, JsonFx.Json.JsonReader.Deserialize<Player> (Doc (GameCollections.Player, "playerName", "alice")).defenseCritters.Length);
+		// created by createnewplayer (no defense slots), given its 10 starter asparagus, validated (three slots) and
+		// saved by UpdatePlayer; the tutorial flag from MainBootstrap's switch; achievements started from the list
+		var saved = JsonFx.Json.JsonReader.Deserialize<Player> (Doc (GameCollections.Player, "playerName", "alice"));
+		Assert.Equal (3, saved.defenseCritters.Length);
+		Assert.Equal (10, saved.GetItemCountByTypeId ("food", FoodLookup.GetFoodIdByName ("asparagus").ToString ()));
+		Assert.True (Get<IGameSettingsModel> ().isTutorialFinished);
 		Assert.NotNull (Doc (GameCollections.PlayerAchievements, "playerName", "alice"));
 
 		// a save, then the game's own restart without the device's cached copy: the session kept in the prefs
@@ -131,7 +148,7 @@ public class NetworkingTests : GameTest
 
 		Restart (() => {
 			Get<NetworkingKickUserSignal> ().Dispatch ();
-			Object.FindObjectOfType<NetworkingMessageView> ().OnPressOK ();
+			UICamera.Click (Find ("NetworkingMessage/okBtn"));
 		});
 
 		Assert.False (PlayerPrefs.HasKey ("SessionId") || PlayerPrefs.HasKey ("LoggedInUser"));
@@ -166,10 +183,9 @@ public class NetworkingTests : GameTest
 		Net.ReduceAP (string.Empty, 1, (r, d) => answers++);
 		for (int i = 0; i < 4; i++) {
 			Engine.Step (2);
-			var message = Object.FindObjectOfType<NetworkingMessageView> ();
-			if (message != null && message.gameObject.activeSelf) {
+			if (Find ("NetworkingMessage/okBtn") != null) {
 				messages++;
-				message.OnPressOK ();
+				UICamera.Click (Find ("NetworkingMessage/okBtn"));
 			}
 		}
 
