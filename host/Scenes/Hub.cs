@@ -19,8 +19,8 @@ public static partial class GameScenes
 			go.tag = "commonui";
 			var view = go.GetComponent<CommonHubView> ();
 			Field (view, "settingsUI", Resources.Load<GameObject> ("ui_settings_ngui"));
-			view.achievementCount.AddComponent<UILabel> ();
-			view.apTimer.AddComponent<UILabel> ();
+			foreach (GameObject label in new[] { view.achievementCount, view.apTimer, view.maxApTimer })
+				label.AddComponent<UILabel> ();
 			Button (view.achievementIcon.gameObject, view.ClickAchievement);
 			go.transform.Find ("notifScrollButton").gameObject.AddComponent<Animator> ();
 			go.transform.Find ("finalUI").gameObject.AddComponent<Animator> ();

@@ -16,19 +16,23 @@ public class HubTests : GameTest
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.MELRILOR; // the brand that stays in the hub
 	}
 
-	// an online guest on the title screen (job 2's flow), then the player's touch
+	static void Click(string path, int frames)
+	{
+		UICamera.Click(Find(path));
+		Engine.Step(frames);
+	}
+
+	// an online guest on the title screen (job 2's flow: the guest button a cancelled Facebook sign-in shows), then the player's touch
 	void EnterHubAsGuest()
 	{
 		GameScenes.settings.useNetworking = true;
+		PlayerPrefs.SetInt("settingsFB", 1);
 		Open("main", 30);
-		Object.FindObjectOfType<LoginView>().OnClickLoginGuest();
-		Engine.Step(2);
-		Object.FindObjectOfType<NetworkingMessageView>().OnPressYes();
-		Engine.Step(30);
+		Click("guestLoginButton", 2);
+		Click("NetworkingMessage/yesBtn", 30);
 		Get<FinishedLoadingContextsSignal>().AddListener(() => finished++);
 		Get<IPlayer>().coins = 4321;
-		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
-		Engine.Step(150);
+		Click("main/ui_game_sceen_ngui(Clone)", 150);
 	}
 
 	[Fact]
@@ -43,20 +47,37 @@ public class HubTests : GameTest
 		Assert.Equal("main", Get<IGameSettingsModel>().previousContext);
 		Assert.Contains("4321", PlayerPrefs.GetString(GuestData.GuestDataPrefix + "player"));
 		Assert.Equal("4,321", Find("ui_hub/ui_common_ngui(Clone)/coinsLbl").GetComponent<UILabel>().text);
+		Assert.False(Logged("Exception"));
 	}
 
+	// the shrine button turns; at the turn's end it leads to the shrine
 	[Fact]
 	public void HubButtonUnloadsTheHubForTheNextScene()
 	{
 		EnterHubAsGuest();
-		UICamera.Click(Find("ui_hub/ui_hub_ngui(Clone)/shopButton"));
-		Engine.Step(150);
+		Click("ui_hub/ui_hub_ngui(Clone)/shrineButton", 150);
 
 		Assert.Null(Find("ui_hub"));
 		Assert.Null(Find("hub_server"));
-		Assert.NotNull(Find("shop"));
+		Assert.NotNull(Find("shrine"));
 		Assert.Equal(2, finished);
-		Assert.Equal("shop", Get<IGameSettingsModel>().activeContext);
+		Assert.Equal("shrine", Get<IGameSettingsModel>().activeContext);
+	}
+
+	// a named player's hub: the achievement icon shows its count of claimable achievements; the hub's "REWARD MANAGER"
+	// button opens the daily rewards; no exception on the way
+	[Fact]
+	public void ANamedPlayersHubRunsCleanAndItsRewardButtonOpensTheDailyRewards()
+	{
+		LogIn("gus");
+		Click("main/ui_game_sceen_ngui(Clone)", 150);
+		Assert.Equal("0", Find("ui_hub/ui_common_ngui(Clone)").transform.Find("achievementCount").GetComponent<UILabel>().text);
+
+		GUI.QueueClick("REWARD MANAGER");
+		Engine.Step(5);
+		Assert.NotNull(Find("main/ui_fb_daily_login(Clone)"));
+		Assert.Null(Object.FindObjectOfType<DailyRewardTriggerView>());
+		Assert.False(Logged("Exception:"));
 	}
 
 	// the main scene started offline, then the bundle scene with bundles on; AssetBundlesUpdatedSignal and ResetAppSignal counted
@@ -112,13 +133,16 @@ public class HubTests : GameTest
 		Assert.Null(Object.FindObjectOfType<AssetBundleUpdaterView>());
 	}
 
+	// the company's own deployment asks App42's uploads where a bundle is served; offline (App42 not set up) the bundle's own url is tried
 	[Fact]
 	public void FailedDownloadResetsTheAppToRetry()
 	{
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.DEFAULT;
 		OpenBundleScene(true);
 		LoadBundleScene();
 
-		Assert.True(Logged("wasn't able to download file"));
+		Assert.True(Logged("wasn't able to download file : " + AssetBundleDownloadList.Paths()[0]));
+		Assert.False(Logged("Exception"));
 		Assert.Equal(1, resets);
 		Assert.Equal(0, updated);
 	}
