@@ -11,48 +11,55 @@ using zalsario;
 // Jobs 16, 24–29, 31: settings, sound, assistant, pages, energy timers, achievements, notifications, ads, game events, testers, admin overlay
 public class ShellTests : GameTest
 {
-	// main, then the hub's UI context with a settings window opened in it
-	SettingsView OpenSettings ()
+	static void Click (string path, int frames = 2)
 	{
-		Open ("main", 30);
-		Application.LoadLevelAdditive ("ui_hub");
-		Engine.Step (30);
-		var go = new GameObject ("settings");
-		go.transform.SetParent (Find ("ui_hub").transform, false);
-		var view = go.AddComponent<SettingsView> ();
-		GameScenes.Wire (view, 0);
-		Engine.Step (2);
-		return view;
+		UICamera.Click (Find (path));
+		Engine.Step (frames);
 	}
 
-	[Fact]
-	public void SoundSwitchedOffIsSavedAndReadBackOnRestart ()
+	// the program entered as the player does up to a scene, whose settings button (one that turns, or the common bar's)
+	// opens the settings window
+	void OpenSettings (string scene, string button, int frames)
 	{
-		var view = OpenSettings ();
-		GameScenes.FieldOf<UISlider> (view, "audioSwitch").value = 1f;
-		view.MusicOnOff ();
+		GameScenes.Enter (scene);
+		Engine.Step (200);
+		Click (button, frames);
+		Assert.NotNull (Find ("ui_settings_ngui(Clone)"));
+	}
+
+	// the switch dragged to "off" and let go; the music slider moved
+	[Fact]
+	public void SoundSwitchedOffIsSavedAndReadBackOnRestartAndTheVolumeSet ()
+	{
+		OpenSettings ("ui_hub", "ui_hub_ngui(Clone)/settingsButton", 40);
+		Find ("ui_settings_ngui(Clone)/audioSwitch").GetComponent<UISlider> ().value = 1f;
+		Click ("ui_settings_ngui(Clone)/audioSwitch");
 		Assert.False (Get<IGameSettingsModel> ().effectsOn);
 		Assert.Equal (0, PlayerPrefs.GetInt ("isMusicOn"));
+		Find ("ui_settings_ngui(Clone)/bgmSlider").GetComponent<UISlider> ().value = 0.25f;
+		Assert.Equal (0.25f, Get<IGameSettingsModel> ().bgmVolume);
 
 		Application.LoadLevel ("main");
 		Engine.Step (30);
 		Assert.False (Get<IGameSettingsModel> ().musicOn);
+		Assert.False (Logged ("Exception"));
 	}
 
 	[Fact]
 	public void QuitAsksYesNoAndTheAnswerReachesTheSettings ()
 	{
-		var view = OpenSettings ();
-		var assistant = Object.FindObjectOfType<AssistantView> ();
-		view.ClickExitGame ();
-		Assert.True (GameScenes.FieldOf<GameObject> (assistant, "assistantGO").activeSelf);
-		assistant.OnClickNo ();
-		Assert.False (GameScenes.FieldOf<GameObject> (assistant, "assistantGO").activeSelf);
+		OpenSettings ("shop", "settingsBtn", 2);
+		var yesNo = GameScenes.FieldOf<GameObject> (Object.FindObjectOfType<AssistantView> (), "assistantGO");
+		Click ("ui_settings_ngui(Clone)/exitBtn");
+		Assert.True (yesNo.activeSelf);
+		Click ("yesNoDialogBox/noBtn");
+		Assert.False (yesNo.activeSelf);
 		Assert.False (Engine.HasQuit);
 
-		view.ClickExitGame ();
-		assistant.OnClickYes ();
+		Click ("ui_settings_ngui(Clone)/exitBtn");
+		Click ("yesNoDialogBox/yesBtn");
 		Assert.True (Engine.HasQuit);
+		Assert.False (Logged ("Exception"));
 	}
 
 	// the first two types play on the effects source, the rest on the other; none when effects are off
@@ -201,6 +208,13 @@ public class ShellTests : GameTest
 		Input.SetKey (KeyCode.Escape, false);
 		Assert.Equal (Player.MAX_AP, player.actionPoints);
 		Assert.Equal (Player.MAX_AP, JsonFx.Json.JsonReader.Deserialize<Player> (Doc ("Player")).actionPoints);
+
+		// its "Reset Progress" clears the progress kept on the device through the main scene's PlayerPrefsDelete
+		Assert.True (ObscuredPrefs.HasKey (Networking.SEC_PLAYER_PREFS_PLAYER));
+		GUI.QueueClick ("Reset Progress");
+		Engine.Step (2);
+		Assert.False (ObscuredPrefs.HasKey (Networking.SEC_PLAYER_PREFS_PLAYER));
+		Assert.False (Logged ("Exception:"));
 	}
 
 	[Fact]
@@ -223,5 +237,39 @@ public class ShellTests : GameTest
 		Engine.Step (1);
 		Assert.Equal ("misty", created.userName);
 		Assert.Contains (GUI.Controls, c => c.kind == "TextArea" && c.value.Contains ("misty"));
+	}
+
+	// the backend tester draws once the networking tester beside it has logged in; its echo call answers what was sent
+	[Fact]
+	public void BackendTesterCallsTheServerOnceTheTesterBesideItLoggedIn ()
+	{
+		Open ("backend_tester", 2);
+		foreach (string label in new[] { "Play as Guest", "ping", "echo" }) {
+			GUI.QueueClick (label);
+			Engine.Step (2);
+		}
+		GUI.QueueText ("Param1", "hello");
+		GUI.QueueClick ("Submit");
+		Engine.Step (3);
+		Assert.Contains (GUI.Controls, c => c.kind == "TextArea" && c.value.Contains ("\"Param1\":\"hello\""));
+	}
+
+	// the ZalsaRio tester runs online: a tap on its splash, a guest login that creates the player through the server's
+	// code, a critter added, the player saved (a guest's save is kept in the guest prefs)
+	[Fact]
+	public void ZalsaRioTesterRunsOnline ()
+	{
+		Open ("zalsario_tester", 2);
+		Input.mousePosition = new Vector3 (Screen.width / 2, Screen.height / 2, 0);
+		Input.SetKey (KeyCode.Mouse0, true);
+		Engine.Step (2);
+		Input.SetKey (KeyCode.Mouse0, false);
+		foreach (string label in new[] { "Play as Guest", "Add Critter", "Save Player" }) {
+			GUI.QueueClick (label);
+			Engine.Step (3);
+		}
+		string guest = Singleton<NetworkingGO>.Instance.GetNetworkingInstance ().user.userName;
+		Assert.NotNull (Doc (GameCollections.Player, "playerName", guest));
+		Assert.Single (JsonFx.Json.JsonReader.Deserialize<Player> (PlayerPrefs.GetString (GuestData.GuestDataPrefix + "player")).critters);
 	}
 }
