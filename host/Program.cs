@@ -45,6 +45,8 @@ public static class Program
 			}
 			Engine.Step ();
 		}
+		if (Engine.HasQuit)
+			Console.WriteLine ("the game quit (Application.Quit)");
 		foreach (var left in queued)
 			Console.WriteLine ("not done (its target never opened): " + left.flag + " " + left.name);
 		if (args.Contains ("--click") || args.Contains ("--text"))
