@@ -12,7 +12,8 @@ public static partial class GameScenes
 		// the main scene's sound player (SoundMediator hands its signal on as soundEffectSingleton): a clip per sound type
 		SceneChild ("main", "SoundManager", true, go => go.GetComponent<SoundView> ().sfx = Enum.GetValues (typeof(SOUND_TYPES)).Cast<SOUND_TYPES> ()
 			.Select (t => new AudioClip { name = t.ToString (), length = 0.5f }).ToArray (), typeof(SoundView));
-		// the shop: its four category sleeves, and the slot machine (levers, reels holding a child per prize)
+		// the shop: its four category sleeves and the buttons that pick a category, and the slot machine (levers, reels
+		// holding a child per prize)
 		Prefab ("ui_shop_ngui", go => {
 			go.tag = "ngui";
 			var view = go.GetComponent<ShopUIView> ();
@@ -28,7 +29,7 @@ public static partial class GameScenes
 			Field (view, "rubyItems", Blanks (go, view.rubyProbabilities.Keys));
 			Field (view, "coinItems", Blanks (go, view.coinProbabilities.Keys));
 		}, typeof(ShopMachineUIView));
-		// the item window: its grid sits in the scroll view; the item card it clones has the card's parts
+		// the item window: its grid sits in the scroll view; the item card it clones has the card's parts and buy button
 		Prefab ("ui_shop_window_ngui", go => {
 			go.tag = "shopui";
 			var view = go.GetComponent<ShopWindowView> ();
