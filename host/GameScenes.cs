@@ -25,7 +25,7 @@ public static partial class GameScenes
 
 	// scene → bootstrap types and the sub-scenes its ContextsToLoad lists
 	static readonly (string scene, Type[] bootstraps, string[] subScenes)[] scenes = {
-		("main", new[] { typeof(MainBootstrap) }, null),
+		("main", new[] { typeof(MainBootstrap), typeof(PlayerPrefsDelete) }, null),
 		("ui_hub", new[] { typeof(UIBootstrap) }, new[] { "hub_server" }),
 		("hub_server", new[] { typeof(HubServerBootstrap) }, null),
 		("quest", new[] { typeof(QuestBootstrap) }, new[] { "quest_server", "quest_ui" }),
@@ -76,9 +76,12 @@ public static partial class GameScenes
 			var scene = s;
 			Engine.AddScene (scene.scene, () => Build (scene.scene, scene.bootstraps, scene.subScenes));
 		}
-		Prefab ("ui_game_sceen_ngui", go => EventDelegate.Add (go.AddComponent<UIButton> ().onClick, go.GetComponent<GameScreenView> ().OnTouchScreen), typeof(GameScreenView));
-		Prefab ("Networking/ui_login_ngui", typeof(LoginView));
-		Prefab ("Networking/ui_login_username_ngui", typeof(LoginUsernameView));
+		// the title: a touch anywhere, or on its "touch to start" label (shown once the title takes touches), goes on
+		Prefab ("ui_game_sceen_ngui", go => {
+			var view = go.GetComponent<GameScreenView> ();
+			EventDelegate.Add (go.AddComponent<UIButton> ().onClick, view.OnTouchScreen);
+			Button (FieldOf<GameObject> (view, "touchLbl"), view.OnTouchScreen);
+		}, typeof(GameScreenView));
 		SceneChild ("main", "SceneTransition", true, go => {
 			TweenAlpha fade = go.transform.Find ("tweenObj").GetComponent<TweenAlpha> ();
 			fade.enabled = false;

@@ -1,6 +1,6 @@
 // The shell's part of the scene tables: the main scene's notification and Lantevia plug-in objects (MainBootstrap
-// destroys "LanteviaPlugin" unless the corporate setting is LANTEVIA), and a scene per networking tester, each an
-// object carrying the tester alone, as the testers' own Unity scenes held them.
+// destroys "LanteviaPlugin" unless the corporate setting is LANTEVIA), and a scene per networking tester, as the
+// testers' own Unity scenes held them.
 using System.Linq;
 using UnityEngine;
 using zalsario;
@@ -10,7 +10,7 @@ public static partial class GameScenes
 	static partial void AddShell ()
 	{
 		// the assistant's atlases hold the NPC sprites its dialogs size themselves by; its "item received" pop-up and
-		// drag hint carry ItemResult
+		// drag hint carry ItemResult; its dialog boxes' buttons answer it
 		Prefab ("ui_assistant_ngui", go => {
 			go.tag = "assistant";
 			foreach (string atlas in new[] { "assistantAtlas", "merchantAtlas" })
@@ -21,6 +21,13 @@ public static partial class GameScenes
 				Blanks (item, "sprite", 1) [0].AddComponent<UISprite> ();
 				item.AddComponent<ItemResult> ();
 			}
+			// the yes/no box's buttons, the OK box's close
+			var view = go.GetComponent<AssistantView> ();
+			GameObject yesNo = go.transform.Find ("yesNoDialogBox").gameObject;
+			view.yesBtn.transform.SetParent (yesNo.transform, false);
+			Button (view.yesBtn, view.OnClickYes);
+			Button (Blanks (yesNo, "noBtn", 1) [0], view.OnClickNo);
+			Button (Blanks (go.transform.Find ("okDialogBox").gameObject, "closeBtn", 1) [0], view.OnClickClose);
 		}, typeof(AssistantView));
 		SceneChild ("main", "PushNotification", true, typeof(PushNotificationView));
 		SceneChild ("main", "LanteviaPlugin", true, typeof(LanteviaPluginView));
@@ -74,7 +81,11 @@ public static partial class GameScenes
 		// the event scheduler's object: its mediator keeps the item and boss events the battle rewards report
 		SceneChild ("main", "EventScheduler", true, typeof(EventSchedulerView));
 		Engine.AddScene ("networking_tester", () => new GameObject ("NetworkingTester").AddComponent<NetworkingTester> ());
-		Engine.AddScene ("backend_tester", () => new GameObject ("NetworkingBackendTester").AddComponent<NetworkingBackendTester> ());
-		Engine.AddScene ("zalsario_tester", () => new GameObject ("NetworkingZalsaRioTester").AddComponent<NetworkingZalsaRioTester> ());
+		// the backend tester waits for a login, which the networking tester beside it makes; the ZalsaRio tester runs online
+		Engine.AddScene ("backend_tester", () => {
+			new GameObject ("NetworkingTester").AddComponent<NetworkingTester> ();
+			new GameObject ("NetworkingBackendTester").AddComponent<NetworkingBackendTester> ();
+		});
+		Engine.AddScene ("zalsario_tester", () => new GameObject ("NetworkingZalsaRioTester").AddComponent<NetworkingZalsaRioTester> ().useNetworking = true);
 	}
 }
