@@ -10,9 +10,18 @@ public static partial class GameScenes
 	static partial void AddShell ()
 	{
 		// the assistant's atlases hold the NPC sprites its dialogs size themselves by; its "item received" pop-up and
-		// drag hint carry ItemResult
+		// drag hint carry ItemResult; the cover and the dialogs show with assistantGO: a tap on the cover closes, the
+		// yes/no box holds the yes and no buttons
 		Prefab ("ui_assistant_ngui", go => {
 			go.tag = "assistant";
+			var view = go.GetComponent<AssistantView> ();
+			Transform shown = go.transform.Find ("assistantGO"), yesNo = go.transform.Find ("yesNoDialogBox");
+			foreach (string part in new[] { "cover", "yesNoDialogBox", "okDialogBox" })
+				go.transform.Find (part).SetParent (shown, false);
+			view.yesBtn.transform.SetParent (yesNo, false);
+			Button (view.yesBtn, view.OnClickYes);
+			Button (Blanks (yesNo.gameObject, "noBtn", 1) [0], view.OnClickNo);
+			Button (view.cover, view.OnClickClose);
 			foreach (string atlas in new[] { "assistantAtlas", "merchantAtlas" })
 				go.transform.Find (atlas).GetComponent<UIAtlas> ().spriteList.AddRange (new[] { "encouraging", "happy", "sad", "surprised", "worried" }
 					.Select (e => new UISpriteData { name = "npc_asst_" + e, width = 256, height = 256 }));

@@ -65,6 +65,12 @@ public abstract class GameTest
 		return doc;
 	}
 
+	// the player presses a button of the assistant shown: "yesBtn" or "noBtn" (its yes/no box), or "cover" (a tap that closes it)
+	protected static void PressAssistant(string button)
+	{
+		UICamera.Click(UnityEngine.Object.FindObjectsOfType<UIButton>().First(b => b.name == button && b.GetComponentInParent<AssistantView>() != null).gameObject);
+	}
+
 	protected static bool Logged(string text)
 	{
 		return Debug.Lines.Any(l => l.Contains(text));

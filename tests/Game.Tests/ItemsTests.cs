@@ -128,9 +128,9 @@ public class ItemsTests : GameTest
 		Assert.Equal(1, player.GetItemCountByTypeId("token", "0"));
 		Assert.Empty(player.critters);
 		Assert.Contains("No slot available", offer);
-		Find<AssistantView>().OnClickYes();
+		PressAssistant("yesBtn");
 		Engine.Step(90);
-		Find<AssistantView>().OnClickClose();
+		PressAssistant("cover");
 		Engine.Step(5);
 		Assert.Equal(1, player.stableSize);
 		Assert.NotNull(Find("shrine_ui/ui_shrine_ngui(Clone)"));
@@ -152,7 +152,7 @@ public class ItemsTests : GameTest
 		});
 		DropToken();
 		Find<ShrineUIView>().OnSkipGetAnimation();
-		Find<AssistantView>().OnClickClose();
+		PressAssistant("cover");
 		var form = Find<ShrineNameCritterView>();
 		foreach (string name in new[] { "shithead", "Bob" }) {
 			Assert.True(form.nameCritterForm.activeSelf);
@@ -187,7 +187,7 @@ public class ItemsTests : GameTest
 		var cards = storage.grids[1].GetComponentsInChildren<StorageItem>();
 		Assert.Equal(player.playerItems.Count(e => e[0] == "food" || e[0] == "energy"), cards.Length);
 		cards.Single(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Energy Refill")).ClickItem();
-		Find<AssistantView>().OnClickYes();
+		PressAssistant("yesBtn");
 		Engine.Step(5);
 		Assert.Equal(Player.MAX_AP, player.actionPoints);
 		Assert.Equal(0, player.GetItemCountByTypeId("energy", "0"));
@@ -221,7 +221,7 @@ public class ItemsTests : GameTest
 		Assert.Equal(critter.GetVit().ToString(), profile.vit.text);
 		Assert.Equal(CritterLookup.CritterReference(AType).skills[0].skillName, profile.skills[0].text);
 		profile.OnClickRemove();
-		Find<AssistantView>().OnClickYes();
+		PressAssistant("yesBtn");
 		Engine.Step(5);
 		Assert.DoesNotContain(critter, player.critters);
 		Assert.Single(player.critters);
@@ -258,7 +258,7 @@ public class ItemsTests : GameTest
 		int stress = player.critters[0].GetStress();
 		Find<CampUIViewTG>().OnClickRest();
 		Engine.Step(2);
-		Find<AssistantView>().OnClickYes();
+		PressAssistant("yesBtn");
 		Engine.Step(120);
 		Assert.Equal(stress - 20, player.critters[0].GetStress());
 		Assert.Equal(4, player.actionPoints);

@@ -47,8 +47,7 @@ public class QuestTests : GameTest
 
 	static void Answer(bool yes)
 	{
-		var assistant = Object.FindObjectOfType<AssistantView>();
-		if (yes) assistant.OnClickYes(); else assistant.OnClickNo();
+		PressAssistant(yes ? "yesBtn" : "noBtn");
 		Engine.Step(5);
 	}
 
@@ -77,7 +76,7 @@ public class QuestTests : GameTest
 
 		Get<OnClickWorldLocationSignal>().Dispatch("2");
 		Answer(true);
-		Object.FindObjectOfType<AssistantView>().OnClickClose();
+		PressAssistant("cover");
 
 		Assert.Equal(0, player.coins);
 		Assert.Equal(1, player.questProgress[1][0]);

@@ -46,12 +46,12 @@ public class ShellTests : GameTest
 		var assistant = Object.FindObjectOfType<AssistantView> ();
 		view.ClickExitGame ();
 		Assert.True (GameScenes.FieldOf<GameObject> (assistant, "assistantGO").activeSelf);
-		assistant.OnClickNo ();
+		PressAssistant ("noBtn");
 		Assert.False (GameScenes.FieldOf<GameObject> (assistant, "assistantGO").activeSelf);
 		Assert.False (Engine.HasQuit);
 
 		view.ClickExitGame ();
-		assistant.OnClickYes ();
+		PressAssistant ("yesBtn");
 		Assert.True (Engine.HasQuit);
 	}
 
