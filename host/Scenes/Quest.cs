@@ -14,18 +14,20 @@ public static partial class GameScenes
 			var world = go.GetComponent<QuestWorldView> ();
 			go.tag = "ngui"; // QuestRegionView finds the world map by it
 			FieldOf<UIPanel> (world, "questWorldPanel").gameObject.AddComponent<UIScrollView> ();
-			world.worldRegions = Locations<QuestWorldLocation> (go, QuestLookup.QuestRegionNames.Length);
+			world.worldRegions = Locations<QuestWorldLocation> (go, QuestLookup.QuestRegionNames.Length, l => l.OnClickLocation);
 		}, typeof(QuestWorldView));
 		for (int r = 0; r < QuestLookup.QuestRegionMaps.Length; r++) {
 			int stages = QuestLookup.QuestStageNames [r].Length;
-			Prefab (QuestLookup.QuestRegionMaps [r], go => go.GetComponent<QuestRegionView> ().regionStages = Locations<QuestRegionLocation> (go, stages), typeof(UIPanel), typeof(QuestRegionView));
+			Prefab (QuestLookup.QuestRegionMaps [r], go => go.GetComponent<QuestRegionView> ().regionStages = Locations<QuestRegionLocation> (go, stages, l => l.OnClickLocation), typeof(UIPanel), typeof(QuestRegionView));
 		}
 		Prefab ("Quest/friendProgressDisplay", typeof(QuestWorldFriendProgDisplayView));
-		// the lineup window: its grid's critter item (portrait, "critterpic" press area, level label), the selection
-		// slot placeholder, the scroll views the grids sit in; the energy label under its own holder
+		// the lineup window: its grid's critter item (portrait, "critterpic" press area whose press and release reach the
+		// item, level label), the selection slot placeholder, the scroll views the grids sit in; the energy label under
+		// its own holder; the start button
 		Prefab ("Quest/ui_quest_critter_selection", go => {
 			var view = go.GetComponent<BattleCritterSelectionView> ();
 			go.AddComponent<UIScrollView> ();
+			Button (FieldOf<GameObject> (view, "startButton"), view.StartBattle);
 			FieldOf<GameObject> (view, "dropsGO").AddComponent<UISprite> ();
 			var energy = new GameObject ("energy");
 			energy.transform.SetParent (go.transform, false);
@@ -48,18 +50,20 @@ public static partial class GameScenes
 			grid.questCritterProfile.gameObject.SetActive (false);
 			var item = FieldOf<GameObject> (grid, "multiCritterSelectionPrefab");
 			item.AddComponent<TweenPosition> ();
-			item.AddComponent<CritterSelectionItem> ();
+			var critter = item.AddComponent<CritterSelectionItem> ();
 			var pic = new GameObject ("critterpic");
 			pic.transform.SetParent (item.transform, false);
-			pic.AddComponent<UIEventTrigger> ();
+			var press = pic.AddComponent<UIEventTrigger> ();
+			EventDelegate.Add (press.onPress, critter.OnPressCritter);
+			EventDelegate.Add (press.onRelease, critter.OnReleaseCritterBtn);
 			pic.AddComponent<UILabel> ();
 		}, typeof(BattleCritterSelectionView));
 		Prefab ("SmallCritterAvatar", typeof(CritterAvatar));
 		Prefab ("ui_common_scroll_description", typeof(CommonScrollView));
 	}
 
-	// children named 1…n carrying T, each with the "friendProgress" holder the views fill
-	static T[] Locations<T> (GameObject map, int n) where T : Component
+	// children named 1…n carrying T, each with the "friendProgress" holder the views fill; a click on one runs its handler
+	static T[] Locations<T> (GameObject map, int n, Func<T, EventDelegate.Callback> onClick) where T : Component
 	{
 		return Enumerable.Range (1, n).Select (i => {
 			var location = new GameObject (i.ToString ());
@@ -67,6 +71,7 @@ public static partial class GameScenes
 			new GameObject ("friendProgress").transform.SetParent (location.transform, false);
 			T t = location.AddComponent<T> ();
 			Wire (t, 0);
+			Button (location, onClick (t));
 			return t;
 		}).ToArray ();
 	}

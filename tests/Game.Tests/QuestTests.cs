@@ -39,6 +39,15 @@ public class QuestTests : GameTest
 		return Find("ui_quest_world_ngui(Clone)").GetComponent<QuestWorldView>().worldRegions[region];
 	}
 
+	// the player taps a region on the world map (named by its number, from 1); a locked region's first tap only
+	// arms it (QuestWorldLocation.OnClickLocation), so a locked one takes two
+	void Tap(int region, int taps = 1)
+	{
+		for (int i = 0; i < taps; i++)
+			UICamera.Click(World(region - 1).gameObject);
+		Engine.Step();
+	}
+
 	// the assistant shows this message
 	static bool Shown(string text)
 	{
@@ -74,7 +83,7 @@ public class QuestTests : GameTest
 		EnterQuest(AfterFirstBoss);
 		Get<UnlockRegionSignal>().AddListener(r => unlocked = r);
 
-		Get<OnClickWorldLocationSignal>().Dispatch("2");
+		Tap(2, 2);
 		Answer(true);
 		PressAssistant("cover");
 
@@ -88,9 +97,10 @@ public class QuestTests : GameTest
 	{
 		EnterQuest(p => { AfterFirstBoss(p); p.coins = 999; });
 
-		Get<OnClickWorldLocationSignal>().Dispatch("3");
+		Tap(3, 2);
 		Assert.True(Shown("You haven't unlocked that region yet!"));
-		Get<OnClickWorldLocationSignal>().Dispatch("2");
+		PressAssistant("cover");
+		Tap(2, 2);
 		Answer(true);
 
 		Assert.True(Shown("You don't have enough coins!"));
@@ -101,9 +111,9 @@ public class QuestTests : GameTest
 	// the region's map, then a stage on it: the lineup window with the stage's enemies
 	BattleCritterSelectionView OpenStage(int region, int stage)
 	{
-		Get<OnClickWorldLocationSignal>().Dispatch(region.ToString());
+		Tap(region);
 		Engine.Step(10);
-		Get<OnClickRegionLocationSignal>().Dispatch(stage.ToString());
+		UICamera.Click(Object.FindObjectOfType<QuestRegionView>().regionStages[stage - 1].gameObject);
 		Engine.Step(30);
 		return Object.FindObjectOfType<BattleCritterSelectionView>();
 	}
@@ -114,9 +124,9 @@ public class QuestTests : GameTest
 		string scene = null;
 		Get<EnterSceneTransitionSignal>().AddListener((s, skip) => scene = s);
 		var lineup = OpenStage(1, 1);
-		Object.FindObjectsOfType<CritterSelectionItem>().First(i => i.name == "0").OnReleaseCritterBtn();
+		UICamera.Click(Object.FindObjectsOfType<CritterSelectionItem>().First(i => i.name == "0").transform.Find("0").gameObject);
 		Engine.Step(5);
-		lineup.StartBattle();
+		UICamera.Click(GameScenes.FieldOf<GameObject>(lineup, "startButton"));
 		Engine.Step(5);
 		return scene;
 	}
