@@ -12,10 +12,16 @@ public static partial class GameScenes
 		// the main scene's sound player (SoundMediator hands its signal on as soundEffectSingleton): a clip per sound type
 		SceneChild ("main", "SoundManager", true, go => go.GetComponent<SoundView> ().sfx = Enum.GetValues (typeof(SOUND_TYPES)).Cast<SOUND_TYPES> ()
 			.Select (t => new AudioClip { name = t.ToString (), length = 0.5f }).ToArray (), typeof(SoundView));
-		// the shop: its four category sleeves, and the slot machine (levers, reels holding a child per prize)
+		// the shop: its four category sleeves (gems, critters and food tapped open their items), and the slot machine
+		// (levers, reels holding a child per prize)
 		Prefab ("ui_shop_ngui", go => {
 			go.tag = "ngui";
-			Field<GameObject[]> (go.GetComponent<ShopUIView> (), "shopMenu", Blanks (go, "menu", 4));
+			var view = go.GetComponent<ShopUIView> ();
+			var sleeves = Blanks (go, new[] { "gemsSleeve", "crittersSleeve", "foodSleeve", "sleeve3" });
+			Field<GameObject[]> (view, "shopMenu", sleeves);
+			Button (sleeves [0], view.OnClickGems);
+			Button (sleeves [1], view.OnClickCritters);
+			Button (sleeves [2], view.OnClickFood);
 		}, typeof(ShopUIView));
 		Prefab ("NewUI/ShopMachineUI", go => {
 			var view = go.GetComponent<ShopMachineUIView> ();
@@ -24,19 +30,28 @@ public static partial class GameScenes
 			Field (view, "rubyItems", Blanks (go, view.rubyProbabilities.Keys));
 			Field (view, "coinItems", Blanks (go, view.coinProbabilities.Keys));
 		}, typeof(ShopMachineUIView));
-		// the item window: its grid sits in the scroll view; the item card it clones has the card's parts
+		// the item window: its grid sits in the scroll view; the item card it clones has the card's parts, its front a buy button
 		Prefab ("ui_shop_window_ngui", go => {
 			go.tag = "shopui";
 			var view = go.GetComponent<ShopWindowView> ();
 			view.gridParent.transform.SetParent (view.scrollView.transform, false);
-			Wire (view.itemSold.AddComponent<ShopItemUI> (), 0);
+			var card = view.itemSold.AddComponent<ShopItemUI> ();
+			Wire (card, 0);
+			Button (Blanks (card.frontItems, "buyBtn", 1) [0], card.OnClickBuyBtn);
 		}, typeof(ShopWindowView));
-		// the shrine: its panel, the token scroll (a grid), a token, the naming panel
+		// the shrine: its panel (its skip and back buttons), the token scroll (a grid), a token, the naming panel
 		Prefab ("ui_shrine_ngui", go => {
 			go.tag = "ngui";
 			var view = go.GetComponent<ShrineUIView> ();
+			Button (view.skipAnimButton, view.OnSkipGetAnimation);
+			Button (Blanks (go, "backBtn", 1) [0], view.OnClickBack);
 			view.token3DModel.AddComponent<Renderer> ();
-			Blanks (Blanks (go, new[] { "ShrineBG" }) [0], new[] { "ground_shad" }) [0].AddComponent<SpriteRenderer> (); // under ShrineBG, the one part the wait leaves active
+			var bg = Blanks (go, new[] { "ShrineBG" }) [0];
+			Blanks (bg, new[] { "ground_shad" }) [0].AddComponent<SpriteRenderer> (); // under ShrineBG, the one part the wait leaves active
+			// ShrineBG's animator: the wait's trigger takes it to its loop, where the shrine shows its skip button
+			UnityEngine.Object.DestroyImmediate (view.bgAnim.gameObject);
+			view.bgAnim = bg.AddComponent<Animator> ();
+			bg.AddComponent<AnimatorTrigger> ().Set ("do_wait_intro", "shrine_looping");
 			view.critterFadeMaterial = new Material (Shader.Find ("Unlit/Transparent"));
 			// the orthographic camera the tokens scale by, and the window a token is dropped on
 			view.shrineCam.name = "OrthoCamera";
@@ -55,33 +70,44 @@ public static partial class GameScenes
 		Prefab ("ui_shrine_name_critt", go => {
 			go.tag = "namethatcrittertag";
 			var view = go.GetComponent<ShrineNameCritterView> ();
-			view.okButton.gameObject.AddComponent<BoxCollider> ();
+			Button (view.okButton.gameObject, view.OnPressOk);
 			view.lastInput.label = view.critterName; // the name typed shows in (and is read from) the critter's name label
 		}, typeof(ShrineNameCritterView));
 		Prefab ("ui_shop_buy_qty", go => {
 			var view = go.GetComponent<ItemQuantityView> ();
-			view.okButton.gameObject.AddComponent<BoxCollider> ();
+			Button (view.okButton.gameObject, view.OnClickOk);
+			Button (Blanks (go, "plusBtn", 1) [0], view.OnClickPlus);
+			Button (Blanks (go, "minusBtn", 1) [0], view.OnClickMinus);
 			view.itemCountTextBox.label = view.itemCountTextBox.gameObject.AddComponent<UILabel> ();
 		}, typeof(ItemQuantityView));
-		// the storage: three tab grids; the critter slot (name, five stars) and the item card it clones
+		// the storage: three tab grids and their tab buttons; the critter slot (name, five stars) and the item card it
+		// clones, each a button
 		Prefab ("ui_storage_ngui", go => {
 			go.tag = "ngui";
 			var view = go.GetComponent<StorageUIView> ();
 			view.grids = Blanks (go, "grid", 3);
+			view.tabButtons = Blanks (go, new[] { "crittersTab", "consumablesTab", "miscTab" });
+			foreach (var tab in view.tabButtons)
+				tab.AddComponent<UISprite> ();
+			Button (view.tabButtons [0], view.OnClickCritters);
+			Button (view.tabButtons [1], view.OnClickConsumables);
+			Button (view.tabButtons [2], view.OnClickMisc);
 			foreach (var grid in view.grids)
 				grid.AddComponent<UIGrid> ();
 			var slot = view.critterItemGO.AddComponent<StorageCritterItem> ();
 			Field (slot, "storageView", view);
 			Wire (slot, 0);
+			Button (slot.gameObject, slot.OnClickCritterBtn);
 			Blanks (FieldOf<GameObject> (slot, "starsParent"), "star", 5).ToList ().ForEach (s => s.AddComponent<UISprite> ());
 			var card = view.storageItemGO.AddComponent<StorageItem> ();
 			Field (card, "storageView", view);
 			Wire (card, 0);
+			Button (card.gameObject, card.ClickItem);
 		}, typeof(StorageUIView));
 		// the stable's pages (CreateStableGridPageCommand) and their slots (CreateStableGridPageItemCommand); a slot's click selects it
 		Prefab ("stable_critters_grid", typeof(StableGridPageUIView));
 		Prefab ("stable_grid_item", go => Button (go, go.GetComponent<StableCritterUIView> ().SelectItem), typeof(UISprite), typeof(StableCritterUIView));
-		// the bestiary: a grid, tab cover, scroll system and drag camera per star tab; the critter card it clones
+		// the bestiary: a grid, tab cover, scroll system and drag camera per star tab; the critter card (a button) it clones
 		Prefab ("ui_bestiary_ngui_new", go => {
 			go.tag = "ngui";
 			var view = go.GetComponent<BestiaryUIViewTG> ();
@@ -95,12 +121,14 @@ public static partial class GameScenes
 			var card = view.critterItemGO.AddComponent<BestiaryCritterItem> ();
 			Field (card, "bestiaryView", view);
 			Wire (card, 0);
+			Button (card.gameObject, card.OnClickCritterBtn);
 		}, typeof(BestiaryUIViewTG));
 		// the critter profile window: two tabs, five rarity stars, skill icons, their cards and names; the bars the
-		// bestiary hides sit in their own frames
+		// bestiary hides sit in their own frames; its remove button frees the critter
 		Prefab ("ui_common_critter_profile_window_ngui", go => {
 			go.tag = "critterprofileui";
 			var view = go.GetComponent<CritterProfileView> ();
+			Button (view.removeCritterButton, view.OnClickRemove);
 			view.tabs = Blanks (go, "tab", 2);
 			foreach (var tab in view.tabs)
 				tab.AddComponent<BoxCollider> ();
@@ -127,7 +155,7 @@ public static partial class GameScenes
 		// a food in the feed scroll
 		Prefab ("Feed/Feed", typeof(UISprite), typeof(FeedView), typeof(FeedItemScript), typeof(FeedDragController));
 		// the daily login reward: the window holds the parent its cards are dealt under (a shuffle animation); a card
-		// (its own prefab, as the window's inspector points at one) flips, shows its prize and pops the item received
+		// (its own prefab, as the window's inspector points at one), tapped, flips, shows its prize and pops the item received
 		Prefab ("ui_fb_daily_login", go => {
 			var parent = Blanks (go, new[] { "RewardItemParent" }) [0];
 			parent.AddComponent<Animator> ();
@@ -137,6 +165,7 @@ public static partial class GameScenes
 		}, typeof(FacebookManagerView));
 		Prefab ("Reward/RewardItem", go => {
 			var card = go.GetComponent<RewardItemUI> ();
+			EventDelegate.Add (go.AddComponent<UIButton> ().onClick, card.OnClickBtn);
 			var result = FieldOf<GameObject> (card, "itemResultGO");
 			new GameObject ("sprite").AddComponent<UISprite> ().transform.SetParent (result.transform, false);
 			result.AddComponent<ItemResult> ();
@@ -147,5 +176,26 @@ public static partial class GameScenes
 			foreach (var part in new[] { view.window, view.backDrop, view.assignedCamera })
 				part.SetActive (false);
 		}, typeof(CritterNotificationView));
+	}
+}
+
+// What an AnimatorController's transition on a trigger does in the engine: the trigger set moves the Animator to the state
+public class AnimatorTrigger : MonoBehaviour
+{
+	public string trigger, state;
+
+	public void Set (string trigger, string state)
+	{
+		this.trigger = trigger;
+		this.state = state;
+	}
+
+	void Update ()
+	{
+		Animator anim = GetComponent<Animator> ();
+		if (anim.GetBool (trigger)) {
+			anim.ResetTrigger (trigger);
+			anim.Play (state);
+		}
 	}
 }

@@ -29,14 +29,14 @@ public class ItemsTests : GameTest
 	{
 		Go("shop");
 		player.coins = coins;
-		Find<ShopUIView>().OnClickFood();
+		UICamera.Click(Find("foodSleeve"));
 		Engine.Step(10);
-		Find<ShopItemUI>("food_1").OnClickBuyBtn();
+		UICamera.Click(Find("food_1/frontItems/buyBtn"));
 		Engine.Step(5);
 		var qty = Find<ItemQuantityView>();
-		qty.OnClickPlus();
-		qty.OnClickPlus();
-		qty.OnClickOk();
+		UICamera.Click(Find("plusBtn"));
+		UICamera.Click(Find("plusBtn"));
+		UICamera.Click(qty.okButton.gameObject);
 		Engine.Step(5);
 	}
 
@@ -66,9 +66,9 @@ public class ItemsTests : GameTest
 			Get<RubyBuySignalSuccess>().AddListener((ok, why) => paid = ok);
 		});
 		int gems = player.gems;
-		Find<ShopUIView>().OnClickGems();
+		UICamera.Click(Find("gemsSleeve"));
 		Engine.Step(10);
-		Find<ShopItemUI>("ruby_0").OnClickBuyBtn();
+		UICamera.Click(Find("ruby_0/frontItems/buyBtn"));
 		Engine.Step(5);
 		Assert.False(paid);
 		Assert.Equal(gems, player.gems);
@@ -151,17 +151,18 @@ public class ItemsTests : GameTest
 			Get<IGameSettingsModel>().isTutorialFinished = true;
 		});
 		DropToken();
-		Find<ShrineUIView>().OnSkipGetAnimation();
+		UICamera.Click(Find<ShrineUIView>().skipAnimButton);
 		PressAssistant("cover");
 		var form = Find<ShrineNameCritterView>();
 		foreach (string name in new[] { "shithead", "Bob" }) {
 			Assert.True(form.nameCritterForm.activeSelf);
 			form.lastInput.value = name;
-			form.OnPressOk();
+			Engine.Step();
+			UICamera.Click(form.okButton.gameObject);
 		}
 		Assert.False(form.nameCritterForm.activeSelf);
 		Assert.Equal("Bob", player.critters[0].name);
-		Find<ShrineUIView>().OnClickBack();
+		UICamera.Click(Find("ui_shrine_ngui(Clone)/backBtn"));
 		Engine.Step(120);
 		Assert.Contains("\"name\":\"Bob\"", PlayerPrefs.GetString(GuestData.GuestDataPrefix + "player"));
 	}
@@ -183,10 +184,10 @@ public class ItemsTests : GameTest
 		Assert.Equal(player.critters[0].name, storage.grids[0].GetComponentInChildren<StorageCritterItem>().GetComponentInChildren<UILabel>().text);
 		var slots = storage.gridsPanel.GetComponentsInChildren<StableCritterUIView>(true).Select(v => v.buttonType).ToList();
 		Assert.Equal(new[] { BUTTON_TYPE.CRITTER }.Concat(Enumerable.Repeat(BUTTON_TYPE.EMPTY_SLOT, 9)).Concat(Enumerable.Repeat(BUTTON_TYPE.LOCKED_SLOT, 6)), slots);
-		storage.OnClickConsumables();
+		UICamera.Click(storage.tabButtons[1]);
 		var cards = storage.grids[1].GetComponentsInChildren<StorageItem>();
 		Assert.Equal(player.playerItems.Count(e => e[0] == "food" || e[0] == "energy"), cards.Length);
-		cards.Single(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Energy Refill")).ClickItem();
+		UICamera.Click(cards.Single(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Energy Refill")).gameObject);
 		PressAssistant("yesBtn");
 		Engine.Step(5);
 		Assert.Equal(Player.MAX_AP, player.actionPoints);
@@ -204,7 +205,7 @@ public class ItemsTests : GameTest
 				grids[i].GetComponentsInChildren<BestiaryCritterItem>(true).Select(c => c.critterItemType).OrderBy(t => t));
 		var cards = grids.SelectMany(g => g.GetComponentsInChildren<BestiaryCritterItem>(true)).ToList();
 		Assert.All(cards, c => Assert.Equal(c.critterItemType != AType, c.isLocked));
-		cards.Single(c => !c.isLocked).OnClickCritterBtn();
+		UICamera.Click(cards.Single(c => !c.isLocked).gameObject);
 		Engine.Step(5);
 		Assert.Equal(CritterLookup.CritterReference(AType).description, Find<CritterProfileView>().critterDesc.text);
 	}
@@ -214,13 +215,13 @@ public class ItemsTests : GameTest
 	{
 		Go("stable", () => { player.AddCritter(AType); player.AddCritter(AType); });
 		var critter = player.critters[1];
-		Find<StorageUIView>().grids[0].GetComponentsInChildren<StorageCritterItem>()[1].OnClickCritterBtn();
+		UICamera.Click(Find<StorageUIView>().grids[0].GetComponentsInChildren<StorageCritterItem>()[1].gameObject);
 		Engine.Step(5);
 		var profile = Find<CritterProfileView>();
 		Assert.Equal(critter.GetStr().ToString(), profile.str.text);
 		Assert.Equal(critter.GetVit().ToString(), profile.vit.text);
 		Assert.Equal(CritterLookup.CritterReference(AType).skills[0].skillName, profile.skills[0].text);
-		profile.OnClickRemove();
+		UICamera.Click(profile.removeCritterButton);
 		PressAssistant("yesBtn");
 		Engine.Step(5);
 		Assert.DoesNotContain(critter, player.critters);
@@ -283,7 +284,7 @@ public class ItemsTests : GameTest
 		if (!dealt)
 			return;
 		int coins = player.coins, gems = player.gems, items = ItemCount();
-		Find<RewardItemUI>("RewardItem2").OnClickBtn();
+		UICamera.Click(Find<RewardItemUI>("RewardItem2").gameObject);
 		int prize = Get<IProbabilityComputationManager>().GetChosenIndex();
 		string symbol = RewardManagerConstants.symbolname[prize];
 		Assert.Equal(RewardItemUI.quantity, symbol == "c" ? player.coins - coins : symbol == "r" ? player.gems - gems : ItemCount() - items);
