@@ -51,8 +51,16 @@ public static partial class GameScenes
 			string u = url;
 			Prefab (u, go => go.AddComponent<CritterClips> ().Init (CritterLookup.CritterReference ().Values.First (t => t.urlGameObject == u)), typeof(CritterGOView));
 		}
-		// the "ready… fight" countdown: its intro clip ends in OnFinishPreVs (then a tap starts postBattleEffect), which ends in OnFinishTween
-		Prefab ("ui_battle_countdown_ngui", go => go.AddComponent<AnimatorClips> ().Set ("preVs", "preVs", 1f, "OnFinishPreVs", null, "postBattleEffect", 1f, "OnFinishTween", null), typeof(BattleUICountdownView));
+		// the "ready… fight" countdown: its intro clip ends in OnFinishPreVs (which shows the tap collider and its hint; a tap
+		// on it starts postBattleEffect), which ends in OnFinishTween
+		Prefab ("ui_battle_countdown_ngui", go => {
+			go.AddComponent<AnimatorClips> ().Set ("preVs", "preVs", 1f, "OnFinishPreVs", null, "postBattleEffect", 1f, "OnFinishTween", null);
+			var view = go.GetComponent<BattleUICountdownView> ();
+			var tap = FieldOf<UISprite> (view, "spriteCollider").gameObject;
+			Button (tap, view.OnClickCollider);
+			tap.SetActive (false);
+			FieldOf<GameObject> (view, "tapToStart").SetActive (false);
+		}, typeof(BattleUICountdownView));
 		// "you win / you lose": its clip ends in OnFinishTween; then the rewards window
 		Prefab ("ui_battle_victory_ngui", go => go.AddComponent<AnimatorClips> ().Set ("result", "result", 2f, "OnFinishTween", null), typeof(BattleVictoryUIView));
 		// the rewards window: two tabs, the experience and loot pages its centering grid holds, the tips a loss shows

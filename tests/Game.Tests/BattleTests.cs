@@ -41,7 +41,7 @@ public class BattleTests : GameTest
 		Get<IQuestConfig>().progress = Get<IPlayer>().questProgress = QuestLookup.StageAPCost.Select(r => new int[r.Length]).ToArray();
 		Get<EnterSceneTransitionSignal>().Dispatch("battle", false);
 		Engine.Step(200);
-		Object.FindObjectOfType<BattleUICountdownView>().OnClickCollider();
+		UICamera.Click(Find("ui_battle_countdown_ngui(Clone)/spriteCollider"));
 		Engine.Step(60);
 		return Get<IBattleManager>();
 	}
