@@ -26,6 +26,13 @@ public class QuestTests : GameTest
 		Engine.Step(200);
 	}
 
+	// the player's critter, well trained: it wins its stages' battles
+	static void Trained(IPlayer p)
+	{
+		p.critters[0].IncreaseStr(500);
+		p.critters[0].IncreaseHP(5000);
+	}
+
 	// the first region won: its stages finished, the next region's gate waiting (what UpdateQuestProgressCommand leaves)
 	static void AfterFirstBoss(IPlayer p)
 	{
@@ -118,12 +125,12 @@ public class QuestTests : GameTest
 		return Object.FindObjectOfType<BattleCritterSelectionView>();
 	}
 
-	// the first stage's lineup: the player picks the critter and presses start; returns the scene the game moves to
-	string StartFirstStage()
+	// a stage's lineup (region 1): the player picks the critter and presses start; returns the scene the game moves to
+	string StartStage(int stage = 1)
 	{
 		string scene = null;
 		Get<EnterSceneTransitionSignal>().AddListener((s, skip) => scene = s);
-		var lineup = OpenStage(1, 1);
+		var lineup = OpenStage(1, stage);
 		UICamera.Click(Object.FindObjectsOfType<CritterSelectionItem>().First(i => i.name == "0").transform.Find("0").gameObject);
 		Engine.Step(5);
 		UICamera.Click(GameScenes.FieldOf<GameObject>(lineup, "startButton"));
@@ -131,11 +138,20 @@ public class QuestTests : GameTest
 		return scene;
 	}
 
+	// the stage's battle fought out, the player tapping each countdown away, until its result shows
+	void Fight()
+	{
+		for (int i = 0; i < 3000 && Object.FindObjectOfType<BattleVictoryUIView>() == null; i++) {
+			UICamera.Click(Find("ui_battle_countdown_ngui(Clone)/spriteCollider"));
+			Engine.Step();
+		}
+	}
+
 	[Fact]
 	public void AStageBattleStartsWithTheStagesEnemyLineup()
 	{
 		EnterQuest();
-		string scene = StartFirstStage();
+		string scene = StartStage();
 
 		var qm = Get<IQuestManager>();
 		var config = Get<IBattleConfig>();
@@ -154,20 +170,19 @@ public class QuestTests : GameTest
 	{
 		EnterQuest(p => p.actionPoints = QuestLookup.StageAPCost[0][0] - 1);
 
-		Assert.Null(StartFirstStage());
+		Assert.Null(StartStage());
 		Assert.True(Shown("You don't have enough energy to perform that action. Do you wish to fill it up right now using 9 Rubies?"));
 		Answer(true);
 		Assert.Equal(0, player.gems);
 		Assert.Equal(Player.MAX_AP, player.actionPoints);
 	}
 
-	// a won battle: CheckEndBattleCommand dispatches UpdateQuestProgressSignal
 	[Fact]
 	public void AWinAdvancesToTheNextStage()
 	{
-		EnterQuest();
-		OpenStage(1, 1);
-		Get<UpdateQuestProgressSignal>().Dispatch();
+		EnterQuest(Trained);
+		StartStage();
+		Fight();
 
 		Assert.Equal(new[] { 2, 1, 0, 0, 0 }, Get<IQuestConfig>().progress[0]);
 	}
@@ -176,18 +191,19 @@ public class QuestTests : GameTest
 	public void ABossWinOpensTheNextRegionsGateOnReturn()
 	{
 		int unlocked = -1;
-		EnterQuest(p => { p.questProgress = QuestConfig.VerifyAndFixQuestProgress(new int[0][]); p.questProgress[0] = new[] { 2, 2, 2, 2, 1 }; });
-		OpenStage(1, 5);
-		Get<UpdateQuestProgressSignal>().Dispatch();
+		EnterQuest(p => { Trained(p); p.questProgress = QuestConfig.VerifyAndFixQuestProgress(new int[0][]); p.questProgress[0] = new[] { 2, 2, 2, 2, 1 }; });
+		StartStage(5);
+		Fight();
 
 		Assert.Equal(new[] { 2, 2, 2, 2, 2 }, player.questProgress[0]);
 		Assert.Equal(3, player.questProgress[1][0]);
+		int coins = player.coins; // the battle's reward included
 		Get<UnlockRegionSignal>().AddListener(r => unlocked = r);
-		Get<EnterSceneTransitionSignal>().Dispatch("quest", true);
+		Get<EnterSceneTransitionSignal>().Dispatch("quest", true); // as the rewards window's next does (its button isn't joined in the host)
 		Engine.Step(200);
 		Answer(true);
 
-		Assert.Equal(0, player.coins);
+		Assert.Equal(coins - 1000, player.coins);
 		Assert.Equal(1, player.questProgress[1][0]);
 		Assert.Equal(1, unlocked);
 	}
