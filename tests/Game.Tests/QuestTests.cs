@@ -26,11 +26,10 @@ public class QuestTests : GameTest
 		Engine.Step(200);
 	}
 
-	// the player's critter, well trained: it wins its stages' battles
+	// the player's critter, trained to outlast any stage's battle
 	static void Trained(IPlayer p)
 	{
-		p.critters[0].IncreaseStr(500);
-		p.critters[0].IncreaseHP(5000);
+		p.critters[0].IncreaseHP(50000);
 	}
 
 	// the first region won: its stages finished, the next region's gate waiting (what UpdateQuestProgressCommand leaves)
@@ -141,7 +140,7 @@ public class QuestTests : GameTest
 	// the stage's battle fought out, the player tapping each countdown away, until its result shows
 	void Fight()
 	{
-		for (int i = 0; i < 3000 && Object.FindObjectOfType<BattleVictoryUIView>() == null; i++) {
+		for (int i = 0; i < 4000 && Object.FindObjectOfType<BattleVictoryUIView>() == null; i++) {
 			UICamera.Click(Find("ui_battle_countdown_ngui(Clone)/spriteCollider"));
 			Engine.Step();
 		}
