@@ -10,9 +10,18 @@ public static partial class GameScenes
 	static partial void AddShell ()
 	{
 		// the assistant's atlases hold the NPC sprites its dialogs size themselves by; its "item received" pop-up and
-		// drag hint carry ItemResult; its dialog boxes' buttons answer it
+		// drag hint carry ItemResult; the cover and the dialogs show with assistantGO: a tap on the cover closes, the
+		// yes/no box holds the yes and no buttons
 		Prefab ("ui_assistant_ngui", go => {
 			go.tag = "assistant";
+			var view = go.GetComponent<AssistantView> ();
+			Transform shown = go.transform.Find ("assistantGO"), yesNo = go.transform.Find ("yesNoDialogBox");
+			foreach (string part in new[] { "cover", "yesNoDialogBox", "okDialogBox" })
+				go.transform.Find (part).SetParent (shown, false);
+			view.yesBtn.transform.SetParent (yesNo, false);
+			Button (view.yesBtn, view.OnClickYes);
+			Button (Blanks (yesNo.gameObject, "noBtn", 1) [0], view.OnClickNo);
+			Button (view.cover, view.OnClickClose);
 			foreach (string atlas in new[] { "assistantAtlas", "merchantAtlas" })
 				go.transform.Find (atlas).GetComponent<UIAtlas> ().spriteList.AddRange (new[] { "encouraging", "happy", "sad", "surprised", "worried" }
 					.Select (e => new UISpriteData { name = "npc_asst_" + e, width = 256, height = 256 }));
@@ -21,13 +30,6 @@ public static partial class GameScenes
 				Blanks (item, "sprite", 1) [0].AddComponent<UISprite> ();
 				item.AddComponent<ItemResult> ();
 			}
-			// the yes/no box's buttons, the OK box's close
-			var view = go.GetComponent<AssistantView> ();
-			GameObject yesNo = go.transform.Find ("yesNoDialogBox").gameObject;
-			view.yesBtn.transform.SetParent (yesNo.transform, false);
-			Button (view.yesBtn, view.OnClickYes);
-			Button (Blanks (yesNo, "noBtn", 1) [0], view.OnClickNo);
-			Button (Blanks (go.transform.Find ("okDialogBox").gameObject, "closeBtn", 1) [0], view.OnClickClose);
 		}, typeof(AssistantView));
 		SceneChild ("main", "PushNotification", true, typeof(PushNotificationView));
 		SceneChild ("main", "LanteviaPlugin", true, typeof(LanteviaPluginView));

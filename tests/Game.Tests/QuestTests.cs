@@ -26,6 +26,12 @@ public class QuestTests : GameTest
 		Engine.Step(200);
 	}
 
+	// the player's critter, trained to outlast any stage's battle
+	static void Trained(IPlayer p)
+	{
+		p.critters[0].IncreaseHP(50000);
+	}
+
 	// the first region won: its stages finished, the next region's gate waiting (what UpdateQuestProgressCommand leaves)
 	static void AfterFirstBoss(IPlayer p)
 	{
@@ -39,6 +45,15 @@ public class QuestTests : GameTest
 		return Find("ui_quest_world_ngui(Clone)").GetComponent<QuestWorldView>().worldRegions[region];
 	}
 
+	// the player taps a region on the world map (named by its number, from 1); a locked region's first tap only
+	// arms it (QuestWorldLocation.OnClickLocation), so a locked one takes two
+	void Tap(int region, int taps = 1)
+	{
+		for (int i = 0; i < taps; i++)
+			UICamera.Click(World(region - 1).gameObject);
+		Engine.Step();
+	}
+
 	// the assistant shows this message
 	static bool Shown(string text)
 	{
@@ -47,8 +62,7 @@ public class QuestTests : GameTest
 
 	static void Answer(bool yes)
 	{
-		var assistant = Object.FindObjectOfType<AssistantView>();
-		if (yes) assistant.OnClickYes(); else assistant.OnClickNo();
+		PressAssistant(yes ? "yesBtn" : "noBtn");
 		Engine.Step(5);
 	}
 
@@ -75,9 +89,9 @@ public class QuestTests : GameTest
 		EnterQuest(AfterFirstBoss);
 		Get<UnlockRegionSignal>().AddListener(r => unlocked = r);
 
-		Get<OnClickWorldLocationSignal>().Dispatch("2");
+		Tap(2, 2);
 		Answer(true);
-		Object.FindObjectOfType<AssistantView>().OnClickClose();
+		PressAssistant("cover");
 
 		Assert.Equal(0, player.coins);
 		Assert.Equal(1, player.questProgress[1][0]);
@@ -89,9 +103,10 @@ public class QuestTests : GameTest
 	{
 		EnterQuest(p => { AfterFirstBoss(p); p.coins = 999; });
 
-		Get<OnClickWorldLocationSignal>().Dispatch("3");
+		Tap(3, 2);
 		Assert.True(Shown("You haven't unlocked that region yet!"));
-		Get<OnClickWorldLocationSignal>().Dispatch("2");
+		PressAssistant("cover");
+		Tap(2, 2);
 		Answer(true);
 
 		Assert.True(Shown("You don't have enough coins!"));
@@ -102,31 +117,40 @@ public class QuestTests : GameTest
 	// the region's map, then a stage on it: the lineup window with the stage's enemies
 	BattleCritterSelectionView OpenStage(int region, int stage)
 	{
-		Get<OnClickWorldLocationSignal>().Dispatch(region.ToString());
+		Tap(region);
 		Engine.Step(10);
-		Get<OnClickRegionLocationSignal>().Dispatch(stage.ToString());
+		UICamera.Click(Object.FindObjectOfType<QuestRegionView>().regionStages[stage - 1].gameObject);
 		Engine.Step(30);
 		return Object.FindObjectOfType<BattleCritterSelectionView>();
 	}
 
-	// the first stage's lineup: the player picks the critter and presses start; returns the scene the game moves to
-	string StartFirstStage()
+	// a stage's lineup (region 1): the player picks the critter and presses start; returns the scene the game moves to
+	string StartStage(int stage = 1)
 	{
 		string scene = null;
 		Get<EnterSceneTransitionSignal>().AddListener((s, skip) => scene = s);
-		var lineup = OpenStage(1, 1);
-		Object.FindObjectsOfType<CritterSelectionItem>().First(i => i.name == "0").OnReleaseCritterBtn();
+		var lineup = OpenStage(1, stage);
+		UICamera.Click(Object.FindObjectsOfType<CritterSelectionItem>().First(i => i.name == "0").transform.Find("0").gameObject);
 		Engine.Step(5);
-		lineup.StartBattle();
+		UICamera.Click(GameScenes.FieldOf<GameObject>(lineup, "startButton"));
 		Engine.Step(5);
 		return scene;
+	}
+
+	// the stage's battle fought out, the player tapping each countdown away, until its result shows
+	void Fight()
+	{
+		for (int i = 0; i < 4000 && Object.FindObjectOfType<BattleVictoryUIView>() == null; i++) {
+			UICamera.Click(Find("ui_battle_countdown_ngui(Clone)/spriteCollider"));
+			Engine.Step();
+		}
 	}
 
 	[Fact]
 	public void AStageBattleStartsWithTheStagesEnemyLineup()
 	{
 		EnterQuest();
-		string scene = StartFirstStage();
+		string scene = StartStage();
 
 		var qm = Get<IQuestManager>();
 		var config = Get<IBattleConfig>();
@@ -145,20 +169,19 @@ public class QuestTests : GameTest
 	{
 		EnterQuest(p => p.actionPoints = QuestLookup.StageAPCost[0][0] - 1);
 
-		Assert.Null(StartFirstStage());
+		Assert.Null(StartStage());
 		Assert.True(Shown("You don't have enough energy to perform that action. Do you wish to fill it up right now using 9 Rubies?"));
 		Answer(true);
 		Assert.Equal(0, player.gems);
 		Assert.Equal(Player.MAX_AP, player.actionPoints);
 	}
 
-	// a won battle: CheckEndBattleCommand dispatches UpdateQuestProgressSignal
 	[Fact]
 	public void AWinAdvancesToTheNextStage()
 	{
-		EnterQuest();
-		OpenStage(1, 1);
-		Get<UpdateQuestProgressSignal>().Dispatch();
+		EnterQuest(Trained);
+		StartStage();
+		Fight();
 
 		Assert.Equal(new[] { 2, 1, 0, 0, 0 }, Get<IQuestConfig>().progress[0]);
 	}
@@ -167,18 +190,19 @@ public class QuestTests : GameTest
 	public void ABossWinOpensTheNextRegionsGateOnReturn()
 	{
 		int unlocked = -1;
-		EnterQuest(p => { p.questProgress = QuestConfig.VerifyAndFixQuestProgress(new int[0][]); p.questProgress[0] = new[] { 2, 2, 2, 2, 1 }; });
-		OpenStage(1, 5);
-		Get<UpdateQuestProgressSignal>().Dispatch();
+		EnterQuest(p => { Trained(p); p.questProgress = QuestConfig.VerifyAndFixQuestProgress(new int[0][]); p.questProgress[0] = new[] { 2, 2, 2, 2, 1 }; });
+		StartStage(5);
+		Fight();
 
 		Assert.Equal(new[] { 2, 2, 2, 2, 2 }, player.questProgress[0]);
 		Assert.Equal(3, player.questProgress[1][0]);
+		int coins = player.coins; // the battle's reward included
 		Get<UnlockRegionSignal>().AddListener(r => unlocked = r);
-		Get<EnterSceneTransitionSignal>().Dispatch("quest", true);
+		Get<EnterSceneTransitionSignal>().Dispatch("quest", true); // as the rewards window's next does (its button isn't joined in the host)
 		Engine.Step(200);
 		Answer(true);
 
-		Assert.Equal(0, player.coins);
+		Assert.Equal(coins - 1000, player.coins);
 		Assert.Equal(1, player.questProgress[1][0]);
 		Assert.Equal(1, unlocked);
 	}
