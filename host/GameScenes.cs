@@ -53,6 +53,7 @@ public static partial class GameScenes
 		("lifting", new[] { typeof(StrengthMinigameRoot) }, null),
 		("reading", new[] { typeof(GameBootstrap) }, null),
 		("camp_minigame", new[] { typeof(CampMinigameBootstrap) }, null),
+		("arrow", new Type[0], null),
 		("assetbundle", new[] { typeof(AssetBundleBootstrap) }, null),
 		("rewardpage", new[] { typeof(RewardPageBootStrap) }, null),
 	};

@@ -102,7 +102,13 @@ public static partial class GameScenes
 		}, typeof(CritterProfileView));
 		// the camp and the feed scene: the camp's buttons, the feeding panel (its food scroll holding a grid, the critter's
 		// spot, the collider food is dropped on), and in each the assistant
-		SceneChild ("camp", "CampUI", true, typeof(CampUIViewTG));
+		// the camp's NGUI root (StartMinigameCommand finds it by its tag) with a training button a stat
+		SceneChild ("camp", "CampUI", true, go => {
+			go.tag = "ngui";
+			var view = go.GetComponent<CampUIViewTG> ();
+			foreach (string stat in new[] { "vit", "str", "int", "agi" })
+				Button (Blanks (go, stat + "Button", 1) [0], () => view.OnClickTrain (stat));
+		}, typeof(CampUIViewTG));
 		SceneChild ("feed", "FeedUI", true, go => {
 			var view = go.GetComponent<FeedUIView> ();
 			new GameObject ("grid").AddComponent<UIGrid> ().transform.SetParent (view.foodScrollGO.transform, false);

@@ -14,6 +14,9 @@ public static partial class GameScenes
 			var v = go.GetComponent<MinigameManagerView> ();
 			v.helpGO = Blanks (go, "help", 4);
 			v.tutorialVideos = Blanks (go, "tutorialVideo", 4);
+			// "time's up" fades in when the minigame ends; the fade's end applies the result
+			v.timesUp.SetActive (false);
+			EventDelegate.Add (v.timesUp.AddComponent<TweenAlpha> ().onFinished, v.OnFinishedTween);
 		}, typeof(MinigameManagerView));
 		Prefab ("Prefabs/Countdown", go => {
 			go.tag = "CountdownTag";
@@ -38,8 +41,10 @@ public static partial class GameScenes
 			balls.scorePerSecond = 10;
 			balls.spawnSpeed1 = balls.spawnSpeed2 = balls.spawnSpeed3 = 1f;
 			go.GetComponent<CountdownView> ().timer = 3f;
+			go.GetComponent<CountdownView> ().cntdwnlbl.AddComponent<UILabel> ();
 			var timer = go.GetComponent<MinigameTimerView> ();
 			timer.timer = timer.timerControl = 10f;
+			ScoreBar (Part (go, "ScoreBar", typeof(UIProgressBar)), 1f);
 		}, typeof(FallingBallsManagerView), typeof(CountdownView), typeof(MinigameTimerView));
 		Prefab ("Prefabs/ball1", go => {
 			go.AddComponent<Rigidbody2D> ();
@@ -74,9 +79,13 @@ public static partial class GameScenes
 			Part (go, "Points", typeof(UILabel), typeof(TotalDistanceLabelView));
 			var timer = Part (go, "Timer", typeof(MinigameTimerView)).GetComponent<MinigameTimerView> ();
 			timer.timer = timer.timerControl = 20f;
+			ScoreBar (Part (go, "ScoreBar", typeof(UIProgressBar)), 0f);
 		}, typeof(TapToStartView), typeof(CountdownView));
 		Prefab ("StrengthMinigame/Field", go => {
-			Part (go, "Person", typeof(Rigidbody2D), typeof(HingeJoint2D), typeof(CharacterView));
+			// the punching bag at its start (where CleanUp puts it back), slowed as it slides
+			var person = Part (go, "Person", typeof(Rigidbody2D), typeof(HingeJoint2D), typeof(CharacterView));
+			person.transform.localPosition = new Vector3 (0.4623221f, 0.1f, 0);
+			person.GetComponent<Rigidbody2D> ().drag = 2f;
 			Part (go, "Flag", typeof(FlagView));
 		});
 
@@ -93,6 +102,7 @@ public static partial class GameScenes
 			var manager = Part (go, "GameManager", typeof(GameManagerView)).GetComponent<GameManagerView> ();
 			manager.displayWord = "";
 			manager.progressBar.AddComponent<UIProgressBar> ();
+			ScoreBar (manager.progressBar, 0f);
 			manager.Buttons = Blanks (manager.gameObject, "Button", 6).Select (b => {
 				b.AddComponent<BoxCollider> ();
 				b.AddComponent<UISprite> ();
@@ -102,6 +112,24 @@ public static partial class GameScenes
 				return b;
 			}).ToArray ();
 		}, typeof(CountdownView), typeof(MinigameTimerView));
+
+		// arrow: the game manager (its timer) and what its inspector points at: the character the punch moves (its contact
+		// tells it was punched), the red line and the punchee it clones, the final score, the labels and the buttons
+		Prefab ("ArrowMinigame/line", go => go.AddComponent<Collider2D> ().isTrigger = true, typeof(RedLine));
+		SceneChild ("arrow", "GameManager", true, go => {
+			var m = go.GetComponent<GameManager> ();
+			m.line = Resources.Load<GameObject> ("ArrowMinigame/line");
+			m.Punchee = Resources.Load<GameObject> ("ArrowMinigame/Punchee");
+			foreach (Type part in new[] { typeof(Rigidbody2D), typeof(Collider2D), typeof(Rise) })
+				m.Character.AddComponent (part);
+			m.finalScore.AddComponent<UILabel> ();
+			m.finalScore.AddComponent<WinManager> ();
+			foreach (GameObject hidden in new[] { m.finalScore, m.WinLabel, m.LoseLabel, m.RetryButton })
+				hidden.SetActive (false);
+			Button (m.TapToStart, m.DisableTapToStart);
+			EventDelegate.Add (m.TapToStart.GetComponent<UIButton> ().onClick, m.startTime);
+			Button (m.RetryButton, m.Retry);
+		}, typeof(Timer), typeof(GameManager));
 
 		// jogging (vit): the track (background pieces, hurdles), the jogger with its controller, the score bar the distance fills
 		SceneChild ("jogging", "bgm", true, typeof(AudioSource));
@@ -127,16 +155,24 @@ public static partial class GameScenes
 			jog.cJogView.tapGO = Blanks (jogger, "tap", 1) [0];
 			jog.joggerPlaceHolder = Blanks (jogger, "placeholder", 1) [0];
 			jog.joggerPlaceHolder.AddComponent<CritterView> ().cJogView = jog.cJogView;
-			GameObject bar = Part (go, "ScoreBar", typeof(UIProgressBar), typeof(MinigameScoreManagerView));
+			GameObject bar = Part (go, "ScoreBar", typeof(UIProgressBar));
+			ScoreBar (bar, 0f);
 			jog.progressbar = bar.GetComponent<UIProgressBar> ();
 			jog.scoreprogress = go;
-			var score = bar.GetComponent<MinigameScoreManagerView> ();
-			score.scoreBarThumb = null;
-			score.animatedTextGfx = Blanks (bar, "resultText", 3);
-			foreach (GameObject text in score.animatedTextGfx)
-				Blanks (text, "anim", 1) [0].AddComponent<Animator> ();
 			Wire (jog, 0);
 		}, typeof(CountdownView), typeof(MinigameTimerView));
+	}
+
+	// the score bar a minigame's score fills or drains (on its UIProgressBar, from value): its grade texts, each animated; no thumb
+	static void ScoreBar (GameObject bar, float value)
+	{
+		bar.GetComponent<UIProgressBar> ().value = value;
+		var score = bar.AddComponent<MinigameScoreManagerView> ();
+		score.animatedTextGfx = Blanks (bar, "resultText", 3);
+		foreach (GameObject text in score.animatedTextGfx)
+			Blanks (text, "anim", 1) [0].AddComponent<Animator> ();
+		Wire (score, 0);
+		score.scoreBarThumb = null;
 	}
 
 	// a child of go carrying these scripts, their inspector references filled

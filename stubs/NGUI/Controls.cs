@@ -80,7 +80,7 @@ public class UIProgressBar : MonoBehaviour
 	public static UIProgressBar current;
 	public UIWidget foregroundWidget;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
-	float mValue = 1f;
+	[SerializeField] protected float mValue = 1f;
 
 	public float value
 	{

@@ -71,7 +71,7 @@ namespace UnityEngine
             for (fixedAcc += dt; Time.fixedDeltaTime > 0 && fixedAcc >= Time.fixedDeltaTime; fixedAcc -= Time.fixedDeltaTime)
             {
                 Time.deltaTime = Time.fixedDeltaTime; fixedSteps++;
-                Each("FixedUpdate"); Resume(0);
+                Each("FixedUpdate"); Physics.Simulate(Time.fixedDeltaTime); Resume(0);
             }
             Time.deltaTime = dt;
             Each("Update"); Resume(1); Each("LateUpdate"); Each("OnGUI"); Resume(2);

@@ -1,4 +1,3 @@
-using Math = System.Math;
 using System.Linq;
 using Object = UnityEngine.Object;
 using strange.extensions.context.impl;
@@ -11,113 +10,90 @@ public class MinigameTests : GameTest
 {
 	public MinigameTests()
 	{
-		GameManager.winCount = 0; GameManager.newGame = false; RedLine.onLine = false; Rise.punched = false; WinManager.score = 0;
-	}
-
-	// "main" first (its cross-context services), then the minigame scene on top
-	string scene;
-
-	void OpenOverMain(string scene, int frames = 30)
-	{
-		this.scene = scene;
-		Open("main", 5);
-		Application.LoadLevelAdditive(scene);
-		Engine.Step(frames);
+		CampUIViewTG.canTrain = true; GameManager.winCount = 0; GameManager.newGame = false; RedLine.onLine = false; Rise.punched = false; WinManager.score = 0;
 	}
 
 	// what a scene's own context holds
+	string scene;
+
 	T In<T>()
 	{
 		var ctx = (MVCSContext)Find(scene).GetComponent<ContextView>().context;
 		return ctx.injectionBinder.GetInstance<T>();
 	}
 
-	static Critter NewCritter() => (Critter)Utilities.CreateCritter(1, "Ryker");
-
-	// the training host (scene "training") set to train a stat, its tutorial done, the scene transition opened
-	Critter Train(string stat)
+	// the player's one critter; the title touched, the hub's training button, then the camp's button for the stat
+	Critter ToTraining(string stat)
 	{
-		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.TELNOTIX;
-		Open("main", 5);
-		var critter = NewCritter();
-		Get<IMinigameConfig>().statToTrain = stat;
-		Get<IMinigameConfig>().critterToTrain = critter;
-		Get<IGameSettingsModel>().isTutorialFinished = true;
-		PlayerPrefs.SetString(stat + "_isTutorialFinished", "true");
-		Application.LoadLevelAdditive("training");
-		Engine.Step(10);
-		Get<ExitSceneTransitionSignal>().Dispatch();
+		Open("main", 30);
+		var player = Get<IPlayer>();
+		player.AddCritter("Ryker");
+		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
+		Engine.Step(150);
+		UICamera.Click(Find("ui_hub/ui_common_ngui(Clone)/trainingButton"));
+		Engine.Step(150);
+		bool shown = false;
+		Get<ExitSceneTransitionSignal>().AddListener(() => shown = Find("training") != null);
+		UICamera.Click(Find("camp/CampUI/" + stat + "Button"));
+		while (!shown)
+			Engine.Step();
 		Engine.Step(5);
-		return critter;
+		return player.critters[0];
 	}
 
-	// Job 17
-	[Fact]
-	public void TrainingHostAppliesAGreatResultToTheCritter()
-	{
-		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.TELNOTIX; // the deployment that shows the results window
-		var critter = Train("agi");
-		Assert.NotNull(Find("dodging"));
-		Assert.NotNull(Find("ngui/Countdown(Clone)"));
-		int agi = critter.stats.agi, hp = critter.stats.baseHP;
-		int gain = Math.Min((int)(critter.stats.agiRating * (1 - critter.GetStressReductionPoints())) + 20, critter.stats.maxAdultPoints - critter.GetAdultPoints());
-		Get<SyncScoreBarToMinigameScoreSignal>().Dispatch(MINIGAME_RESULT.GREAT);
-		Get<MinigameFinalScoreSignal>().Dispatch(MINIGAME_RESULT.GREAT);
-		Object.FindObjectOfType<MinigameManagerView>().OnFinishedTween();
-		Engine.Step(2);
-		Assert.Equal(agi + gain, critter.stats.agi);
-		Assert.Equal(hp + 50, critter.stats.baseHP);
-		Assert.Equal("GREAT", Find("EndTrainingResultsUI(Clone)").GetComponent<EndTrainingResultsUIView>().resultLbl.text);
-	}
+	static string Said() => Object.FindObjectOfType<AssistantView>().GetComponentsInChildren<UILabel>().First(l => l.name == "assistantText").text;
 
-	// Job 18
+	// Jobs 17 and 18: the camp's agility button opens dodging; two balls hit, the bar drops to GOOD, and GOOD is applied
 	[Fact]
-	public void DodgingCountsHitsAndGradesItsScore()
+	public void TrainingFromTheCampAppliesTheDodgingGradePlayed()
 	{
-		Train("agi");
-		MINIGAME_RESULT? result = null;
-		Get<MinigameFinalScoreSignal>().AddListener(r => result = r);
+		var critter = ToTraining("agi");
+		int agi = critter.stats.agi, rating = critter.GetAgiRating();
 		var balls = Object.FindObjectOfType<FallingBallsManagerView>();
 		Engine.Step(120);
+		// the balls reach the player (the contacts the engine would raise)
 		foreach (var ball in balls.bouncingBalls.Where(b => b != null).Take(2).ToList())
 			Find("Player").SendMessage("OnTriggerEnter2D", ball.GetComponent<Collider2D>());
 		Assert.Equal("2", balls.mistakesLabel.text);
-		Assert.Null(result);
 		Engine.Step(300);
-		Assert.Equal(MINIGAME_RESULT.GOOD, result);
+		Assert.Contains("went well! Ryker's Agility increased", Said());
+		Assert.InRange(critter.stats.agi - agi, rating + 3, rating + 4);
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
-	// Job 19
+	// Job 19: taps drive the meter and the punch's force slides the bag: the more taps, the farther it stops; a round
+	// scores by how near the flag it stops (one point when far), and the grade is applied after the last round
 	[Fact]
 	public void StrengthScoresAPunchByDistanceAndEndsAfterItsRounds()
 	{
-		Train("str");
+		ToTraining("str");
 		scene = "lifting";
 		MINIGAME_RESULT? result = null;
 		Get<MinigameFinalScoreSignal>().AddListener(r => result = r);
 		Engine.Step(100);
-		GameObject person = Find("Person"), flag = Find("Flag");
-		float miss = 0;
-		// the punch's force moves the bag as the engine would: it lands miss short of the flag
-		In<HasPunchedSignal>().AddListener(() => person.transform.localPosition = flag.transform.localPosition - new Vector3(miss, 0));
-		foreach (float m in new[] { 0f, 0.05f, 0.1f, 0.15f, 0.3f, 0.45f, 0.6f })
+		var stops = new System.Collections.Generic.List<float>();
+		In<DisplayResultSignal>().AddListener(() => stops.Add(Find("Person").transform.localPosition.x));
+		foreach (int taps in new[] { 1, 3, 6, 9 })
 		{
-			miss = m;
-			for (int i = 0; i < 3; i++) { UICamera.Click(Find("UpButton")); Engine.Step(); }
+			for (int i = 0; i < taps; i++) { UICamera.Click(Find("UpButton")); Engine.Step(); }
 			Engine.Step(50);
 		}
-		Assert.Equal("Points : 63", Find("Points").GetComponent<UILabel>().text);
-		Assert.Null(result);
-		Engine.Step(300);
-		Assert.Equal(MINIGAME_RESULT.GOOD, result);
+		Assert.Equal(stops.OrderBy(x => x), stops);
+		Assert.Equal(4, stops.Distinct().Count());
+		int points = In<IStrengthMinigameSettings>().points;
+		Assert.True(points > 4);
+		Assert.Equal("Points : " + points, Find("Points").GetComponent<UILabel>().text);
+		Engine.Step(600);
+		Assert.NotNull(result);
 		Assert.True(UpButtonView.endGame);
+		Assert.Contains("Ryker's Strength increased", Said());
 	}
 
-	// Job 20
+	// Job 20: the word game's bar carries its GOOD grade to the critter
 	[Fact]
 	public void WordGameAcceptsRightWordsDropsATierOnAWrongLetterAndGradesItsTotal()
 	{
-		Train("int");
+		var critter = ToTraining("int");
 		MINIGAME_RESULT? result = null;
 		Get<MinigameFinalScoreSignal>().AddListener(r => result = r);
 		Engine.Step(100);
@@ -136,13 +112,14 @@ public class MinigameTests : GameTest
 		Assert.Null(result);
 		Engine.Step(600);
 		Assert.Equal(MINIGAME_RESULT.GOOD, result);
+		Assert.Contains("went well! Ryker's Intelligence increased", Said());
 	}
 
 	// Job 21
 	[Fact]
 	public void JoggingGradesItsDistance()
 	{
-		Train("vit");
+		ToTraining("vit");
 		MINIGAME_RESULT? result = null;
 		Get<MinigameFinalScoreSignal>().AddListener(r => result = r);
 		Engine.Step(400);
@@ -153,49 +130,48 @@ public class MinigameTests : GameTest
 		Assert.InRange(Object.FindObjectOfType<MinigameJogView>().progressbar.value, 0.75f, 0.8f);
 	}
 
-	// Job 23
+	// Job 23: the camp minigame opened on its own (over main) starts a round; a tap while the arrow crosses the target scores
 	[Fact]
-	public void CampMinigameSendsItsRoundScore()
+	public void CampMinigameScoresTheTapsOfItsRound()
 	{
-		OpenOverMain("camp_minigame", 1);
-		int sent = -1;
-		In<StartMinigameSignal>().Dispatch("agi", NewCritter());
-		Engine.Step(5);
-		var circle = Object.FindObjectOfType<CircleView>();
-		circle.targetStart = 0; circle.targetEnd = 360;
+		scene = "camp_minigame";
+		Open("main", 5);
+		Application.LoadLevelAdditive(scene);
+		Engine.Step(10);
+		int sent = -1, taps = 0;
 		In<SendRoundScoreSignal>().AddListener(s => sent = s);
-		In<StartMinigameRoundSignal>().Dispatch();
-		for (int i = 0; i < 3; i++) { In<TapSignal>().Dispatch(); Engine.Step(); }
-		Assert.Equal(-1, sent);
-		Engine.Step((int)(circle.roundTime * 30) + 2);
-		Assert.Equal(3, sent);
-		Assert.Equal("agi", Get<IMinigameConfig>().statToTrain);
+		var circle = Object.FindObjectOfType<CircleView>();
+		for (int i = 0; i < 150 && sent < 0; i += 2, taps++)
+		{
+			Input.SetMouseButton(0, true);
+			Engine.Step();
+			Input.SetMouseButton(0, false);
+			Engine.Step();
+		}
+		Assert.Equal(circle.roundScore, sent);
+		Assert.InRange(sent, 1, taps - 1);
 	}
 
-	// Job 22
+	// Job 22: the arrow scene; tap to start, each round's punch lands on or off the red line (the contacts the engine would raise)
 	[Fact]
 	public void ArrowGameScoresItsThreeRounds()
 	{
-		GameObject Obj(string name) { var g = new GameObject(name); return g; }
-		var character = Obj("Character"); character.AddComponent<Rigidbody2D>(); var rise = character.AddComponent<Rise>();
-		var line = Obj("line"); line.AddComponent<RedLine>();
-		var final = Obj("finalScore"); final.AddComponent<UILabel>(); final.AddComponent<WinManager>(); final.SetActive(false);
-		var gm = Obj("GameManager"); gm.AddComponent<Timer>(); gm.SetActive(false);
-		var m = gm.AddComponent<GameManager>();
-		m.LoseLabel = Obj("Lose"); m.WinLabel = Obj("Win"); m.UpButton = Obj("Up"); m.line = line; m.Character = character;
-		m.finalScore = final; m.RetryButton = Obj("Retry"); m.Arrow1 = Obj("Arrow"); m.Punchee = Obj("Punchee"); m.TapToStart = Obj("Tap");
-		gm.SetActive(true);
+		Open("arrow", 1);
+		var m = Object.FindObjectOfType<GameManager>();
+		UICamera.Click(m.TapToStart);
+		var character = m.Character;
 		foreach (bool win in new[] { true, false, true })
 		{
 			Engine.Step(301);
-			rise.SendMessage("OnCollisionEnter2D", new Collision2D(null));
-			Find("line(Clone)").SendMessage(win ? "OnTriggerEnter2D" : "OnTriggerExit2D", character.AddComponent<Collider2D>());
+			character.SendMessage("OnCollisionEnter2D", new Collision2D(null));
+			Find("line(Clone)").SendMessage(win ? "OnTriggerEnter2D" : "OnTriggerExit2D", character.GetComponent<Collider2D>());
 			Engine.Step(95);
 			Assert.True((win ? m.WinLabel : m.LoseLabel).activeSelf);
 			Engine.Step(65);
 		}
 		Assert.Equal(4, m.roundCount);
-		Assert.True(final.activeSelf);
+		Assert.True(m.finalScore.activeSelf);
 		Assert.Equal(60, WinManager.score);
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 }

@@ -30,6 +30,9 @@ namespace zalsario
 			
 			[Inject]
 			public IRoutineRunner routineRunner{ get; set; }
+
+			[Inject]
+			public StartMinigameRoundSignal startMinigameRound{ get; set; }
 			
 			public override void Execute()
 			{		
@@ -56,6 +59,7 @@ namespace zalsario
 			GO.transform.parent = contextView.transform;
 			yield return null;
 			
+			startMinigameRound.Dispatch();
 		}	
 		
 		}

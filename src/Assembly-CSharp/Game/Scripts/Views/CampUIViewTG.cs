@@ -2,7 +2,8 @@ using strange.extensions.mediation.impl;
 
 namespace zalsario
 {
-	// The camp's buttons; rest asks RestCritterCommand (through RestCritterSignal) to rest the active critter.
+	// The camp's buttons; rest asks RestCritterCommand (through RestCritterSignal) to rest the active critter; a training
+	// button (one a stat, while canTrain) hands the stat and the active critter on (StartMinigameSignal) and enters the training.
 	public class CampUIViewTG : View
 	{
 		public static bool canTrain = true;
@@ -14,6 +15,12 @@ namespace zalsario
 		[Inject]
 		public RestCritterSignal restCritter { get; set; }
 
+		[Inject]
+		public StartMinigameSignal startMinigame { get; set; }
+
+		[Inject]
+		public EnterSceneTransitionSignal enterSceneTransition { get; set; }
+
 		public void OnClickRest()
 		{
 			if (player.activeCritterIndex < 0 || player.activeCritterIndex >= player.critters.Length)
@@ -23,6 +30,16 @@ namespace zalsario
 			isRest = true;
 			canTrain = false;
 			restCritter.Dispatch(player.critters[player.activeCritterIndex].name);
+		}
+
+		public void OnClickTrain(string stat)
+		{
+			if (!canTrain || player.activeCritterIndex < 0 || player.activeCritterIndex >= player.critters.Length)
+			{
+				return;
+			}
+			startMinigame.Dispatch(stat, player.critters[player.activeCritterIndex]);
+			enterSceneTransition.Dispatch("training", false);
 		}
 	}
 }
