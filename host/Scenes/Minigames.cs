@@ -14,7 +14,10 @@ public static partial class GameScenes
 			var v = go.GetComponent<MinigameManagerView> ();
 			v.helpGO = Blanks (go, "help", 4);
 			v.tutorialVideos = Blanks (go, "tutorialVideo", 4);
-			// "time's up" fades in when the minigame ends; the fade's end applies the result
+			// the tap that ends a first-time tutorial video starts the minigame; "time's up" fades in when the minigame
+			// ends, and the fade's end applies the result
+			v.tapObj.SetActive (false);
+			Button (v.tapObj, v.StartMinigame);
 			v.timesUp.SetActive (false);
 			EventDelegate.Add (v.timesUp.AddComponent<TweenAlpha> ().onFinished, v.OnFinishedTween);
 		}, typeof(MinigameManagerView));
@@ -155,6 +158,7 @@ public static partial class GameScenes
 			jog.cJogView.tapGO = Blanks (jogger, "tap", 1) [0];
 			jog.joggerPlaceHolder = Blanks (jogger, "placeholder", 1) [0];
 			jog.joggerPlaceHolder.AddComponent<CritterView> ().cJogView = jog.cJogView;
+			Button (Blanks (go, "TapArea", 1) [0], jog.cJogView.OnClickTap);
 			GameObject bar = Part (go, "ScoreBar", typeof(UIProgressBar));
 			ScoreBar (bar, 0f);
 			jog.progressbar = bar.GetComponent<UIProgressBar> ();

@@ -87,6 +87,7 @@ public class MinigameTests : GameTest
 		Assert.NotNull(result);
 		Assert.True(UpButtonView.endGame);
 		Assert.Contains("Ryker's Strength increased", Said());
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
 	// Job 20: the word game's bar carries its GOOD grade to the critter
@@ -113,9 +114,10 @@ public class MinigameTests : GameTest
 		Engine.Step(600);
 		Assert.Equal(MINIGAME_RESULT.GOOD, result);
 		Assert.Contains("went well! Ryker's Intelligence increased", Said());
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
-	// Job 21
+	// Job 21: the jogger jumps on a tap; a hurdle hit slows it; its distance is graded
 	[Fact]
 	public void JoggingGradesItsDistance()
 	{
@@ -123,11 +125,15 @@ public class MinigameTests : GameTest
 		MINIGAME_RESULT? result = null;
 		Get<MinigameFinalScoreSignal>().AddListener(r => result = r);
 		Engine.Step(400);
+		// a tap makes the jogger jump
+		UICamera.Click(Find("TapArea"));
+		Assert.False(Object.FindObjectOfType<ControllerJogView>().onGround);
 		// the jogger runs into a hurdle (the trigger the engine would raise): it drops back to its start speed
 		Find("Jogger/placeholder").SendMessage("OnTriggerEnter", Find("Hurdle0").GetComponent<Collider>());
 		Engine.Step(610);
 		Assert.Equal(MINIGAME_RESULT.GREAT, result);
 		Assert.InRange(Object.FindObjectOfType<MinigameJogView>().progressbar.value, 0.75f, 0.8f);
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
 	// Job 23: the camp minigame opened on its own (over main) starts a round; a tap while the arrow crosses the target scores
@@ -150,6 +156,7 @@ public class MinigameTests : GameTest
 		}
 		Assert.Equal(circle.roundScore, sent);
 		Assert.InRange(sent, 1, taps - 1);
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
 	// Job 22: the arrow scene; tap to start, each round's punch lands on or off the red line (the contacts the engine would raise)
