@@ -46,7 +46,7 @@ public static partial class GameScenes
 			go.GetComponent<CountdownView> ().timer = 3f;
 			go.GetComponent<CountdownView> ().cntdwnlbl.AddComponent<UILabel> ();
 			var timer = go.GetComponent<MinigameTimerView> ();
-			timer.timer = timer.timerControl = 10f;
+			timer.timer = timer.timerControl = 30f;
 			ScoreBar (Part (go, "ScoreBar", typeof(UIProgressBar)), 1f);
 		}, typeof(FallingBallsManagerView), typeof(CountdownView), typeof(MinigameTimerView));
 		Prefab ("Prefabs/ball1", go => {

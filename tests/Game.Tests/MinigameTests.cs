@@ -43,21 +43,29 @@ public class MinigameTests : GameTest
 
 	static string Said() => Object.FindObjectOfType<AssistantView>().GetComponentsInChildren<UILabel>().First(l => l.name == "assistantText").text;
 
-	// Jobs 17 and 18: the camp's agility button opens dodging; two balls hit, the bar drops to GOOD, and GOOD is applied
+	// Jobs 17 and 18: the camp's agility button opens dodging; each ball that hits drains the score bar (4.5 of 90), and
+	// eleven hits leave it under half: the OK grade it then holds is the one applied to the critter
 	[Fact]
 	public void TrainingFromTheCampAppliesTheDodgingGradePlayed()
 	{
 		var critter = ToTraining("agi");
 		int agi = critter.stats.agi, rating = critter.GetAgiRating();
 		var balls = Object.FindObjectOfType<FallingBallsManagerView>();
-		Engine.Step(120);
 		// the balls reach the player (the contacts the engine would raise)
-		foreach (var ball in balls.bouncingBalls.Where(b => b != null).Take(2).ToList())
-			Find("Player").SendMessage("OnTriggerEnter2D", ball.GetComponent<Collider2D>());
-		Assert.Equal("2", balls.mistakesLabel.text);
-		Engine.Step(300);
-		Assert.Contains("went well! Ryker's Agility increased", Said());
-		Assert.InRange(critter.stats.agi - agi, rating + 3, rating + 4);
+		int hits = 0;
+		while (hits < 11)
+		{
+			Engine.Step(30);
+			foreach (var ball in balls.bouncingBalls.Where(b => b != null).Take(11 - hits).ToList())
+			{
+				Find("Player").SendMessage("OnTriggerEnter2D", ball.GetComponent<Collider2D>());
+				hits++;
+			}
+		}
+		Assert.Equal("11", balls.mistakesLabel.text);
+		Engine.Step(900);
+		Assert.Contains("was just alright. Ryker's Agility increased", Said());
+		Assert.Equal(agi + rating, critter.stats.agi);
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
