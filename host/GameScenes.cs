@@ -72,6 +72,7 @@ public static partial class GameScenes
 	public static void Register ()
 	{
 		sceneChildren.Clear ();
+		prefabs.Clear ();
 		foreach (var s in scenes) {
 			var scene = s;
 			Engine.AddScene (scene.scene, () => Build (scene.scene, scene.bootstraps, scene.subScenes));
@@ -100,15 +101,22 @@ public static partial class GameScenes
 		Prefab (path, null, scripts);
 	}
 
+	// (a prefab registered again, as two areas' code look up different parts of it, holds both)
 	public static void Prefab (string path, Action<GameObject> more, params Type[] scripts)
 	{
-		Engine.AddPrefab (path, go => {
+		Action<GameObject> fill = go => {
 			foreach (Type script in scripts)
 				Wire (go.AddComponent (script), 0);
 			if (more != null)
 				more (go);
-		});
+		};
+		if (prefabs.TryGetValue (path, out Action<GameObject> before))
+			fill = (Action<GameObject>)Delegate.Combine (before, fill);
+		prefabs [path] = fill;
+		Engine.AddPrefab (path, fill);
 	}
+
+	static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>> ();
 
 	// a scene holds, under its root, a child carrying these scripts
 	public static void SceneChild (string scene, string name, bool active, params Type[] scripts)

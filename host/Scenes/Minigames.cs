@@ -54,11 +54,13 @@ public static partial class GameScenes
 			go.AddComponent<Collider2D> ().isTrigger = true;
 			Blanks (go, "dust", 1) [0].SetActive (false);
 		}, typeof(FallingScript));
-		Prefab ("Critters/ehman_f", go => {
-			Blanks (go, "ground_shad", 1);
-			Blanks (go, "body", 1) [0].AddComponent<Animator> ();
-			Blanks (go, "MINIGAME_BOOK", 1);
-		});
+		// each critter type's prefab (its battle parts are in Battle.cs) also holds what the minigames look up on it
+		foreach (string url in CritterLookup.CritterReference ().Values.Select (t => t.urlGameObject).Distinct ().ToList ())
+			Prefab (url, go => {
+				Blanks (go, "ground_shad", 1);
+				Blanks (go, "body", 1) [0].AddComponent<Animator> ();
+				Blanks (go, "MINIGAME_BOOK", 1);
+			});
 
 		Prefab ("ui_camp_minigame", typeof(CircleView));
 

@@ -23,11 +23,11 @@ public class MinigameTests : GameTest
 	}
 
 	// the player's one critter; the title touched, the hub's training button, then the camp's button for the stat
-	Critter ToTraining(string stat)
+	Critter ToTraining(string stat, string type = "Ryker")
 	{
 		Open("main", 30);
 		var player = Get<IPlayer>();
-		player.AddCritter("Ryker");
+		player.AddCritter(type);
 		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
 		Engine.Step(150);
 		UICamera.Click(Find("ui_hub/ui_common_ngui(Clone)/trainingButton"));
@@ -48,7 +48,7 @@ public class MinigameTests : GameTest
 	[Fact]
 	public void TrainingFromTheCampAppliesTheDodgingGradePlayed()
 	{
-		var critter = ToTraining("agi");
+		var critter = ToTraining("agi", "Asimoff");
 		int agi = critter.stats.agi, rating = critter.GetAgiRating();
 		var balls = Object.FindObjectOfType<FallingBallsManagerView>();
 		// the balls reach the player (the contacts the engine would raise)
@@ -64,7 +64,7 @@ public class MinigameTests : GameTest
 		}
 		Assert.Equal("11", balls.mistakesLabel.text);
 		Engine.Step(900);
-		Assert.Contains("was just alright. Ryker's Agility increased", Said());
+		Assert.Contains("was just alright. Asimoff's Agility increased", Said());
 		Assert.Equal(agi + rating, critter.stats.agi);
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
