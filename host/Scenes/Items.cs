@@ -102,7 +102,7 @@ public static partial class GameScenes
 		}, typeof(CritterProfileView));
 		// the camp and the feed scene: the camp's buttons, the feeding panel (its food scroll holding a grid, the critter's
 		// spot, the collider food is dropped on), and in each the assistant
-		// the camp's NGUI root (StartMinigameCommand finds it by its tag) with a training button a stat
+		// (the camp's UI is its NGUI root, which StartMinigameCommand finds by its tag, with a training button a stat)
 		SceneChild ("camp", "CampUI", true, go => {
 			go.tag = "ngui";
 			var view = go.GetComponent<CampUIViewTG> ();

@@ -65,7 +65,7 @@ namespace UnityEngine
         // one physics step of the bodies in the open scenes: kinematic bodies are moved by their scripts only
         internal static void Simulate(float dt)
         {
-            foreach (var body in Engine.live.Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList())
+            foreach (var body in Engine.live.Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(c => !c.destroyed).ToList())
                 if (body is Rigidbody r && !r.isKinematic)
                 {
                     r.velocity = (r.velocity + (r.useGravity ? gravity * dt : Vector3.zero)) / (1f + r.drag * dt);
