@@ -198,7 +198,9 @@ public class QuestTests : GameTest
 		Assert.Equal(3, player.questProgress[1][0]);
 		int coins = player.coins; // the battle's reward included
 		Get<UnlockRegionSignal>().AddListener(r => unlocked = r);
-		Get<EnterSceneTransitionSignal>().Dispatch("quest", true); // as the rewards window's next does (its button isn't joined in the host)
+		for (int i = 0; i < 600 && Find("passGO/nextBtn") == null; i++)
+			Engine.Step();
+		UICamera.Click(Find("passGO/nextBtn"));
 		Engine.Step(200);
 		Answer(true);
 
