@@ -10,13 +10,25 @@ public class ItemsTests : GameTest
 {
 	IPlayer player;
 
+	// the started game: the title touched (→ hub), then the hub's button for the scene. TELNOTIX's and MIRIZO's hub goes
+	// on to the camp, which has no way out in the host, so their shop (the slot machine) and bestiary (their common bar's
+	// arena button) are entered by the signal those buttons send
 	void Go(string scene, System.Action before = null)
 	{
 		Open("main", 30);
 		player = Get<IPlayer>();
 		before?.Invoke();
-		Get<EnterSceneTransitionSignal>().Dispatch(scene, false);
-		Engine.Step(120);
+		var buttons = new System.Collections.Generic.Dictionary<string, string> { { "shop", "shopButton" }, { "shrine", "shrineButton" }, { "stable", "storageButton" }, { "camp", "campButton" } };
+		if (!buttons.ContainsKey(scene) || Networking.CorporateSettings == CORPORATE_SETTINGS.TELNOTIX)
+		{
+			Get<EnterSceneTransitionSignal>().Dispatch(scene, false);
+			Engine.Step(120);
+			return;
+		}
+		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
+		Engine.Step(150);
+		UICamera.Click(Find("ui_hub_ngui(Clone)/" + buttons[scene]));
+		Engine.Step(150);
 	}
 
 	static T Find<T>(string name = null) where T : Component
@@ -148,7 +160,7 @@ public class ItemsTests : GameTest
 		Go("shrine", () => {
 			Networking.staticIsGuest = true;
 			player.AddItem("token", "0", "1");
-			Get<IGameSettingsModel>().isTutorialFinished = true;
+			PlayerPrefs.SetString(GuestData.GuestDataPrefix + "isTutorialFinished", "true"); // a guest who has played the tutorial
 		});
 		DropToken();
 		UICamera.Click(Find<ShrineUIView>().skipAnimButton);
@@ -241,7 +253,12 @@ public class ItemsTests : GameTest
 	[Fact]
 	public void FeedingLowersHungerAndCostsAPAndTheFood()
 	{
-		Go("feed", () => { TiredCritter(); player.AddItem("food", "1", "2"); });
+		Go("stable", () => { TiredCritter(); player.AddItem("food", "1", "2"); });
+		var storage = Find<StorageUIView>();
+		UICamera.Click(storage.tabButtons[1]);
+		UICamera.Click(storage.grids[1].GetComponentsInChildren<StorageItem>().Single(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == FoodLookup.GetFoodInfoById(1).title)).gameObject);
+		PressAssistant("yesBtn");
+		Engine.Step(150);
 		var critter = player.critters[0];
 		int hunger = critter.GetHunger();
 		var food = Object.FindObjectsOfType<FeedView>().Single(f => f.itemID == 1);
@@ -278,7 +295,7 @@ public class ItemsTests : GameTest
 		App42API.BuildStorageService().InsertJSONDocument("ZALSARIO", GameCollections.PlayerNetInfo, "{\"username\":\"ash\",\"timeStampLastLogin\":\"" + lastLogin + "\"}", new NetworkingStorageCallback());
 		LogIn("ash");
 		player = Get<IPlayer>();
-		Get<LoadRewardManagerWindowSignal>().Dispatch(false);
+		Get<LoadRewardManagerWindowSignal>().Dispatch(false); // no button sends the day's check (REWARD MANAGER deals whatever the day)
 		Engine.Step(400);
 		Assert.Equal(dealt, Object.FindObjectsOfType<RewardItemUI>().Any());
 		if (!dealt)
