@@ -15,7 +15,9 @@ public class BattleTests : GameTest
 	static int Food3(IPlayer p) => p.playerItems.Where(i => i[0] == "food" && i[1] == "3").Sum(i => int.Parse(i[2]));
 
 	// the quest's lineup (or, for PvP, the logged-in player "ash" against "brock" as the PvP lobby sets them), then the
-	// "battle" scene; the player taps the countdown away
+	// "battle" scene; the player taps the countdown away. The roster, seed and rewards are the test's own (a stage's lineup
+	// takes them from the stage, QuestTests goes that way; the PvP lobby isn't in the first commit), so the scene is entered
+	// by the signal the lineup's start sends
 	IBattleManager StartQuestBattle(CORPORATE_SETTINGS corporate, string left, string right, BATTLE_TYPE type = BATTLE_TYPE.QUEST)
 	{
 		GameScenes.settings.corporateSettings = corporate;
@@ -223,19 +225,20 @@ public class BattleTests : GameTest
 		LogIn("ash");
 		var player = Get<IPlayer>();
 		int gems = player.gems, coins = player.coins;
-		Get<EnterSceneTransitionSignal>().Dispatch("ui_hub", false);
+		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
 		Engine.Step(200);
-		Object.FindObjectOfType<NetworkingMessageView>().OnPressOK();
+		UICamera.Click(Find("NetworkingMessage/okBtn"));
 		Engine.Step(5);
 
 		Assert.Equal(gems + 5, player.gems);
 		Assert.Equal(coins + 100, player.coins);
 		Assert.Equal(gems + 5, JsonFx.Json.JsonReader.Deserialize<Player>(Doc(GameCollections.Player, "playerName", "ash")).gems);
 		// claimed once: a second entry gives nothing more
-		Get<EnterSceneTransitionSignal>().Dispatch("shop", false);
+		UICamera.Click(Find("ui_hub_ngui(Clone)/shopButton"));
 		Engine.Step(200);
-		Get<EnterSceneTransitionSignal>().Dispatch("ui_hub", false);
+		UICamera.Click(Find("bottomBar/anchor/grid/homeBtn"));
 		Engine.Step(200);
+		Assert.NotNull(Find("ui_hub"));
 		Assert.Equal(gems + 5, player.gems);
 	}
 }
