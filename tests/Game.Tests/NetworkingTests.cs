@@ -45,6 +45,15 @@ public class NetworkingTests : GameTest
 		Click ("NetworkingMessage/yesBtn", 30);
 	}
 
+	// the device resumes the game from a pause with no connection (the connection back right after): the game restarts
+	static void ResumeOffline ()
+	{
+		Engine.ApplicationPause (true);
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Engine.ApplicationPause (false);
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+	}
+
 	// what the game does to restart (MainBootstrap.ResetApp reloads the scene after 2 s), then the new start
 	void Restart (System.Action reset)
 	{
@@ -74,7 +83,7 @@ public class NetworkingTests : GameTest
 		Click ("main/ui_game_sceen_ngui(Clone)", 150);
 		Get<IPlayer> ().coins = 4321;
 		Net.UpdatePlayer (Get<IPlayer> (), null);
-		Restart (() => Get<ResetAppSignal> ().Dispatch ());
+		Restart (ResumeOffline);
 		Assert.Equal (1, mainMenus);
 		Assert.Equal (guest, Get<IPlayer> ().playerName);
 		Assert.Equal (4321, Get<IPlayer> ().coins);
@@ -105,7 +114,7 @@ public class NetworkingTests : GameTest
 		Get<IPlayer> ().coins = 4321;
 		Net.UpdatePlayer (Get<IPlayer> (), null);
 		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.DeleteKey (Networking.SEC_PLAYER_PREFS_PLAYER);
-		Restart (() => Get<ResetAppSignal> ().Dispatch ());
+		Restart (ResumeOffline);
 
 		Assert.Equal (1, mainMenus);
 		Assert.Null (Object.FindObjectOfType<LoginView> ());
