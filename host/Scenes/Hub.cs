@@ -51,6 +51,7 @@ public static partial class GameScenes
 			go.tag = "ngui";
 			var view = go.GetComponent<StartLevelPanelView> ();
 			go.transform.Find ("mascot").gameObject.AddComponent<Animator> ();
+			Button (view.mascot, view.ClickPanda); // the panda mascot shows the credits
 			view.settingsins = Resources.Load<GameObject> ("ui_settings_ngui");
 			Button (go, "campButton", view.OnClickCamp);
 			Button (go, "questButton", view.OnClickQuestButton);

@@ -43,9 +43,9 @@ public static partial class GameScenes
 		Prefab ("Lantevia/prefabs/MysteryBox", go => Button (go, go.GetComponent<MysteryBoxView> ().UnloadWindow), typeof(MysteryBoxView));
 		Prefab ("Lantevia/prefabs/InsufficientLoadPopUp", go => go.GetComponent<InsufficientLoadPopUpView> ().popUpType = POPUP_TYPE.INSUFFICIENT_LOAD, typeof(InsufficientLoadPopUpView));
 		Prefab ("Lantevia/prefabs/DailyRewards", go => { go.GetComponent<DailyRewardsPopUpView> ().popUpType = POPUP_TYPE.DAILY_REWARD; Button (go, go.GetComponent<DailyRewardsPopUpView> ().ClaimReward); }, typeof(DailyRewardsPopUpView));
-		// the pages: credits, terms (its scroll view's panel, its buttons' colliders) and the lore (five backgrounds,
-		// the animation's part triggers, a collider for the tap that skips)
-		Prefab ("ui_credits_ngui", typeof(CreditsUIView));
+		// the pages: credits (a tap on the page closes it), terms (its scroll view's panel, its buttons' colliders) and the
+		// lore (five backgrounds, the animation's part triggers, a collider for the tap that skips)
+		Prefab ("ui_credits_ngui", go => Button (go, go.GetComponent<CreditsUIView> ().HideCredits), typeof(CreditsUIView));
 		Prefab ("ui_terms_ngui", go => {
 			var view = go.GetComponent<TermsUIView> ();
 			view.scrollView.gameObject.AddComponent<UIPanel> ();

@@ -59,6 +59,9 @@ public class ItemsTests : GameTest
 		int price = (int)Get<IShopItems>().foodItems[1].price;
 		Assert.Equal(1000 - 3 * price, player.coins);
 		Assert.Equal(3, player.GetItemCountByTypeId("food", "1"));
+		// its sound, a type past the first two, plays on the other source than the buttons'
+		Assert.True(Find<SoundView>().gfx.isPlaying);
+		Assert.Equal("SHOP_PURCHASE", Find<SoundView>().gfx.clip.name);
 	}
 
 	[Fact]

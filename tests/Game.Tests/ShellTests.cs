@@ -27,13 +27,27 @@ public class ShellTests : GameTest
 		Assert.NotNull (Find ("ui_settings_ngui(Clone)"));
 	}
 
-	// the switch dragged to "off" and let go; the music slider moved
+	// the switch dragged to a side (1 off, 0 on) and let go
+	static void Switch (float side)
+	{
+		Find ("ui_settings_ngui(Clone)/audioSwitch").GetComponent<UISlider> ().value = side;
+		Click ("ui_settings_ngui(Clone)/audioSwitch");
+	}
+
+	// the switch turned off (its button sound not played, effects being off), on (the sound played on the effects
+	// source, which takes the first two types) and off again; the music slider moved
 	[Fact]
 	public void SoundSwitchedOffIsSavedAndReadBackOnRestartAndTheVolumeSet ()
 	{
 		OpenSettings ("ui_hub", "ui_hub_ngui(Clone)/settingsButton", 40);
-		Find ("ui_settings_ngui(Clone)/audioSwitch").GetComponent<UISlider> ().value = 1f;
-		Click ("ui_settings_ngui(Clone)/audioSwitch");
+		var sound = Find ("main").transform.Find ("SoundManager").GetComponent<SoundView> ();
+		Switch (1f);
+		Assert.False (Get<IGameSettingsModel> ().effectsOn);
+		Assert.False (sound.soundeff.isPlaying);
+		Switch (0f);
+		Assert.True (sound.soundeff.isPlaying);
+		Assert.Equal ("BUTTON", sound.soundeff.clip.name);
+		Switch (1f);
 		Assert.False (Get<IGameSettingsModel> ().effectsOn);
 		Assert.Equal (0, PlayerPrefs.GetInt ("isMusicOn"));
 		Find ("ui_settings_ngui(Clone)/bgmSlider").GetComponent<UISlider> ().value = 0.25f;
@@ -62,24 +76,9 @@ public class ShellTests : GameTest
 		Assert.False (Logged ("Exception"));
 	}
 
-	// the first two types play on the effects source, the rest on the other; none when effects are off
+	// TELNOTIX: the lore plays while the bundles update and ends with them
 	[Fact]
-	public void ASoundEffectPlaysItsTypesClipUnlessEffectsAreOff ()
-	{
-		Open ("main", 30);
-		var sound = Find ("main").transform.Find ("SoundManager").GetComponent<SoundView> ();
-		SoundMediator.soundEffectSingleton.Dispatch (SOUND_TYPES.SHOP_PURCHASE);
-		Assert.True (sound.gfx.isPlaying);
-		Assert.Equal ("SHOP_PURCHASE", sound.gfx.clip.name);
-
-		Get<IGameSettingsModel> ().effectsOn = false;
-		SoundMediator.soundEffectSingleton.Dispatch (SOUND_TYPES.BUTTON);
-		Assert.False (sound.soundeff.isPlaying);
-	}
-
-	// TELNOTIX: the lore plays while the bundles update and ends with them; the credits open and close by their signals
-	[Fact]
-	public void TheLoreEndsWithTheBundleUpdateAndTheCreditsCloseOnTheirSignal ()
+	public void TheLoreEndsWithTheBundleUpdate ()
 	{
 		string dir = System.IO.Path.Combine (System.IO.Path.GetTempPath (), "zalsario-lore-" + System.Guid.NewGuid ().ToString ("N"));
 		System.Environment.SetEnvironmentVariable ("UNITY_PERSISTENT_DATA_PATH", dir);
@@ -97,13 +96,20 @@ public class ShellTests : GameTest
 		Assert.NotNull (Object.FindObjectOfType<LoreViewNew> ());
 		Engine.Step (300);
 		Assert.Null (Object.FindObjectOfType<LoreViewNew> ());
+	}
 
-		Get<OnShowCreditsPageSignal> ().Dispatch ();
-		Engine.Step (2);
+	// the hub's panda shows the credits over the hidden common bar; a tap on the page closes it
+	[Fact]
+	public void ThePandaShowsTheCreditsAndATapClosesThem ()
+	{
+		GameScenes.Enter ("ui_hub");
+		Engine.Step (150);
+		Click ("ui_hub_ngui(Clone)/mascot");
 		Assert.NotNull (Find ("main").transform.Find ("ui_credits_ngui(Clone)"));
-		Get<OnHideCreditsPageSignal> ().Dispatch ();
-		Engine.Step (2);
+		Assert.Null (Find ("ui_hub/ui_common_ngui(Clone)"));
+		Click ("main/ui_credits_ngui(Clone)");
 		Assert.Null (Find ("main").transform.Find ("ui_credits_ngui(Clone)"));
+		Assert.NotNull (Find ("ui_hub/ui_common_ngui(Clone)"));
 	}
 
 	// MIRIZO: the title asks Chartboost for an interstitial; the stand-in's "failed to load" leaves none on screen, so the touch goes on
