@@ -1,8 +1,9 @@
 // The start: Unity's part. Fills the scene and prefab tables, opens a scene and runs frames, printing the log.
-// usage: dotnet run --project host [-- SCENE [FRAMES] [--online] [--corporate NAME] [--rich] [--key KEYCODE] [--click NAME]… [--text NAME=VALUE]… [--direct]]
-// --key presses a key once the scene is open. --click presses an NGUI button by its object's name (UICamera.Click) or a
-// GUI button by its label; --text fills an NGUI input by its object's name or the GUI text field under a label. Each
-// --click and --text waits for the first frame on which its target is open and active, in the order given.
+// usage: dotnet run --project host [-- SCENE [FRAMES] [--online] [--corporate NAME] [--rich] [--key KEYCODE] [--click NAME]… [--text NAME=VALUE]… [--drag NAME=ONTO]… [--direct]]
+// --key presses a key once the scene is open. --click presses an NGUI button (or press area) by its object's name
+// (UICamera.Click) or a GUI button by its label; --text fills an NGUI input by its object's name or the GUI text field
+// under a label; --drag drags an NGUI object onto another (UICamera.DragAndDrop). Each --click, --text and --drag waits
+// for the first frame on which its target is open and active, in the order given.
 // A SCENE other than main is entered as the player does (title touch → hub → scene); --direct opens it alone.
 using System;
 using System.Collections.Generic;
@@ -12,7 +13,7 @@ using zalsario;
 
 public static class Program
 {
-	static readonly string[] valued = { "--click", "--text", "--key", "--corporate" };
+	static readonly string[] valued = { "--click", "--text", "--drag", "--key", "--corporate" };
 
 	public static int Main (string[] args)
 	{
@@ -34,7 +35,7 @@ public static class Program
 		Input.mousePosition = new Vector3 (Screen.width / 2, Screen.height / 2, 0);
 		var queued = new Queue<(string flag, string name)> ();
 		for (int i = 0; i < args.Length - 1; i++)
-			if (args [i] == "--click" || args [i] == "--text")
+			if (args [i] == "--click" || args [i] == "--text" || args [i] == "--drag")
 				queued.Enqueue ((args [i], args [i + 1]));
 			else if (args [i] == "--key")
 				Input.SetKey ((KeyCode)Enum.Parse (typeof(KeyCode), args [i + 1]), true);
@@ -50,13 +51,14 @@ public static class Program
 			Console.WriteLine ("the game quit (Application.Quit)");
 		foreach (var left in queued)
 			Console.WriteLine ("not done (its target never opened): " + left.flag + " " + left.name);
-		if (args.Contains ("--click") || args.Contains ("--text"))
+		if (args.Contains ("--click") || args.Contains ("--text") || args.Contains ("--drag"))
 			Console.WriteLine ("GUI: " + string.Join (" | ", GUI.Controls.Where (c => c.kind != "Button").Select (c => c.kind + " " + (c.value ?? c.label))));
 		Console.WriteLine ("ran " + frames + " frames of scene " + scene + "; objects: " + string.Join (", ", GameScenes.Roots ()));
 		return 0;
 	}
 
-	// does a --click or --text once its target is open and active: an NGUI object of that name (a button, an input),
+	// does a --click, --text or --drag once its target is open and active: an NGUI object of that name (a button or a
+	// press area, an input, an object dragged onto another open one),
 	// else a GUI control the latest frame drew (a button with that label, a text field under that label). An object is
 	// taken a frame after it is found open, once its scripts have started, as a player's touch comes in a frame's Update,
 	// and not while the scene transition's fade or its preloader covers the screen (their colliders take the touch).
@@ -64,13 +66,14 @@ public static class Program
 
 	static bool Act (string flag, string target)
 	{
-		string name = flag == "--text" ? target.Substring (0, target.IndexOf ('=')) : target;
-		string text = flag == "--text" ? target.Substring (target.IndexOf ('=') + 1) : null;
+		string name = flag != "--click" ? target.Substring (0, target.IndexOf ('=')) : target;
+		string text = flag != "--click" ? target.Substring (target.IndexOf ('=') + 1) : null;
 		bool covered = SceneTransitionView.isTransitioning || GameObject.Find ("SceneTransition/preloader") != null;
 		GameObject go = covered ? null : GameObject.Find (name);
-		bool button = flag == "--click" && go != null && go.GetComponent<UIButton> () != null && go.GetComponent<UIButton> ().isEnabled;
+		bool button = flag == "--click" && go != null && (go.GetComponent<UIButton> () != null && go.GetComponent<UIButton> ().isEnabled || go.GetComponent<UIEventTrigger> () != null);
 		bool input = flag == "--text" && go != null && go.GetComponent<UIInput> () != null;
-		if ((button || input) && found != go) {
+		GameObject onto = flag == "--drag" && go != null ? GameObject.Find (text) : null;
+		if ((button || input || onto != null) && found != go) {
 			found = go;
 			return false;
 		}
@@ -78,6 +81,8 @@ public static class Program
 			UICamera.Click (go);
 		else if (input)
 			go.GetComponent<UIInput> ().value = text;
+		else if (onto != null)
+			UICamera.DragAndDrop (go, Vector2.zero, onto);
 		else if (flag == "--click" && GUI.Controls.Any (c => c.kind == "Button" && c.label == name && c.enabled))
 			GUI.QueueClick (name);
 		else if (flag == "--text" && GUI.Controls.Any (c => (c.kind == "TextField" || c.kind == "TextArea") && c.label == name && c.enabled))

@@ -64,7 +64,7 @@ public static partial class GameScenes
 		// "you win / you lose": its clip ends in OnFinishTween; then the rewards window
 		Prefab ("ui_battle_victory_ngui", go => go.AddComponent<AnimatorClips> ().Set ("result", "result", 2f, "OnFinishTween", null), typeof(BattleVictoryUIView));
 		// the rewards window: two tabs, the experience and loot pages its centering grid holds, the tips a loss shows; its
-		// next button, under the part shown once the rewards are counted
+		// next button (a win's or a loss's way on)
 		foreach (string rewards in new[] { "ui_battle_critter_rewards_ngui_latest", "ui_battle_critter_rewards_ngui_telnotix" })
 			Prefab (rewards, go => {
 				var view = go.GetComponent<QuestBattleRewardsView> ();
@@ -80,8 +80,7 @@ public static partial class GameScenes
 				foreach (var loot in new[] { view.lootUI.lootRewardsGO, view.lootUITelnotix.lootRewardsTelnotixGO })
 					Wire (loot.AddComponent<LootRewardsUI> (), 0);
 				view.tipsForNoobs = new[] { "Feed your creature before it gets hungry.", "Train your critter to raise its stats." };
-				Button (Blanks (view.passGO, "nextBtn", 1) [0], view.OnClickNext);
-				view.passGO.SetActive (false);
+				Button (Blanks (go, "nextBtn", 1) [0], view.OnClickNext);
 			}, typeof(QuestBattleRewardsView));
 		// the crit/evade dial: BattleMinigameView clones its dial (a prefab of its own), whose scale-in starts the round;
 		// the circle's colour tween (played on a tap, a miss or a fail) ends it

@@ -30,10 +30,12 @@ public static partial class GameScenes
 			Field (view, "rubyItems", Blanks (go, view.rubyProbabilities.Keys));
 			Field (view, "coinItems", Blanks (go, view.coinProbabilities.Keys));
 		}, typeof(ShopMachineUIView));
-		// the item window: its grid sits in the scroll view; the item card it clones has the card's parts, its front a buy button
+		// the item window: its grid sits in the scroll view; the item card it clones has the card's parts, its front a buy
+		// button; its close button runs the window's (private) Close
 		Prefab ("ui_shop_window_ngui", go => {
 			go.tag = "shopui";
 			var view = go.GetComponent<ShopWindowView> ();
+			Button (Blanks (go, "closeBtn", 1) [0], (EventDelegate.Callback)Delegate.CreateDelegate (typeof(EventDelegate.Callback), view, "Close"));
 			view.gridParent.transform.SetParent (view.scrollView.transform, false);
 			var card = view.itemSold.AddComponent<ShopItemUI> ();
 			Wire (card, 0);

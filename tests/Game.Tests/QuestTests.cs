@@ -198,9 +198,8 @@ public class QuestTests : GameTest
 		Assert.Equal(3, player.questProgress[1][0]);
 		int coins = player.coins; // the battle's reward included
 		Get<UnlockRegionSignal>().AddListener(r => unlocked = r);
-		for (int i = 0; i < 600 && Find("passGO/nextBtn") == null; i++)
-			Engine.Step();
-		UICamera.Click(Find("passGO/nextBtn"));
+		Engine.Step(100);
+		UICamera.Click(Find("ui_battle_critter_rewards_ngui_latest(Clone)/nextBtn"));
 		Engine.Step(200);
 		Answer(true);
 
