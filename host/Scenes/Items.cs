@@ -13,7 +13,7 @@ public static partial class GameScenes
 		SceneChild ("main", "SoundManager", true, go => go.GetComponent<SoundView> ().sfx = Enum.GetValues (typeof(SOUND_TYPES)).Cast<SOUND_TYPES> ()
 			.Select (t => new AudioClip { name = t.ToString (), length = 0.5f }).ToArray (), typeof(SoundView));
 		// the shop: its four category sleeves (gems, critters and food tapped open their items), and the slot machine
-		// (levers, reels holding a child per prize)
+		// (levers pulled by a tap, reels holding a child per prize)
 		Prefab ("ui_shop_ngui", go => {
 			go.tag = "ngui";
 			var view = go.GetComponent<ShopUIView> ();
@@ -27,6 +27,8 @@ public static partial class GameScenes
 			var view = go.GetComponent<ShopMachineUIView> ();
 			foreach (string lever in new[] { "goCoinLever", "goRubyLever" })
 				go.transform.Find (lever).gameObject.AddComponent<Animator> ();
+			Button (go, "goCoinLever", view.PullCoinLever, false);
+			Button (go, "goRubyLever", view.PullRubyLever, false);
 			Field (view, "rubyItems", Blanks (go, view.rubyProbabilities.Keys));
 			Field (view, "coinItems", Blanks (go, view.coinProbabilities.Keys));
 		}, typeof(ShopMachineUIView));

@@ -103,7 +103,7 @@ public class ItemsTests : GameTest
 		string food = FoodLookup.GetFoodIdByName(prize).ToString();
 		int had = player.GetItemCountByTypeId("food", food);
 		Random.InitState(3);
-		machine.PullCoinLever();
+		UICamera.Click(Find("goCoinLever"));
 		Engine.Step(400);
 		Assert.Equal(500, player.coins);
 		Assert.Equal(prize, Find<UICenterOnChild>("coinCenterOnChild").centeredObject.name);
