@@ -2,6 +2,7 @@
 // that UIStartCommand instantiates, the settings window they open, their buttons and tweens wired to the views'
 // handlers as the inspector does; the hub's daily reward trigger.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using zalsario;
 
@@ -95,7 +96,8 @@ public static partial class GameScenes
 	}
 
 	// the host's way into a scene other than "main" (whose bootstraps need main's context): the program starts, the
-	// player touches the title, which leads to the hub, and from there the scene is entered as a hub button does
+	// player touches the title, which leads to the hub, and from there presses the hub's button for the scene; a scene
+	// with no button there (or a brand whose hub goes on to the camp) is entered by the signal a button sends
 	public static void Enter (string scene)
 	{
 		Open ("main");
@@ -106,6 +108,12 @@ public static partial class GameScenes
 		if (scene == "ui_hub")
 			return;
 		Engine.Step (150);
+		var buttons = new Dictionary<string, string> { { "shop", "shopButton" }, { "shrine", "shrineButton" }, { "stable", "storageButton" }, { "camp", "campButton" }, { "quest", "questButton" } };
+		GameObject button = buttons.ContainsKey (scene) ? GameObject.Find ("ui_hub_ngui(Clone)/" + buttons [scene]) : null;
+		if (button != null) {
+			UICamera.Click (button);
+			return;
+		}
 		var main = (strange.extensions.context.impl.MVCSContext)strange.extensions.context.impl.Context.firstContext;
 		main.injectionBinder.GetInstance<EnterSceneTransitionSignal> ().Dispatch (scene, false);
 	}
