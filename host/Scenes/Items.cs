@@ -13,7 +13,7 @@ public static partial class GameScenes
 		SceneChild ("main", "SoundManager", true, go => go.GetComponent<SoundView> ().sfx = Enum.GetValues (typeof(SOUND_TYPES)).Cast<SOUND_TYPES> ()
 			.Select (t => new AudioClip { name = t.ToString (), length = 0.5f }).ToArray (), typeof(SoundView));
 		// the shop: its four category sleeves (gems, critters and food tapped open their items), and the slot machine
-		// (levers, reels holding a child per prize)
+		// (levers pulled by a tap, reels holding a child per prize)
 		Prefab ("ui_shop_ngui", go => {
 			go.tag = "ngui";
 			var view = go.GetComponent<ShopUIView> ();
@@ -27,13 +27,17 @@ public static partial class GameScenes
 			var view = go.GetComponent<ShopMachineUIView> ();
 			foreach (string lever in new[] { "goCoinLever", "goRubyLever" })
 				go.transform.Find (lever).gameObject.AddComponent<Animator> ();
+			Button (go, "goCoinLever", view.PullCoinLever, false);
+			Button (go, "goRubyLever", view.PullRubyLever, false);
 			Field (view, "rubyItems", Blanks (go, view.rubyProbabilities.Keys));
 			Field (view, "coinItems", Blanks (go, view.coinProbabilities.Keys));
 		}, typeof(ShopMachineUIView));
-		// the item window: its grid sits in the scroll view; the item card it clones has the card's parts, its front a buy button
+		// the item window: its grid sits in the scroll view; the item card it clones has the card's parts, its front a buy
+		// button; its close button runs the window's (private) Close
 		Prefab ("ui_shop_window_ngui", go => {
 			go.tag = "shopui";
 			var view = go.GetComponent<ShopWindowView> ();
+			Button (Blanks (go, "closeBtn", 1) [0], (EventDelegate.Callback)Delegate.CreateDelegate (typeof(EventDelegate.Callback), view, "Close"));
 			view.gridParent.transform.SetParent (view.scrollView.transform, false);
 			var card = view.itemSold.AddComponent<ShopItemUI> ();
 			Wire (card, 0);

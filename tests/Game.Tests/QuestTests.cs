@@ -198,7 +198,8 @@ public class QuestTests : GameTest
 		Assert.Equal(3, player.questProgress[1][0]);
 		int coins = player.coins; // the battle's reward included
 		Get<UnlockRegionSignal>().AddListener(r => unlocked = r);
-		Get<EnterSceneTransitionSignal>().Dispatch("quest", true); // as the rewards window's next does (its button isn't joined in the host)
+		Engine.Step(100);
+		UICamera.Click(Find("ui_battle_critter_rewards_ngui_latest(Clone)/nextBtn"));
 		Engine.Step(200);
 		Answer(true);
 
