@@ -277,7 +277,7 @@ public class ItemsTests : GameTest
 	{
 		Go("camp", TiredCritter);
 		int stress = player.critters[0].GetStress();
-		Find<CampUIViewTG>().OnClickRest();
+		UICamera.Click(GameObject.Find("camp/CampUI/restButton"));
 		Engine.Step(2);
 		PressAssistant("yesBtn");
 		Engine.Step(120);
@@ -287,7 +287,7 @@ public class ItemsTests : GameTest
 
 	int ItemCount() => player.playerItems.Sum(e => int.Parse(e[2]));
 
-	// the title's daily reward check, the player's last login (kept in the backend) that many days back: cards are dealt
+	// the title's touch checks for the daily reward, the player's last login (kept in the backend) that many days back: cards are dealt
 	// only on a new day, and the card picked grants the prize ProbabilityComputationManager chose
 	[Theory]
 	[InlineData(1, true)]
@@ -298,7 +298,7 @@ public class ItemsTests : GameTest
 		App42API.BuildStorageService().InsertJSONDocument("ZALSARIO", GameCollections.PlayerNetInfo, "{\"username\":\"ash\",\"timeStampLastLogin\":\"" + lastLogin + "\"}", new NetworkingStorageCallback());
 		LogIn("ash");
 		player = Get<IPlayer>();
-		Get<LoadRewardManagerWindowSignal>().Dispatch(false); // no button sends the day's check (REWARD MANAGER deals whatever the day)
+		UICamera.Click(GameObject.Find("main/ui_game_sceen_ngui(Clone)"));
 		Engine.Step(400);
 		Assert.Equal(dealt, Object.FindObjectsOfType<RewardItemUI>().Any());
 		if (!dealt)

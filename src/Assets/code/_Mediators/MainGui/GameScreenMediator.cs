@@ -162,7 +162,7 @@ namespace zalsario {
             // Redirect to the daily reward if it is in the next time to see it and the touch starts the tutorial.
             else if (view.forceDailyRewardToShow || (gameSettings.isNetworkLoaded && !((Networking)networking).loggingInFirstTimeUser 
                     && !((Networking)networking).loggingInFirstTimeAsGuest && gameSettings.isTutorialFinished)) {
-                gameScreenTouch.Dispatch();
+                rewardManagerSignal.Dispatch(view.forceDailyRewardToShow);
                 UnityEngine.Object.Destroy(gameObject);
             } else {
                 gameScreenTouch.Dispatch();
