@@ -41,9 +41,11 @@ public static class Program
 				Input.SetKey ((KeyCode)Enum.Parse (typeof(KeyCode), args [i + 1]), true);
 		// one queued action a frame at most, so a GUI click queued now is taken by this frame's OnGUI before the next
 		for (int f = 0; f < frames; f++) {
+			// what the assistant shows, as the player reads it before the touch
+			GameObject said = GameObject.Find ("assistantGO") != null ? GameObject.Find ("assistantText") : null;
 			if (queued.Count > 0 && Act (queued.Peek ().flag, queued.Peek ().name)) {
 				var done = queued.Dequeue ();
-				Console.WriteLine ("frame " + Time.frameCount + ": " + done.flag + " " + done.name);
+				Console.WriteLine ("frame " + Time.frameCount + ": " + done.flag + " " + done.name + (said != null ? " (the assistant said: " + said.GetComponent<UILabel> ().text + ")" : ""));
 			}
 			Engine.Step ();
 		}
