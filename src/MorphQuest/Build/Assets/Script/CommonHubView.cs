@@ -1326,7 +1326,7 @@ public class CommonHubView : strange.extensions.mediation.impl.View {
 		stress = PlayerPrefs.GetInt(guestDataPrefix + "isStress");
 		stressedCritter = PlayerPrefs.GetString(guestDataPrefix + "stressedCritter");
 		
-		if(player.activeCritterIndex >= 0){
+		if(player.activeCritterIndex >= 0 && player.activeCritterIndex < player.critters.Length){
 			critter = player.critters[player.activeCritterIndex];
 			currentStatus = string.Empty;
 			if(critter.GetHunger() > 25){
