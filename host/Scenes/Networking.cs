@@ -58,7 +58,7 @@ public static partial class GameScenes
 					reward.AddComponent<UISprite> ();
 					Blanks (reward, "label", 1) [0].AddComponent<UILabel> ();
 				}
-			item.claimButton.gameObject.AddComponent<BoxCollider> ();
+			Button (item.claimButton.gameObject, item.ClickedClaim);
 			Blanks (item.itemResultGO, "sprite", 1) [0].AddComponent<UISprite> ();
 			item.itemResultGO.AddComponent<ItemResult> ();
 		}, typeof(AchievementItem));

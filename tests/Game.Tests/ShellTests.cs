@@ -198,6 +198,18 @@ public class ShellTests : GameTest
 		var saved = JsonFx.Json.JsonReader.Deserialize<AchievementItemForSreialization> (ObscuredPrefs.GetString (Networking.SEC_PLAYER_PREFS_ACHIEVEMENTS));
 		Assert.True (saved.isDOne [rich]);
 		Assert.True (JsonFx.Json.JsonReader.Deserialize<AchievementItemForSreialization> (Doc ("PlayerAchievements")).isDOne [rich]);
+
+		// listed on the page the hub's icon opens; its claim pays the reward
+		UICamera.Click (Find ("main/ui_game_sceen_ngui(Clone)"));
+		Engine.Step (150);
+		UICamera.Click (Find ("ui_hub/ui_common_ngui(Clone)/achievementIcon"));
+		Engine.Step (30);
+		var item = Object.FindObjectsOfType<AchievementItem> ().Single (i => i.gameObject.activeInHierarchy && i.achievementName.text == "Rich");
+		int coins = Get<IPlayer> ().coins;
+		UICamera.Click (item.claimButton.gameObject);
+		Engine.Step (5);
+		Assert.Equal (coins + 100, Get<IPlayer> ().coins);
+		Assert.False (Logged ("Exception:"));
 	}
 
 	// an event that has ended (by the server's clock) is dropped
