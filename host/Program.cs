@@ -1,5 +1,5 @@
 // The start: Unity's part. Fills the scene and prefab tables, opens a scene and runs frames, printing the log.
-// usage: dotnet run --project host [-- SCENE [FRAMES] [--online] [--corporate NAME] [--rich] [--key KEYCODE] [--click NAME]… [--text NAME=VALUE]… [--drag NAME=ONTO]… [--direct]]
+// usage: dotnet run --project host [-- SCENE [FRAMES] [--online] [--corporate NAME] [--rich] [--events] [--key KEYCODE] [--click NAME]… [--text NAME=VALUE]… [--drag NAME=ONTO]… [--direct]]
 // --key presses a key once the scene is open. --click presses an NGUI button (or press area) by its object's name
 // (UICamera.Click) or a GUI button by its label; --text fills an NGUI input by its object's name or the GUI text field
 // under a label; --drag drags an NGUI object onto another (UICamera.DragAndDrop). Each --click, --text and --drag waits

@@ -221,8 +221,8 @@ public class ShellTests : GameTest
 		foreach (var e in new[] { ("1", "Boss_Battle", now + 3600), ("2", "Boss_Battle", now - 60), ("3", "collect_n_relics_at_regions", now + 3600) })
 			storage.InsertJSONDocument ("ZALSARIO", "GameEvents", "{\"eventId\":\"" + e.Item1 + "\",\"eventType\":\"" + e.Item2 + "\",\"timeStampStart\":\"" + (now - 7200) + "\",\"timeStampEnd\":\"" + e.Item3 + "\"}", new NetworkingStorageCallback ());
 		LogIn ("ash");
-		Application.LoadLevelAdditive ("ui_hub");
-		Engine.Step (30);
+		UICamera.Click (Find ("main/ui_game_sceen_ngui(Clone)"));
+		Engine.Step (150);
 
 		var events = Get<IGameEventManager> ().GetActiveGameEvent ("Boss_Battle");
 		Assert.Equal ("1", Assert.Single (events).eventId);
