@@ -81,6 +81,7 @@ public static partial class GameScenes
 					Wire (loot.AddComponent<LootRewardsUI> (), 0);
 				view.tipsForNoobs = new[] { "Feed your creature before it gets hungry.", "Train your critter to raise its stats." };
 				Button (Blanks (go, "nextBtn", 1) [0], view.OnClickNext);
+				view.passGO.SetActive (false); // shown once the loot page is filled (Passed)
 			}, typeof(QuestBattleRewardsView));
 		// the crit/evade dial: BattleMinigameView clones its dial (a prefab of its own), whose scale-in starts the round;
 		// the circle's colour tween (played on a tap, a miss or a fail) ends it

@@ -1,4 +1,5 @@
 using System.Linq;
+using com.shephertz.app42.paas.sdk.csharp;
 using UnityEngine;
 using Xunit;
 using zalsario;
@@ -13,10 +14,13 @@ public class QuestTests : GameTest
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.MELRILOR; // the brand whose title leads to the hub
 	}
 
-	// the started game: title screen touched (→ hub), then the quest entered as the hub's quest button does; the player owns a critter
-	void EnterQuest(System.Action<IPlayer> before = null)
+	// the started game (online, logged in as a new user, when named): title screen touched (→ hub), then the quest entered as the hub's quest button does; the player owns a critter
+	void EnterQuest(System.Action<IPlayer> before = null, string login = null)
 	{
-		Open("main", 30);
+		if (login != null)
+			LogIn(login);
+		else
+			Open("main", 30);
 		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
 		Engine.Step(150);
 		player = Get<IPlayer>();
@@ -206,5 +210,26 @@ public class QuestTests : GameTest
 		Assert.Equal(coins - 1000, player.coins);
 		Assert.Equal(1, player.questProgress[1][0]);
 		Assert.Equal(1, unlocked);
+	}
+
+	// Job 28: a relics event stored in the backend for region 1 (any stage, its item drawn at chance 0), loaded by the
+	// hub online; a won stage there pays the event's item, and the rewards window reports it to the event scheduler
+	[Fact]
+	public void ARelicsEventForTheRegionPaysItsItemOnAWin()
+	{
+		long now = Utilities.GetUTCTimeStampNow();
+		GameScenes.settings.enableGameEvents = true;
+		App42API.BuildStorageService().InsertJSONDocument("ZALSARIO", "GameEvents", "{\"eventId\":\"7\",\"eventType\":\"collect_n_relics_at_regions\",\"timeStampStart\":\"" + (now - 60) + "\",\"timeStampEnd\":\"" + (now + 3600) + "\",\"eventParams\":{\"region\":[\"0\"],\"stage\":-1,\"rewardcount\":[\"5\"],\"chance\":[\"0\"],\"rewards\":[[[\"misc\",\"0\",\"2\"]]]}}", new AssemblyCSharp.NetworkingStorageCallback());
+		EnterQuest(Trained, "ash");
+		StartStage();
+		Fight();
+		for (int i = 0; i < 3000 && Object.FindObjectOfType<QuestBattleRewardsView>()?.passGO.activeSelf != true; i++) // till the rewards window has filled its pages
+			Engine.Step();
+
+		var scheduler = Get<IEventScheduler>();
+		Assert.Equal(2, player.GetItemCountByTypeId("misc", "0"));
+		Assert.True(scheduler.isItemEvent);
+		Assert.Equal(1, scheduler.itemEventsNum);
+		Assert.Equal("7", scheduler.gameEventItem.eventId);
 	}
 }
