@@ -11,22 +11,22 @@ public class ItemsTests : GameTest
 	IPlayer player;
 
 	// the started game: the title touched (→ hub), then the hub's button for the scene. TELNOTIX's and MIRIZO's hub goes
-	// on to the camp, which has no way out in the host, so their shop (the slot machine) and bestiary (their common bar's
-	// arena button) are entered by the signal those buttons send
+	// on to the camp, which has no way out in the host, so their shop (the slot machine) and the bestiary (their common
+	// bar's arena button) are entered by the signal those buttons send
 	void Go(string scene, System.Action before = null)
 	{
 		Open("main", 30);
 		player = Get<IPlayer>();
 		before?.Invoke();
 		var buttons = new System.Collections.Generic.Dictionary<string, string> { { "shop", "shopButton" }, { "shrine", "shrineButton" }, { "stable", "storageButton" }, { "camp", "campButton" } };
+		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
+		Engine.Step(150);
 		if (!buttons.ContainsKey(scene) || Networking.CorporateSettings == CORPORATE_SETTINGS.TELNOTIX)
 		{
 			Get<EnterSceneTransitionSignal>().Dispatch(scene, false);
 			Engine.Step(120);
 			return;
 		}
-		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
-		Engine.Step(150);
 		UICamera.Click(Find("ui_hub_ngui(Clone)/" + buttons[scene]));
 		Engine.Step(150);
 	}
@@ -212,7 +212,7 @@ public class ItemsTests : GameTest
 	[Fact]
 	public void TheBestiaryGroupsOwnedAndLockedTypesByStarsAndOpensAProfile()
 	{
-		Go("bestiary", () => { player.AddCritter(AType); Get<IGameSettingsModel>().isTutorialFinished = true; });
+		Go("bestiary", () => player.AddCritter(AType));
 		var grids = Find<BestiaryUIViewTG>().grids;
 		var types = CritterLookup.CritterReference().Values;
 		for (int i = 0; i < 3; i++)

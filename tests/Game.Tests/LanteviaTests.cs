@@ -12,7 +12,6 @@ public class LanteviaTests : GameTest
 	{
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.LANTEVIA;
 		Open ("main", 30);
-		Get<IGameSettingsModel> ().isTutorialFinished = true;
 		Get<IPlayer> ().questProgress = new[] { new[] { 1, 1, 1, 1, 2 } };
 		UICamera.Click (Find ("main/ui_game_sceen_ngui(Clone)"));
 		Engine.Step (150);
