@@ -142,6 +142,17 @@ public class ShellTests : GameTest
 		Assert.NotNull (Find ("ui_hub"));
 	}
 
+	// LANTEVIA, online: the title's touch opens the hub, whose common bar reports the player's current quest to Google Analytics
+	[Fact]
+	public void EnteringTheHubSendsTheCurrentQuestToGoogleAnalytics ()
+	{
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.LANTEVIA;
+		LogIn ("ash");
+		UICamera.Click (Find ("main/ui_game_sceen_ngui(Clone)"));
+		Engine.Step (150);
+		Assert.Equal (new[] { "event CURRENT_QUEST:Enigmatic Spring Level: |CURRENT_QUEST||0" }, Find ("main/GAv3").GetComponent<GoogleAnalyticsV3> ().sent);
+	}
+
 	[Fact]
 	public void APTimerRegainsAPointAfterItsIntervalAndCreditsPausedTime ()
 	{
