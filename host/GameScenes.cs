@@ -168,7 +168,6 @@ public static partial class GameScenes
 				main.enableGameEvents = settings.enableGameEvents;
 				main.useAssetBundles = false;
 				main.skipAssetBundleChecking = true;
-				main.noMetrics = true;
 				main.showPlayerPrefs = false;
 				main.netInfoUpdateTimeIntervalSecs = NetworkingOnlineTicker.CHECK_NET_PLAYER_ONLINE_INTERVAL_SEC;
 				main.gameUpdateTimeIntervalSecs = NetworkingOnlineTicker.UPDATE_GAME_DATA_ONLINE_INTERVAL_SEC;
