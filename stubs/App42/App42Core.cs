@@ -81,38 +81,19 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		}
 		static void Deliver (Action a)
 		{
-			App42Answers.pending.Add (a);
-			if (App42Answers.instance == null) {
-				UnityEngine.GameObject go = new UnityEngine.GameObject ("App42Answers");
-				UnityEngine.Object.DontDestroyOnLoad (go);
-				App42Answers.instance = go.AddComponent<App42Answers> ();
-			}
+			UnityEngine.Engine.Later (() => {
+				try {
+					a ();
+				} catch (Exception e) {
+					System.Console.Error.WriteLine ("App42 callback threw: " + e);
+				}
+			});
 		}
 		internal static string Need (string value, string name)
 		{
 			if (string.IsNullOrEmpty (value))
 				throw new App42Exception ("The request parameters are invalid. " + name + " is missing.", 1400);
 			return value;
-		}
-	}
-
-	// hands the answers of the calls made in a frame to their callbacks on the next frame
-	internal class App42Answers : UnityEngine.MonoBehaviour
-	{
-		internal static readonly List<Action> pending = new List<Action> ();
-		internal static App42Answers instance;
-
-		void Update ()
-		{
-			Action[] answers = pending.ToArray ();
-			pending.Clear ();
-			foreach (Action a in answers) {
-				try {
-					a ();
-				} catch (Exception e) {
-					System.Console.Error.WriteLine ("App42 callback threw: " + e);
-				}
-			}
 		}
 	}
 
@@ -168,7 +149,6 @@ namespace com.shephertz.app42.paas.sdk.csharp
 
 		public static void Reset ()
 		{
-			App42Answers.pending.Clear ();
 			users = new Dictionary<string, UserRec> ();
 			sessions = new Dictionary<string, SessionRec> ();
 			docs = new Dictionary<string, List<DocRec>> ();

@@ -115,14 +115,7 @@ namespace Soomla.Store
 
 		public static void BuyItem(string itemId)
 		{
-			if (SoomlaAnswers.instance == null)
-			{
-				SoomlaAnswers.pending.Clear(); // a new engine: the old one's answers are dropped
-				UnityEngine.GameObject go = new UnityEngine.GameObject("SoomlaAnswers");
-				UnityEngine.Object.DontDestroyOnLoad(go);
-				SoomlaAnswers.instance = go.AddComponent<SoomlaAnswers>();
-			}
-			SoomlaAnswers.pending.Add(() => Answer(itemId));
+			UnityEngine.Engine.Later(() => Answer(itemId));
 		}
 
 		static void Answer(string itemId)
@@ -147,20 +140,6 @@ namespace Soomla.Store
 			}
 			else balances[item.ItemId] = GetItemBalance(item.ItemId) + 1;
 			if (StoreEvents.OnItemPurchased != null) StoreEvents.OnItemPurchased(item, string.Empty);
-		}
-	}
-
-	// hands the purchases' answers of a frame to the game on the next frame
-	class SoomlaAnswers : UnityEngine.MonoBehaviour
-	{
-		internal static readonly List<Action> pending = new List<Action>();
-		internal static SoomlaAnswers instance;
-
-		void Update()
-		{
-			Action[] answers = pending.ToArray();
-			pending.Clear();
-			foreach (Action a in answers) a();
 		}
 	}
 }

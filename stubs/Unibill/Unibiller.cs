@@ -101,39 +101,13 @@ public static class Unibiller
 		{
 			string reason = !Initialised ? "BILLER_NOT_READY" : item == null ? "UNKNOWN_PRODUCT" : "USER_CANCELLED";
 			PurchaseFailedEvent failed = new PurchaseFailedEvent(item ?? new PurchasableItem(purchasableId, purchasableId, string.Empty, null), reason);
-			Later(() => { if (onPurchaseFailed != null) onPurchaseFailed(failed); });
+			Engine.Later(() => { if (onPurchaseFailed != null) onPurchaseFailed(failed); });
 			return;
 		}
 		purchaseCounts[item.Id] = GetPurchaseCount(item) + 1;
-		Later(() => { if (onPurchaseCompleteEvent != null) onPurchaseCompleteEvent(new PurchaseEvent(item, developerPayload)); });
-	}
-
-	static void Later(Action answer)
-	{
-		if (UnibillAnswers.instance == null)
-		{
-			UnibillAnswers.pending.Clear(); // a new engine: the old one's answers are dropped
-			GameObject go = new GameObject("UnibillAnswers");
-			UnityEngine.Object.DontDestroyOnLoad(go);
-			UnibillAnswers.instance = go.AddComponent<UnibillAnswers>();
-		}
-		UnibillAnswers.pending.Add(answer);
+		Engine.Later(() => { if (onPurchaseCompleteEvent != null) onPurchaseCompleteEvent(new PurchaseEvent(item, developerPayload)); });
 	}
 
 	// For tests only: the next purchase of this item is paid.
 	public static void TestMarkPaid(string purchasableId) { paid.Add(purchasableId); }
-}
-
-// hands the purchases' answers of a frame to the game on the next frame
-class UnibillAnswers : MonoBehaviour
-{
-	internal static readonly List<Action> pending = new List<Action>();
-	internal static UnibillAnswers instance;
-
-	void Update()
-	{
-		Action[] answers = pending.ToArray();
-		pending.Clear();
-		foreach (Action a in answers) a();
-	}
 }

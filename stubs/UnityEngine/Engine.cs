@@ -19,6 +19,7 @@ namespace UnityEngine
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         static readonly List<(int index, bool additive)> loads = new List<(int, bool)>();
         static readonly List<(Object obj, float at)> doomed = new List<(Object, float)>();
+        static readonly List<(int frame, Action answer)> later = new List<(int, Action)>();
         static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
         static int fixedSteps;
         static float fixedAcc;
@@ -35,6 +36,8 @@ namespace UnityEngine
         internal static string SceneName(int i) => i >= 0 && i < scenes.Count ? scenes[i].name : "";
 
         public static void Step(int frames = 1) { for (int i = 0; i < frames; i++) Frame(); }
+        // A plug-in's native side (a store, a backend SDK) answers the game on a later frame, in that frame's Update.
+        public static void Later(Action answer) => later.Add((Time.frameCount, answer));
         public static void ApplicationPause(bool paused) => SendAll("OnApplicationPause", paused);
         public static void ApplicationFocus(bool focused) => SendAll("OnApplicationFocus", focused);
         public static void ApplicationQuit()
@@ -51,7 +54,7 @@ namespace UnityEngine
             quiet = true;
             foreach (var g in live.ToList()) Kill(g);
             quiet = building = HasQuit = false;
-            live.Clear(); routines.Clear(); doomed.Clear(); scenes.Clear(); loads.Clear(); prefabs.Clear(); assetTypes.Clear();
+            live.Clear(); routines.Clear(); doomed.Clear(); later.Clear(); scenes.Clear(); loads.Clear(); prefabs.Clear(); assetTypes.Clear();
             sceneIndex = -1; fixedSteps = 0; fixedAcc = 0; FrameTime = 1f / 30f;
             Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = Time.timeSinceLevelLoad = 0;
             Time.frameCount = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
@@ -74,7 +77,13 @@ namespace UnityEngine
                 Each("FixedUpdate"); Physics.Simulate(Time.fixedDeltaTime); Resume(0);
             }
             Time.deltaTime = dt;
-            Each("Update"); Resume(1); Each("LateUpdate"); Each("OnGUI"); Resume(2);
+            Each("Update");
+            foreach (var l in later.Where(l => l.frame < Time.frameCount).ToList())
+            {
+                later.Remove(l);
+                try { l.answer(); } catch (Exception e) { Debug.LogException(e); }
+            }
+            Resume(1); Each("LateUpdate"); Each("OnGUI"); Resume(2);
             foreach (var d in doomed.Where(d => d.at <= Time.time).ToList()) { doomed.Remove(d); Kill(d.obj); }
         }
 
