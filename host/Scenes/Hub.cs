@@ -98,6 +98,9 @@ public static partial class GameScenes
 	// the host's way into a scene other than "main" (whose bootstraps need main's context): the program starts, the
 	// player touches the title, which leads to the hub, and from there presses the hub's button for the scene; a scene
 	// with no button there (or a brand whose hub goes on to the camp) is entered by the signal a button sends
+	// the hub panel's button for each scene it leads to
+	public static readonly Dictionary<string, string> hubButtons = new Dictionary<string, string> { { "shop", "shopButton" }, { "shrine", "shrineButton" }, { "stable", "storageButton" }, { "camp", "campButton" }, { "quest", "questButton" } };
+
 	public static void Enter (string scene)
 	{
 		Open ("main");
@@ -108,8 +111,7 @@ public static partial class GameScenes
 		if (scene == "ui_hub")
 			return;
 		Engine.Step (150);
-		var buttons = new Dictionary<string, string> { { "shop", "shopButton" }, { "shrine", "shrineButton" }, { "stable", "storageButton" }, { "camp", "campButton" }, { "quest", "questButton" } };
-		GameObject button = buttons.ContainsKey (scene) ? GameObject.Find ("ui_hub_ngui(Clone)/" + buttons [scene]) : null;
+		GameObject button = hubButtons.ContainsKey (scene) ? GameObject.Find ("ui_hub_ngui(Clone)/" + hubButtons [scene]) : null;
 		if (button != null) {
 			UICamera.Click (button);
 			return;

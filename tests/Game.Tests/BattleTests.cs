@@ -225,8 +225,7 @@ public class BattleTests : GameTest
 		LogIn("ash");
 		var player = Get<IPlayer>();
 		int gems = player.gems, coins = player.coins;
-		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
-		Engine.Step(200);
+		Click("main/ui_game_sceen_ngui(Clone)", 200);
 		UICamera.Click(Find("NetworkingMessage/okBtn"));
 		Engine.Step(5);
 

@@ -54,6 +54,13 @@ public abstract class GameTest
 		return GameObject.Find(path);
 	}
 
+	// the player presses the NGUI button at path, then frames pass
+	protected static void Click(string path, int frames = 2)
+	{
+		UICamera.Click(Find(path));
+		Engine.Step(frames);
+	}
+
 	// a document stored in the backend, or null
 	protected static string Doc(string collection, string key, string value)
 	{

@@ -16,12 +16,6 @@ public class HubTests : GameTest
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.MELRILOR; // the brand that stays in the hub
 	}
 
-	static void Click(string path, int frames)
-	{
-		UICamera.Click(Find(path));
-		Engine.Step(frames);
-	}
-
 	// an online guest on the title screen (job 2's flow: the guest button a cancelled Facebook sign-in shows), then the player's touch
 	void EnterHubAsGuest()
 	{

@@ -18,17 +18,14 @@ public class ItemsTests : GameTest
 		Open("main", 30);
 		player = Get<IPlayer>();
 		before?.Invoke();
-		var buttons = new System.Collections.Generic.Dictionary<string, string> { { "shop", "shopButton" }, { "shrine", "shrineButton" }, { "stable", "storageButton" }, { "camp", "campButton" } };
-		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
-		Engine.Step(150);
-		if (!buttons.ContainsKey(scene) || Networking.CorporateSettings == CORPORATE_SETTINGS.TELNOTIX)
+		Click("main/ui_game_sceen_ngui(Clone)", 150);
+		if (!GameScenes.hubButtons.ContainsKey(scene) || Networking.CorporateSettings == CORPORATE_SETTINGS.TELNOTIX)
 		{
 			Get<EnterSceneTransitionSignal>().Dispatch(scene, false);
 			Engine.Step(120);
 			return;
 		}
-		UICamera.Click(Find("ui_hub_ngui(Clone)/" + buttons[scene]));
-		Engine.Step(150);
+		Click("ui_hub_ngui(Clone)/" + GameScenes.hubButtons[scene], 150);
 	}
 
 	static T Find<T>(string name = null) where T : Component
@@ -298,8 +295,7 @@ public class ItemsTests : GameTest
 		App42API.BuildStorageService().InsertJSONDocument("ZALSARIO", GameCollections.PlayerNetInfo, "{\"username\":\"ash\",\"timeStampLastLogin\":\"" + lastLogin + "\"}", new NetworkingStorageCallback());
 		LogIn("ash");
 		player = Get<IPlayer>();
-		UICamera.Click(GameObject.Find("main/ui_game_sceen_ngui(Clone)"));
-		Engine.Step(400);
+		Click("main/ui_game_sceen_ngui(Clone)", 400);
 		Assert.Equal(dealt, Object.FindObjectsOfType<RewardItemUI>().Any());
 		if (!dealt)
 			return;
@@ -325,8 +321,7 @@ public class ItemsTests : GameTest
 		player.activeCritterIndex = 0;
 		player.critters[0].IncreaseHunger(hunger);
 		player.critters[0].illness = (int)illness;
-		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
-		Engine.Step(150);
+		Click("main/ui_game_sceen_ngui(Clone)", 150);
 		Assert.NotNull(Find("ui_hub"));
 		Assert.False(Logged("Exception"));
 		var notice = Object.FindObjectsOfType<CritterNotificationView>().SingleOrDefault();

@@ -13,8 +13,7 @@ public class LanteviaTests : GameTest
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.LANTEVIA;
 		Open ("main", 30);
 		Get<IPlayer> ().questProgress = new[] { new[] { 1, 1, 1, 1, 2 } };
-		UICamera.Click (Find ("main/ui_game_sceen_ngui(Clone)"));
-		Engine.Step (150);
+		Click ("main/ui_game_sceen_ngui(Clone)", 150);
 		// the hub's shop asks a player not yet registered to register
 		UICamera.Click (Find ("ui_hub/ui_hub_ngui(Clone)/shopButton"));
 		Engine.Step (2);

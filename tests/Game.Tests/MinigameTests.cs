@@ -28,8 +28,7 @@ public class MinigameTests : GameTest
 		Open("main", 30);
 		var player = Get<IPlayer>();
 		player.AddCritter(type);
-		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
-		Engine.Step(150);
+		Click("main/ui_game_sceen_ngui(Clone)", 150);
 		UICamera.Click(Find("ui_hub/ui_common_ngui(Clone)/trainingButton"));
 		Engine.Step(150);
 		bool shown = false;

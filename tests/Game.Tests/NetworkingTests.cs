@@ -20,12 +20,6 @@ public class NetworkingTests : GameTest
 		Engine.Step (30);
 	}
 
-	static void Click (string path, int frames)
-	{
-		UICamera.Click (Find (path));
-		Engine.Step (frames);
-	}
-
 	// the create-user button opens the name prompt; the name typed in its field, its OK submits it
 	void SubmitName (string name)
 	{

@@ -21,8 +21,7 @@ public class QuestTests : GameTest
 			LogIn(login);
 		else
 			Open("main", 30);
-		UICamera.Click(Find("main/ui_game_sceen_ngui(Clone)"));
-		Engine.Step(150);
+		Click("main/ui_game_sceen_ngui(Clone)", 150);
 		player = Get<IPlayer>();
 		Utilities.AddCritterToPlayer(player, Utilities.CreateCritter(1, "Derp"));
 		before?.Invoke(player);

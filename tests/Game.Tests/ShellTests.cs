@@ -11,12 +11,6 @@ using zalsario;
 // Jobs 16, 24–29, 31: settings, sound, assistant, pages, energy timers, achievements, notifications, ads, game events, testers, admin overlay
 public class ShellTests : GameTest
 {
-	static void Click (string path, int frames = 2)
-	{
-		UICamera.Click (Find (path));
-		Engine.Step (frames);
-	}
-
 	// the program entered as the player does up to a scene, whose settings button (one that turns, or the common bar's)
 	// opens the settings window
 	void OpenSettings (string scene, string button, int frames)
@@ -119,8 +113,7 @@ public class ShellTests : GameTest
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.MIRIZO;
 		Open ("main", 30);
 		Assert.True (Logged ("didFailToLoadInterstitial: NoAdFound at location Default"));
-		UICamera.Click (Find ("main/ui_game_sceen_ngui(Clone)"));
-		Engine.Step (150);
+		Click ("main/ui_game_sceen_ngui(Clone)", 150);
 		Assert.Null (Find ("main/ui_game_sceen_ngui(Clone)"));
 	}
 
@@ -148,8 +141,7 @@ public class ShellTests : GameTest
 	{
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.LANTEVIA;
 		LogIn ("ash");
-		UICamera.Click (Find ("main/ui_game_sceen_ngui(Clone)"));
-		Engine.Step (150);
+		Click ("main/ui_game_sceen_ngui(Clone)", 150);
 		Assert.Equal (new[] { "event CURRENT_QUEST:Enigmatic Spring Level: |CURRENT_QUEST||0" }, Find ("main/GAv3").GetComponent<GoogleAnalyticsV3> ().sent);
 	}
 
@@ -211,8 +203,7 @@ public class ShellTests : GameTest
 		Assert.True (JsonFx.Json.JsonReader.Deserialize<AchievementItemForSreialization> (Doc ("PlayerAchievements")).isDOne [rich]);
 
 		// listed on the page the hub's icon opens; its claim pays the reward
-		UICamera.Click (Find ("main/ui_game_sceen_ngui(Clone)"));
-		Engine.Step (150);
+		Click ("main/ui_game_sceen_ngui(Clone)", 150);
 		UICamera.Click (Find ("ui_hub/ui_common_ngui(Clone)/achievementIcon"));
 		Engine.Step (30);
 		var item = Object.FindObjectsOfType<AchievementItem> ().Single (i => i.gameObject.activeInHierarchy && i.achievementName.text == "Rich");
@@ -232,8 +223,7 @@ public class ShellTests : GameTest
 		foreach (var e in new[] { ("1", "Boss_Battle", now + 3600), ("2", "Boss_Battle", now - 60), ("3", "collect_n_relics_at_regions", now + 3600) })
 			storage.InsertJSONDocument ("ZALSARIO", "GameEvents", "{\"eventId\":\"" + e.Item1 + "\",\"eventType\":\"" + e.Item2 + "\",\"timeStampStart\":\"" + (now - 7200) + "\",\"timeStampEnd\":\"" + e.Item3 + "\"}", new NetworkingStorageCallback ());
 		LogIn ("ash");
-		UICamera.Click (Find ("main/ui_game_sceen_ngui(Clone)"));
-		Engine.Step (150);
+		Click ("main/ui_game_sceen_ngui(Clone)", 150);
 
 		var events = Get<IGameEventManager> ().GetActiveGameEvent ("Boss_Battle");
 		Assert.Equal ("1", Assert.Single (events).eventId);
