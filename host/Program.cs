@@ -42,7 +42,7 @@ public static class Program
 		// one queued action a frame at most, so a GUI click queued now is taken by this frame's OnGUI before the next
 		for (int f = 0; f < frames; f++) {
 			// what the assistant shows, as the player reads it before the touch
-			GameObject said = GameObject.Find ("assistantGO") != null ? GameObject.Find ("assistantText") : null;
+			GameObject said = queued.Count > 0 && GameObject.Find ("assistantGO") != null ? GameObject.Find ("assistantText") : null;
 			if (queued.Count > 0 && Act (queued.Peek ().flag, queued.Peek ().name)) {
 				var done = queued.Dequeue ();
 				Console.WriteLine ("frame " + Time.frameCount + ": " + done.flag + " " + done.name + (said != null ? " (the assistant said: " + said.GetComponent<UILabel> ().text + ")" : ""));
