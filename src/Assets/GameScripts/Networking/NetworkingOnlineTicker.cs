@@ -80,11 +80,7 @@ namespace zalsario
 			userCurrentTimeInactive = 0.0f;
             base.Start ();
 			tickerPaused = false;
-			networkingInstance.GetServerTime(OnGetServerTime);
-		}
-
-		private void OnGetServerTime(string result, object data)
-		{
+			networkingInstance.GetServerTime(delegate(string result, object data){});
 		}
 		
 		private void Update()

@@ -1335,10 +1335,10 @@ public class CommonHubView : strange.extensions.mediation.impl.View {
 			if(critter.GetIllness() != (int)ILLNESS_TYPE.NONE){
 				currentStatus = "Sick";
 			}
-			if(currentStatus != string.Empty && GameObject.Find("ui_notification_ngui(Clone)") == null){
-				critterShowWindow.Dispatch(currentStatus);
-			}
 			if(currentStatus != string.Empty){
+				if(GameObject.Find("ui_notification_ngui(Clone)") == null){
+					critterShowWindow.Dispatch(currentStatus);
+				}
 				addCritterSignal.Dispatch(currentStatus);
 			}
 		}
