@@ -23,7 +23,7 @@ namespace zalsario
 
 		public void OnClickRest()
 		{
-			if (player.activeCritterIndex < 0 || player.activeCritterIndex >= player.critters.Length)
+			if (!HasActiveCritter())
 			{
 				return;
 			}
@@ -34,12 +34,17 @@ namespace zalsario
 
 		public void OnClickTrain(string stat)
 		{
-			if (!canTrain || player.activeCritterIndex < 0 || player.activeCritterIndex >= player.critters.Length)
+			if (!canTrain || !HasActiveCritter())
 			{
 				return;
 			}
 			startMinigame.Dispatch(stat, player.critters[player.activeCritterIndex]);
 			enterSceneTransition.Dispatch("training", false);
+		}
+
+		bool HasActiveCritter()
+		{
+			return player.activeCritterIndex >= 0 && player.activeCritterIndex < player.critters.Length;
 		}
 	}
 }
