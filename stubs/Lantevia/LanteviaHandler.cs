@@ -1,5 +1,5 @@
 // Stand-in for the Lantevia carrier plug-in (no carrier server here): a small in-memory carrier that sends verification codes,
-// verifies them and reports subscriptions, answering each request on the next frame through a WWW that LanteviaPluginView.ResponseHandler reads.
+// verifies them, reports subscriptions and draws mystery box prizes, answering each request on the next frame through a WWW that LanteviaPluginView.ResponseHandler reads.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,9 +38,12 @@ public class LanteviaHandler : MonoBehaviour
 	readonly HashSet<string> verified = new HashSet<string>();
 	readonly Dictionary<string, string> subscriptions = new Dictionary<string, string>();
 	readonly System.Random random = new System.Random();
+	string nextDraw;
 
 	// For tests only: the carrier's subscription status for a number ("0","1","4" subscribed, "2" not, "3" insufficient load).
 	public void TestSetSubscriptionStatus(string mobileNumber, string status) { subscriptions[mobileNumber] = status; }
+	// For tests only: the carrier's next mystery box draw ("L10" a load prize, "2" none).
+	public void TestFixNextDraw(string prize) { nextDraw = prize; }
 
 	public void SendDataToLanteviaServer(LanteviaParams p)
 	{
@@ -72,8 +75,11 @@ public class LanteviaHandler : MonoBehaviour
 				string status;
 				return subscriptions.TryGetValue(number, out status) ? status : "2";
 			case "1":
-				// the stand-in carrier has no real-world prizes to give
-				return verified.Contains(number) ? "2" : "Error: Invalid mobile number";
+				if (!verified.Contains(number)) return "Error: Invalid mobile number";
+				// one draw in ten wins a load prize
+				string draw = nextDraw ?? (random.Next(10) == 0 ? "L10" : "2");
+				nextDraw = null;
+				return draw;
 		}
 		return "Error: Invalid transaction";
 	}

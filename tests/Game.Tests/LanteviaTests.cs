@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -12,7 +13,7 @@ public class LanteviaTests : GameTest
 	{
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.LANTEVIA;
 		Open ("main", 30);
-		Get<IPlayer> ().questProgress = new[] { new[] { 1, 1, 1, 1, 2 } };
+		Get<IPlayer> ().questProgress = new[] { new[] { 2, 2, 2, 2, 2 } }; // the first region won
 		Click ("main/ui_game_sceen_ngui(Clone)", 150);
 		// the hub's shop asks a player not yet registered to register
 		UICamera.Click (Find ("ui_hub/ui_hub_ngui(Clone)/shopButton"));
@@ -66,5 +67,36 @@ public class LanteviaTests : GameTest
 		Assert.Equal ("The code you entered is invalid!", text.text);
 		Assert.NotNull (Popup ("VerificationPopup"));
 		Assert.False (LanteviaPluginView.Instance.isRegistered ());
+	}
+
+	// a subscribed player wins the first quest stage: the carrier draws a load prize and the hub shows the mystery box
+	[Fact]
+	public void AWonStageDrawsTheMysteryBoxForASubscribedPlayer ()
+	{
+		Submit ("VerificationPopup", LanteviaHandler.Instance.sentCodes [Number]);
+		LanteviaHandler.Instance.TestSetSubscriptionStatus (Number, "1");
+		UICamera.Click (Popup ("JoinNowPopup"));
+		Engine.Step (3);
+		UICamera.Click (Popup ("CongratulationsPopUp"));
+		Engine.Step (3);
+		var critter = Utilities.CreateCritter (1, "Derp");
+		critter.IncreaseHP (50000);
+		Utilities.AddCritterToPlayer (Get<IPlayer> (), critter);
+		// the first stage again: the critter picked, started, each countdown tapped away till the battle's end
+		Click ("ui_hub/ui_hub_ngui(Clone)/questButton", 200);
+		UICamera.Click (Find ("ui_quest_world_ngui(Clone)").GetComponent<QuestWorldView> ().worldRegions [0].gameObject);
+		Engine.Step (10);
+		UICamera.Click (Object.FindObjectOfType<QuestRegionView> ().regionStages [0].gameObject);
+		Engine.Step (30);
+		UICamera.Click (Object.FindObjectsOfType<CritterSelectionItem> ().First (i => i.name == "0").transform.Find ("0").gameObject);
+		Engine.Step (5);
+		UICamera.Click (GameScenes.FieldOf<GameObject> (Object.FindObjectOfType<BattleCritterSelectionView> (), "startButton"));
+		LanteviaHandler.Instance.TestFixNextDraw ("L10");
+		for (int i = 0; i < 4000 && Popup ("MysteryBox") == null; i++) {
+			UICamera.Click (Find ("ui_battle_countdown_ngui(Clone)/spriteCollider"));
+			Engine.Step ();
+		}
+
+		Assert.NotNull (Popup ("MysteryBox"));
 	}
 }
