@@ -59,13 +59,14 @@ public static class Program
 		return 0;
 	}
 
+	// the target an Act found open on the frame before
+	static GameObject found;
+
 	// does a --click, --text or --drag once its target is open and active: an NGUI object of that name (a button or a
 	// press area, an input, an object dragged onto another open one),
 	// else a GUI control the latest frame drew (a button with that label, a text field under that label). An object is
 	// taken a frame after it is found open, once its scripts have started, as a player's touch comes in a frame's Update,
 	// and not while the scene transition's fade or its preloader covers the screen (their colliders take the touch).
-	static GameObject found;
-
 	static bool Act (string flag, string target)
 	{
 		string name = flag != "--click" ? target.Substring (0, target.IndexOf ('=')) : target;

@@ -95,12 +95,12 @@ public static partial class GameScenes
 		EventDelegate.Add (button.AddComponent<UIButton> ().onClick, onClick);
 	}
 
-	// the host's way into a scene other than "main" (whose bootstraps need main's context): the program starts, the
-	// player touches the title, which leads to the hub, and from there presses the hub's button for the scene; a scene
-	// with no button there (or a brand whose hub goes on to the camp) is entered by the signal a button sends
 	// the hub panel's button for each scene it leads to
 	public static readonly Dictionary<string, string> hubButtons = new Dictionary<string, string> { { "shop", "shopButton" }, { "shrine", "shrineButton" }, { "stable", "storageButton" }, { "camp", "campButton" }, { "quest", "questButton" } };
 
+	// the host's way into a scene other than "main" (whose bootstraps need main's context): the program starts, the
+	// player touches the title, which leads to the hub, and from there presses the hub's button for the scene; a scene
+	// with no button there (or a brand whose hub goes on to the camp) is entered by the signal a button sends
 	public static void Enter (string scene)
 	{
 		Open ("main");

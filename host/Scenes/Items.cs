@@ -148,9 +148,8 @@ public static partial class GameScenes
 		}, typeof(CritterProfileView));
 		// the camp and the feed scene: the camp's buttons, the feeding panel (its food scroll holding a grid, the critter's
 		// spot, the collider food is dropped on), and in each the assistant
-		// (the camp's UI is its NGUI root, which StartMinigameCommand finds by its tag, with a training button a stat and the rest button)
+		// (the camp's UI holds a training button a stat and the rest button)
 		SceneChild ("camp", "CampUI", true, go => {
-			go.tag = "ngui";
 			var view = go.GetComponent<CampUIViewTG> ();
 			foreach (string stat in new[] { "vit", "str", "int", "agi" })
 				Button (Blanks (go, stat + "Button", 1) [0], () => view.OnClickTrain (stat));

@@ -74,20 +74,10 @@ namespace com.shephertz.app42.paas.sdk.csharp
 			try {
 				result = work ();
 			} catch (App42Exception e) {
-				Deliver (() => cb.OnException (e));
+				UnityEngine.Engine.Later (() => cb.OnException (e));
 				return;
 			}
-			Deliver (() => cb.OnSuccess (result));
-		}
-		static void Deliver (Action a)
-		{
-			UnityEngine.Engine.Later (() => {
-				try {
-					a ();
-				} catch (Exception e) {
-					System.Console.Error.WriteLine ("App42 callback threw: " + e);
-				}
-			});
+			UnityEngine.Engine.Later (() => cb.OnSuccess (result));
 		}
 		internal static string Need (string value, string name)
 		{

@@ -282,6 +282,20 @@ public class ItemsTests : GameTest
 		Assert.Equal(4, player.actionPoints);
 	}
 
+	// after a rest the camp's training buttons are refused
+	[Fact]
+	public void TheCampRefusesTrainingAfterARest()
+	{
+		Go("camp", TiredCritter);
+		UICamera.Click(GameObject.Find("camp/CampUI/restButton"));
+		Engine.Step(2);
+		PressAssistant("yesBtn");
+		Engine.Step(120);
+		UICamera.Click(GameObject.Find("camp/CampUI/agiButton"));
+		Engine.Step(150);
+		Assert.Null(GameObject.Find("training"));
+	}
+
 	int ItemCount() => player.playerItems.Sum(e => int.Parse(e[2]));
 
 	// the title's touch checks for the daily reward, the player's last login (kept in the backend) that many days back: cards are dealt

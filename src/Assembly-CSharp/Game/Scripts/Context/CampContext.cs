@@ -42,8 +42,6 @@ namespace zalsario
             mediationBinder.Bind<CampUIFeedView>().To<CampUIFeedMediator>();
             mediationBinder.Bind<AssistantView>().To<AssistantMediator>();
             commandBinder.Bind<RestCritterSignal>().To<RestCritterCommand>();
-            injectionBinder.Bind<StartMinigameRoundSignal>().ToSingleton();
-            commandBinder.Bind<StartMinigameSignal>().To<StartMinigameCommand>();
             commandBinder.Bind<ReduceAPSignal>().To<ReduceAPCommand>();
             commandBinder.Bind<StartSignal>().To<CampStartCommand>();
         }

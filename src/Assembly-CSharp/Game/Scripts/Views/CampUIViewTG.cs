@@ -3,7 +3,7 @@ using strange.extensions.mediation.impl;
 namespace zalsario
 {
 	// The camp's buttons; rest asks RestCritterCommand (through RestCritterSignal) to rest the active critter; a training
-	// button (one a stat, while canTrain) hands the stat and the active critter on (StartMinigameSignal) and enters the training.
+	// button (one a stat, while canTrain) sets the stat and the active critter to train and enters the training.
 	public class CampUIViewTG : View
 	{
 		public static bool canTrain = true;
@@ -16,7 +16,7 @@ namespace zalsario
 		public RestCritterSignal restCritter { get; set; }
 
 		[Inject]
-		public StartMinigameSignal startMinigame { get; set; }
+		public IMinigameConfig minigameConfig { get; set; }
 
 		[Inject]
 		public EnterSceneTransitionSignal enterSceneTransition { get; set; }
@@ -38,7 +38,8 @@ namespace zalsario
 			{
 				return;
 			}
-			startMinigame.Dispatch(stat, player.critters[player.activeCritterIndex]);
+			minigameConfig.statToTrain = stat;
+			minigameConfig.critterToTrain = player.critters[player.activeCritterIndex];
 			enterSceneTransition.Dispatch("training", false);
 		}
 

@@ -10,10 +10,8 @@ namespace zalsario {
 		public IGameSettingsModel gameSettingsModel { get; set;}
 
 		public override void Execute () {
-			string playerPrefix = Networking.staticIsGuest ? GuestData.GuestDataPrefix : string.Empty;
-
-			if (PlayerPrefs.HasKey(playerPrefix + "isTutorialFinished")) {
-				gameSettingsModel.isTutorialFinished = PlayerPrefs.GetString(playerPrefix + "isTutorialFinished").Equals("true");
+			if (Networking.staticIsGuest) {
+				gameSettingsModel.isTutorialFinished = GuestData.GetTutorialFinished();
 			} else {
 				gameSettingsModel.isTutorialFinished = contextView.GetComponent<MainBootstrap>().isTutorialFinished;
 			}
