@@ -47,6 +47,8 @@ public static partial class GameScenes
 			Button (go, "shrineButton", view.OnClickShrine, false);
 			Button (go, "trainingButton", view.OnClickTraining, false);
 			Button (go, "questButton", view.OnClickQuest, false);
+			// the arena button (for TELNOTIX and MIRIZO the collection: the bestiary)
+			Button (Blanks (go, "arenaButton", 1) [0], view.OnClickArena);
 		}, typeof(CommonHubView));
 		Prefab ("ui_hub_ngui", go => {
 			go.tag = "ngui";
@@ -101,10 +103,11 @@ public static partial class GameScenes
 	// the hub panel's button for each scene it leads to
 	public static readonly Dictionary<string, string> hubButtons = new Dictionary<string, string> { { "shop", "shopButton" }, { "shrine", "shrineButton" }, { "stable", "storageButton" }, { "camp", "campButton" }, { "quest", "questButton" } };
 
-	public static void Enter (string scene)
+	public static void Enter (string scene, Action before = null)
 	{
 		Open ("main");
 		Engine.Step (60);
+		before?.Invoke (); // a test's set-up of the loaded player, before the touch
 		GameObject title = GameObject.Find ("main/ui_game_sceen_ngui(Clone)");
 		if (title != null)
 			UICamera.Click (title);

@@ -82,13 +82,15 @@ public static partial class GameScenes
 			Button (view.okButton.gameObject, view.OnClickOk);
 			Button (Blanks (go, "plusBtn", 1) [0], view.OnClickPlus);
 			Button (Blanks (go, "minusBtn", 1) [0], view.OnClickMinus);
+			Button (Blanks (go, "closeBtn", 1) [0], view.OnClose);
 			view.itemCountTextBox.label = view.itemCountTextBox.gameObject.AddComponent<UILabel> ();
 		}, typeof(ItemQuantityView));
 		// the storage: three tab grids and their tab buttons; the critter slot (name, five stars) and the item card it
-		// clones, each a button
+		// clones, each a button; the cover the critter profile dims once its critter shows
 		Prefab ("ui_storage_ngui", go => {
 			go.tag = "ngui";
 			var view = go.GetComponent<StorageUIView> ();
+			Blanks (go, "cover", 1) [0].AddComponent<UISprite> ();
 			view.grids = Blanks (go, "grid", 3);
 			view.tabButtons = Blanks (go, new[] { "crittersTab", "consumablesTab", "miscTab" });
 			foreach (var tab in view.tabButtons)
@@ -128,11 +130,12 @@ public static partial class GameScenes
 			Button (card.gameObject, card.OnClickCritterBtn);
 		}, typeof(BestiaryUIViewTG));
 		// the critter profile window: two tabs, five rarity stars, skill icons, their cards and names; the bars the
-		// bestiary hides sit in their own frames; its remove button frees the critter
+		// bestiary hides sit in their own frames; its remove button frees the critter, its close button closes it
 		Prefab ("ui_common_critter_profile_window_ngui", go => {
 			go.tag = "critterprofileui";
 			var view = go.GetComponent<CritterProfileView> ();
 			Button (view.removeCritterButton, view.OnClickRemove);
+			Button (Blanks (go, "closeBtn", 1) [0], view.CloseButton);
 			view.tabs = Blanks (go, "tab", 2);
 			foreach (var tab in view.tabs)
 				tab.AddComponent<BoxCollider> ();
@@ -147,7 +150,7 @@ public static partial class GameScenes
 			frame (view.goMaturityBGParent.transform.parent);
 		}, typeof(CritterProfileView));
 		// the camp and the feed scene: the camp's buttons, the feeding panel (its food scroll holding a grid, the critter's
-		// spot, the collider food is dropped on), and in each the assistant
+		// spot, the collider food is dropped on, its close button), and in each the assistant
 		// (the camp's UI is its NGUI root, which StartMinigameCommand finds by its tag, with a training button a stat and the rest button)
 		SceneChild ("camp", "CampUI", true, go => {
 			go.tag = "ngui";
@@ -160,6 +163,7 @@ public static partial class GameScenes
 			var view = go.GetComponent<FeedUIView> ();
 			new GameObject ("grid").AddComponent<UIGrid> ().transform.SetParent (view.foodScrollGO.transform, false);
 			view.feedCollider = view.critterGO.AddComponent<BoxCollider> ();
+			Button (Blanks (go, "closeBtn", 1) [0], view.OnCloseBtn);
 		}, typeof(FeedUIView));
 		foreach (string scene in new[] { "camp", "feed" })
 			SceneChild (scene, "assistant", true, go => UnityEngine.Object.Instantiate (Resources.Load<GameObject> ("ui_assistant_ngui")).transform.SetParent (go.transform, false));

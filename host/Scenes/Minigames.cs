@@ -29,6 +29,7 @@ public static partial class GameScenes
 		Prefab ("NewUI/EndTrainingResultsUIv2", go => {
 			var v = go.GetComponent<EndTrainingResultsUIView> ();
 			v.incValLbls = Blanks (go, "incVal", 5).Select (b => b.AddComponent<UILabel> ()).ToArray ();
+			Button (Blanks (go, "nextBtn", 1) [0], v.OnClickNext);
 		}, typeof(EndTrainingResultsUIView));
 
 		// dodging (agi): the player the critter rides on, the field with its ball spawner, countdown and timer
@@ -54,10 +55,10 @@ public static partial class GameScenes
 			go.AddComponent<Collider2D> ().isTrigger = true;
 			Blanks (go, "dust", 1) [0].SetActive (false);
 		}, typeof(FallingScript));
-		// each critter type's prefab (its battle parts are in Battle.cs) also holds what the minigames look up on it
+		// each critter type's prefab (its battle parts are in Battle.cs) also holds what the minigames and the profile look up on it
 		foreach (string url in CritterLookup.CritterReference ().Values.Select (t => t.urlGameObject).Distinct ().ToList ())
 			Prefab (url, go => {
-				Blanks (go, "ground_shad", 1);
+				Blanks (go, "ground_shad", 1) [0].AddComponent<SpriteRenderer> ();
 				Blanks (go, "body", 1) [0].AddComponent<Animator> ();
 				Blanks (go, "MINIGAME_BOOK", 1);
 			});

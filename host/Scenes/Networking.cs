@@ -48,8 +48,12 @@ public static partial class GameScenes
 			}, typeof(AchievementListLookUp));
 		// the achievements page (the hub's achievement icon opens it) lists each achievement with its AchievementItem;
 		// an item's reward panels hold a sprite and a label per reward, its claim button a collider, and its "item
-		// received" pop-up carries ItemResult (the item's view reference is set when it is filled)
-		Prefab ("ui_achievements_ngui", go => go.GetComponent<AchievementsView> ().critterExperienceGO = Resources.Load<GameObject> ("AchievementItem"), typeof(AchievementsView));
+		// received" pop-up carries ItemResult (the item's view reference is set when it is filled); the page's close button
+		Prefab ("ui_achievements_ngui", go => {
+			var view = go.GetComponent<AchievementsView> ();
+			view.critterExperienceGO = Resources.Load<GameObject> ("AchievementItem");
+			Button (Blanks (go, "closeBtn", 1) [0], view.OnClickClose);
+		}, typeof(AchievementsView));
 		Prefab ("AchievementItem", go => {
 			var item = go.GetComponent<AchievementItem> ();
 			Object.DestroyImmediate (FieldOf<AchievementsView> (item, "achievementsView").gameObject);

@@ -41,7 +41,7 @@ public static partial class GameScenes
 		Prefab ("Lantevia/prefabs/SubscriptionErrorPopup", go => Button (go, go.GetComponent<SubscriptionErrorPopUpView> ().UnloadWindow), typeof(SubscriptionErrorPopUpView));
 		Prefab ("Lantevia/prefabs/NetworkErrorPopup", go => Button (go, go.GetComponent<NetworkErrorPopUpView> ().UnloadWindow), typeof(NetworkErrorPopUpView));
 		Prefab ("Lantevia/prefabs/MysteryBox", go => Button (go, go.GetComponent<MysteryBoxView> ().UnloadWindow), typeof(MysteryBoxView));
-		Prefab ("Lantevia/prefabs/InsufficientLoadPopUp", go => go.GetComponent<InsufficientLoadPopUpView> ().popUpType = POPUP_TYPE.INSUFFICIENT_LOAD, typeof(InsufficientLoadPopUpView));
+		Prefab ("Lantevia/prefabs/InsufficientLoadPopUp", go => { go.GetComponent<InsufficientLoadPopUpView> ().popUpType = POPUP_TYPE.INSUFFICIENT_LOAD; Button (go, go.GetComponent<InsufficientLoadPopUpView> ().DestroyPopUp); }, typeof(InsufficientLoadPopUpView));
 		Prefab ("Lantevia/prefabs/DailyRewards", go => { go.GetComponent<DailyRewardsPopUpView> ().popUpType = POPUP_TYPE.DAILY_REWARD; Button (go, go.GetComponent<DailyRewardsPopUpView> ().ClaimReward); }, typeof(DailyRewardsPopUpView));
 		// the pages: credits (a tap on the page closes it), terms (its scroll view's panel, its buttons' colliders) and the
 		// lore (five backgrounds, the animation's part triggers, a collider for the tap that skips)

@@ -10,22 +10,13 @@ public class ItemsTests : GameTest
 {
 	IPlayer player;
 
-	// the started game: the title touched (→ hub), then the hub's button for the scene. TELNOTIX's and MIRIZO's hub goes
-	// on to the camp, which has no way out in the host, so their shop (the slot machine) and the bestiary (their common
-	// bar's arena button) are entered by the signal those buttons send
+	// the started game, entered as the host enters a scene: the title touched (→ hub), then the hub's button for the scene.
+	// TELNOTIX's hub goes on to the camp, which has no way out in the host, so its shop (the slot machine) is entered by
+	// the signal the shop button sends
 	void Go(string scene, System.Action before = null)
 	{
-		Open("main", 30);
-		player = Get<IPlayer>();
-		before?.Invoke();
-		Click("main/ui_game_sceen_ngui(Clone)", 150);
-		if (!GameScenes.hubButtons.ContainsKey(scene) || Networking.CorporateSettings == CORPORATE_SETTINGS.TELNOTIX)
-		{
-			Get<EnterSceneTransitionSignal>().Dispatch(scene, false);
-			Engine.Step(120);
-			return;
-		}
-		Click("ui_hub_ngui(Clone)/" + GameScenes.hubButtons[scene], 150);
+		GameScenes.Enter(scene, () => { player = Get<IPlayer>(); before?.Invoke(); });
+		Engine.Step(150);
 	}
 
 	static T Find<T>(string name = null) where T : Component
@@ -67,16 +58,15 @@ public class ItemsTests : GameTest
 		BuyFood(50);
 		Assert.Equal(50, player.coins);
 		Assert.Equal(0, player.GetItemCountByTypeId("food", "1"));
+		Click("ui_shop_buy_qty(Clone)/closeBtn");
+		Assert.Null(Find("ui_shop_buy_qty(Clone)"));
 	}
 
 	[Fact]
 	public void ARubyPurchaseIsRefusedUnpaid()
 	{
 		bool? paid = null;
-		Go("shop", () => {
-			Get<IUnibillConfig>().InitUnibill();
-			Get<RubyBuySignalSuccess>().AddListener((ok, why) => paid = ok);
-		});
+		Go("shop", () => Get<RubyBuySignalSuccess>().AddListener((ok, why) => paid = ok));
 		int gems = player.gems;
 		UICamera.Click(Find("gemsSleeve"));
 		Engine.Step(10);
@@ -206,10 +196,13 @@ public class ItemsTests : GameTest
 		Assert.Equal(0, player.GetItemCountByTypeId("energy", "0"));
 	}
 
+	// TELNOTIX's common bar (here the shop's) leads to the bestiary; a card opens the profile, and its close closes it
 	[Fact]
 	public void TheBestiaryGroupsOwnedAndLockedTypesByStarsAndOpensAProfile()
 	{
-		Go("bestiary", () => player.AddCritter(AType));
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.TELNOTIX;
+		Go("shop", () => player.AddCritter(AType));
+		Click("ui_common_ngui(Clone)/arenaButton", 150);
 		var grids = Find<BestiaryUIViewTG>().grids;
 		var types = CritterLookup.CritterReference().Values;
 		for (int i = 0; i < 3; i++)
@@ -220,6 +213,9 @@ public class ItemsTests : GameTest
 		UICamera.Click(cards.Single(c => !c.isLocked).gameObject);
 		Engine.Step(5);
 		Assert.Equal(CritterLookup.CritterReference(AType).description, Find<CritterProfileView>().critterDesc.text);
+		Click("ui_common_critter_profile_window_ngui(Clone)/closeBtn");
+		Assert.Null(Find("ui_common_critter_profile_window_ngui(Clone)"));
+		Assert.False(Logged("Exception"));
 	}
 
 	[Fact]
@@ -238,6 +234,7 @@ public class ItemsTests : GameTest
 		Engine.Step(5);
 		Assert.DoesNotContain(critter, player.critters);
 		Assert.Single(player.critters);
+		Assert.False(Logged("Exception"));
 	}
 
 	// the player's one critter (the active one, as the camp makes it), hungry and stressed, with 5 AP
@@ -267,6 +264,8 @@ public class ItemsTests : GameTest
 		Assert.Equal(hunger - FoodLookup.GetFoodInfoById(1).hungerDeductionPoints, critter.GetHunger());
 		Assert.Equal(4, player.actionPoints);
 		Assert.Equal(1, player.GetItemCountByTypeId("food", "1"));
+		Click("FeedUI/closeBtn", 150);
+		Assert.NotNull(Find("camp"));
 	}
 
 	[Fact]

@@ -211,6 +211,11 @@ public class ShellTests : GameTest
 		UICamera.Click (item.claimButton.gameObject);
 		Engine.Step (5);
 		Assert.Equal (coins + 100, Get<IPlayer> ().coins);
+		// the page hides the common bar; its close brings it back
+		Assert.Null (Find ("ui_hub/ui_common_ngui(Clone)"));
+		Click ("ui_achievements_ngui(Clone)/closeBtn");
+		Assert.Null (Object.FindObjectOfType<AchievementsView> ());
+		Assert.NotNull (Find ("ui_hub/ui_common_ngui(Clone)"));
 		Assert.False (Logged ("Exception:"));
 	}
 
