@@ -47,6 +47,8 @@ public static partial class GameScenes
 			Button (go, "shrineButton", view.OnClickShrine, false);
 			Button (go, "trainingButton", view.OnClickTraining, false);
 			Button (go, "questButton", view.OnClickQuest, false);
+			// the arena button (for TELNOTIX and MIRIZO the collection: the bestiary)
+			Button (Blanks (go, "arenaButton", 1) [0], view.OnClickArena);
 		}, typeof(CommonHubView));
 		Prefab ("ui_hub_ngui", go => {
 			go.tag = "ngui";
@@ -101,10 +103,11 @@ public static partial class GameScenes
 	// the host's way into a scene other than "main" (whose bootstraps need main's context): the program starts, the
 	// player touches the title, which leads to the hub, and from there presses the hub's button for the scene; a scene
 	// with no button there (or a brand whose hub goes on to the camp) is entered by the signal a button sends
-	public static void Enter (string scene)
+	public static void Enter (string scene, Action before = null)
 	{
 		Open ("main");
 		Engine.Step (60);
+		before?.Invoke (); // a test's set-up of the loaded player, before the touch
 		GameObject title = GameObject.Find ("main/ui_game_sceen_ngui(Clone)");
 		if (title != null)
 			UICamera.Click (title);
