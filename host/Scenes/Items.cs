@@ -110,9 +110,6 @@ public static partial class GameScenes
 			Wire (card, 0);
 			Button (card.gameObject, card.ClickItem);
 		}, typeof(StorageUIView));
-		// the stable's pages (CreateStableGridPageCommand) and their slots (CreateStableGridPageItemCommand); a slot's click selects it
-		Prefab ("stable_critters_grid", typeof(StableGridPageUIView));
-		Prefab ("stable_grid_item", go => Button (go, go.GetComponent<StableCritterUIView> ().SelectItem), typeof(UISprite), typeof(StableCritterUIView));
 		// the bestiary: a grid, tab cover, scroll system and drag camera per star tab; the critter card (a button) it clones
 		Prefab ("ui_bestiary_ngui_new", go => {
 			go.tag = "ngui";

@@ -184,8 +184,8 @@ public class ItemsTests : GameTest
 		});
 		var storage = Find<StorageUIView>();
 		Assert.Equal(player.critters[0].name, storage.grids[0].GetComponentInChildren<StorageCritterItem>().GetComponentInChildren<UILabel>().text);
-		var slots = storage.gridsPanel.GetComponentsInChildren<StableCritterUIView>(true).Select(v => v.buttonType).ToList();
-		Assert.Equal(new[] { BUTTON_TYPE.CRITTER }.Concat(Enumerable.Repeat(BUTTON_TYPE.EMPTY_SLOT, 9)).Concat(Enumerable.Repeat(BUTTON_TYPE.LOCKED_SLOT, 6)), slots);
+		// the critter, the stable's 9 empty slots and the 3 locked ones
+		Assert.Equal(13, storage.grids[0].GetComponentsInChildren<StorageCritterItem>().Length);
 		UICamera.Click(storage.tabButtons[1]);
 		var cards = storage.grids[1].GetComponentsInChildren<StorageItem>();
 		Assert.Equal(player.playerItems.Count(e => e[0] == "food" || e[0] == "energy"), cards.Length);

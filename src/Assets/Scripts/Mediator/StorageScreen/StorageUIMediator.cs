@@ -43,8 +43,6 @@ namespace zalsario
 
 		[Inject] public CoverCommonUISignal		coverCommonUISignal { get; set; }
 		[Inject] public HideApTimerSignal			hideApTimerSignal { get; set; }
-		[Inject] public CreateStableGridPageSignal	createStableGridPage { get; set; }
-		[Inject] public FinishCreateStableGridPageSignal	finishCreateStableGridPage { get; set; }
 
 		public UICenterOnChild itemsCenterScript;
 
@@ -74,8 +72,6 @@ namespace zalsario
 			refreshStorageSignal.AddListener(RefreshStorage);
 
 			view.clickedForTutorialSignal.AddListener(ClickedItemForTutorial);
-			finishCreateStableGridPage.AddListener(OnFinishCreateStableGridPage);
-			createStableGridPage.Dispatch(view.gridsPanel.gameObject, 0);
 
 			if (Networking.CorporateSettings == CORPORATE_SETTINGS.TELNOTIX)
 			{
@@ -108,15 +104,6 @@ namespace zalsario
 			refreshStorageSignal.RemoveListener(RefreshStorage);
 
 			view.clickedForTutorialSignal.RemoveListener(ClickedItemForTutorial);
-			finishCreateStableGridPage.RemoveListener(OnFinishCreateStableGridPage);
-		}
-
-		private void OnFinishCreateStableGridPage(int itemNumber)
-		{
-			if (itemNumber < player.stableSize)
-			{
-				createStableGridPage.Dispatch(view.gridsPanel.gameObject, itemNumber / 8);
-			}
 		}
 
 		private void OnFinishedLoadingContexts()
