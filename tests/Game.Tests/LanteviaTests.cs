@@ -57,6 +57,22 @@ public class LanteviaTests : GameTest
 		Assert.Equal (gems + 50, Get<IPlayer> ().gems);
 	}
 
+	// the carrier reports insufficient load for the number: its popup replaces the join-now, and its close removes it
+	[Fact]
+	public void AnInsufficientLoadIsShownAndItsCloseRemovesIt ()
+	{
+		Submit ("VerificationPopup", LanteviaHandler.Instance.sentCodes [Number]);
+		LanteviaHandler.Instance.TestSetSubscriptionStatus (Number, "3");
+		UICamera.Click (Popup ("JoinNowPopup"));
+		Engine.Step (3);
+
+		Assert.Null (Popup ("JoinNowPopup"));
+		UICamera.Click (Popup ("InsufficientLoadPopUp"));
+		Engine.Step (3);
+		Assert.Null (Popup ("InsufficientLoadPopUp"));
+		Assert.False (LanteviaPluginView.Instance.isSubscribed ());
+	}
+
 	[Fact]
 	public void AWrongCodeIsAnsweredByTheAssistantAndKeepsTheVerificationOpen ()
 	{
