@@ -87,6 +87,8 @@ public static partial class GameScenes
 		SceneChild ("main", "SceneTransition", true, go => {
 			TweenAlpha fade = go.transform.Find ("tweenObj").GetComponent<TweenAlpha> ();
 			fade.enabled = false;
+			fade.value = 0f; // clear until a transition fades it in
+			go.AddComponent<UIPanel> ().depth = 10; // over the scenes, under the login and the message box
 			EventDelegate.Add (fade.onFinished, go.GetComponent<SceneTransitionView> ().OnFinishedTween);
 			typeof(SceneTransitionView).GetField ("logInTips", BindingFlags.Instance | BindingFlags.NonPublic).SetValue (go.GetComponent<SceneTransitionView> (), new[] { "Feed your creature before it gets hungry." });
 		}, typeof(SceneTransitionView));

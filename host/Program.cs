@@ -27,20 +27,30 @@ public static class Program
 		if (corporate >= 0)
 			GameScenes.settings.corporateSettings = (CORPORATE_SETTINGS)Enum.Parse (typeof(CORPORATE_SETTINGS), args [corporate + 1]);
 		GameScenes.Register ();
-		if (scene == "main" || args.Contains ("--direct"))
+		bool alone = scene == "main" || args.Contains ("--direct");
+		if (alone)
 			GameScenes.Open (scene);
 		else
 			GameScenes.Enter (scene);
 		// the pointer rests mid-screen, where --key Mouse0 taps
 		Input.mousePosition = new Vector3 (Screen.width / 2, Screen.height / 2, 0);
 		var queued = new Queue<(string flag, string name)> ();
+		var keys = new List<string> ();
 		for (int i = 0; i < args.Length - 1; i++)
 			if (args [i] == "--click" || args [i] == "--text" || args [i] == "--drag")
 				queued.Enqueue ((args [i], args [i + 1]));
 			else if (args [i] == "--key")
-				Input.SetKey ((KeyCode)Enum.Parse (typeof(KeyCode), args [i + 1]), true);
+				keys.Add (args [i + 1]);
 		// one queued action a frame at most, so a GUI click queued now is taken by this frame's OnGUI before the next
 		for (int f = 0; f < frames; f++) {
+			// the keys, once the scene is open: at once where it opened alone, else once it is shown (loaded, nothing over it)
+			GameObject root = alone ? null : GameObject.Find (scene);
+			if (keys.Count > 0 && (alone || root != null && !Covered (root))) {
+				foreach (string key in keys)
+					Input.SetKey ((KeyCode)Enum.Parse (typeof(KeyCode), key), true);
+				Console.WriteLine ("frame " + Time.frameCount + ": --key " + string.Join (" --key ", keys));
+				keys.Clear ();
+			}
 			// what the assistant shows, as the player reads it before the touch
 			GameObject said = queued.Count > 0 && GameObject.Find ("assistantGO") != null ? GameObject.Find ("assistantText") : null;
 			if (queued.Count > 0 && Act (queued.Peek ().flag, queued.Peek ().name)) {
@@ -53,25 +63,28 @@ public static class Program
 			Console.WriteLine ("the game quit (Application.Quit)");
 		foreach (var left in queued)
 			Console.WriteLine ("not done (its target never opened): " + left.flag + " " + left.name);
+		foreach (string key in keys)
+			Console.WriteLine ("not done (the scene never opened): --key " + key);
 		if (args.Contains ("--click") || args.Contains ("--text") || args.Contains ("--drag"))
 			Console.WriteLine ("GUI: " + string.Join (" | ", GUI.Controls.Where (c => c.kind != "Button").Select (c => c.kind + " " + (c.value ?? c.label))));
 		Console.WriteLine ("ran " + frames + " frames of scene " + scene + "; objects: " + string.Join (", ", GameScenes.Roots ()));
 		return 0;
 	}
 
+	static GameObject found;
+
 	// does a --click, --text or --drag once its target is open and active: an NGUI object of that name (a button or a
 	// press area, an input, an object dragged onto another open one),
 	// else a GUI control the latest frame drew (a button with that label, a text field under that label). An object is
 	// taken a frame after it is found open, once its scripts have started, as a player's touch comes in a frame's Update,
-	// and not while the scene transition's fade or its preloader covers the screen (their colliders take the touch).
-	static GameObject found;
-
+	// and not while something drawn over it takes the touch (Covered).
 	static bool Act (string flag, string target)
 	{
 		string name = flag != "--click" ? target.Substring (0, target.IndexOf ('=')) : target;
 		string text = flag != "--click" ? target.Substring (target.IndexOf ('=') + 1) : null;
-		bool covered = SceneTransitionView.isTransitioning || GameObject.Find ("SceneTransition/preloader") != null;
-		GameObject go = covered ? null : GameObject.Find (name);
+		GameObject go = GameObject.Find (name);
+		if (go != null && Covered (go))
+			go = null;
 		bool button = flag == "--click" && go != null && (go.GetComponent<UIButton> () != null && go.GetComponent<UIButton> ().isEnabled || go.GetComponent<UIEventTrigger> () != null);
 		bool input = flag == "--text" && go != null && go.GetComponent<UIInput> () != null;
 		GameObject onto = flag == "--drag" && go != null ? GameObject.Find (text) : null;
@@ -92,5 +105,21 @@ public static class Program
 		else
 			return false;
 		return true;
+	}
+
+	// what NGUI's touch finds first over go: the scene transition's fade while it is shown (not faded out), and its
+	// preloader for what lies under the preloader's panel (the login and the message box are drawn over it)
+	public static bool Covered (GameObject go)
+	{
+		GameObject fade = GameObject.Find ("SceneTransition/tweenObj");
+		GameObject preloader = GameObject.Find ("SceneTransition/preloader");
+		return fade != null && fade.GetComponent<TweenAlpha> ().value > 0f || preloader != null && Depth (go) <= Depth (preloader);
+	}
+
+	// the depth of the panel go is drawn in
+	static int Depth (GameObject go)
+	{
+		UIPanel panel = go.GetComponentInParent<UIPanel> ();
+		return panel != null ? panel.depth : 0;
 	}
 }

@@ -1,4 +1,4 @@
-// Battle area: the battle prefabs (stage, critters, UI) and the standalone replay scene.
+// Battle area: the battle prefabs (stage, critters, UI, results) and the standalone replay scene.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -83,6 +83,13 @@ public static partial class GameScenes
 				Button (Blanks (go, "nextBtn", 1) [0], view.OnClickNext);
 				view.passGO.SetActive (false); // shown once the loot page is filled (Passed)
 			}, typeof(QuestBattleRewardsView));
+		// the PvP result: both players' names, ratings and results, the win and failed stamps it shows after a moment (its
+		// next enters the PvP lobby, which isn't here)
+		Prefab ("ui_pvp_battle_result_ngui", go => {
+			var view = go.GetComponent<PVPBattleRewardsView> ();
+			foreach (var stamp in new[] { view.leftWin, view.rightWin, view.leftFailed, view.rightFailed })
+				stamp.SetActive (false);
+		}, typeof(PVPBattleRewardsView));
 		// the crit/evade dial: BattleMinigameView clones its dial (a prefab of its own), whose scale-in starts the round;
 		// the circle's colour tween (played on a tap, a miss or a fail) ends it
 		Prefab ("ui_battle_crit_chance_ngui", go => Field (go.GetComponent<BattleMinigameView> (), "dialGO", Resources.Load<GameObject> ("Battle/BattleDial")), typeof(BattleMinigameView));
@@ -123,10 +130,13 @@ public static partial class GameScenes
 			ui.animTexts.AddComponent<Animator> ();
 			foreach (var b in new[] { ui.mainButton, ui.skipCollider, ui.fforwardCollider })
 				b.AddComponent<BoxCollider> ();
-			// the auto button's label reads and shows AUTO ON/OFF; a click toggles it
+			// the auto button's label reads and shows AUTO ON/OFF; a click toggles it; the skip and speed-up buttons
 			Blanks (ui.autoBattleBtn.gameObject, new[] { "Label" }) [0].AddComponent<UILabel> ().text = "AUTO OFF";
-			ui.autoBattleBtn.gameObject.AddComponent<BoxCollider> ();
+			foreach (var b in new[] { ui.autoBattleBtn, ui.endBattleBtn, ui.speedUpBattleBtn })
+				b.gameObject.AddComponent<BoxCollider> ();
 			EventDelegate.Add (ui.autoBattleBtn.onClick, ui.ToggleAutoBattle);
+			EventDelegate.Add (ui.endBattleBtn.onClick, ui.OnClickEndButton);
+			EventDelegate.Add (ui.speedUpBattleBtn.onClick, ui.OnClickSpeedUpButton);
 		}, typeof(BattleUIView));
 	}
 

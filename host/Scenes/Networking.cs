@@ -10,6 +10,7 @@ public static partial class GameScenes
 	{
 		SceneChild ("main", "NetworkingMessage", true, go => {
 			var view = go.GetComponent<NetworkingMessageView> ();
+			go.AddComponent<UIPanel> ().depth = 30;
 			foreach (UIButton button in new[] { view.okBtn, view.yesBtn, view.noBtn }) {
 				GameObject label = new GameObject ("Label");
 				label.transform.SetParent (button.transform, false);
@@ -22,6 +23,7 @@ public static partial class GameScenes
 		// the login choices; the name prompt: the typed name shows in its label, its OK (with the collider its view switches) submits it
 		Prefab ("Networking/ui_login_ngui", go => {
 			var view = go.GetComponent<LoginView> ();
+			go.AddComponent<UIPanel> ().depth = 20;
 			Button (view.guestLoginButton, view.OnClickLoginGuest);
 			Button (view.fbLoginButton, view.OnClickLoginFBUser);
 			Button (view.createNewUserButton, view.OnClickCreateUser);

@@ -1,5 +1,6 @@
 // The quest's prefabs: the world map (a location per region, named by its number), a map per region (a location
-// per stage), the lineup window (critter grid, selection slots, drops) and the friend progress badge.
+// per stage, its back button to the world map), the lineup window (critter grid, selection slots, drops) and the
+// friend progress badge.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -18,7 +19,11 @@ public static partial class GameScenes
 		}, typeof(QuestWorldView));
 		for (int r = 0; r < QuestLookup.QuestRegionMaps.Length; r++) {
 			int stages = QuestLookup.QuestStageNames [r].Length;
-			Prefab (QuestLookup.QuestRegionMaps [r], go => go.GetComponent<QuestRegionView> ().regionStages = Locations<QuestRegionLocation> (go, stages, l => l.OnClickLocation), typeof(UIPanel), typeof(QuestRegionView));
+			Prefab (QuestLookup.QuestRegionMaps [r], go => {
+				var region = go.GetComponent<QuestRegionView> ();
+				region.regionStages = Locations<QuestRegionLocation> (go, stages, l => l.OnClickLocation);
+				Button (Blanks (go, "backBtn", 1) [0], region.OnClickBack);
+			}, typeof(UIPanel), typeof(QuestRegionView));
 		}
 		Prefab ("Quest/friendProgressDisplay", typeof(QuestWorldFriendProgDisplayView));
 		// the lineup window: its grid's critter item (portrait, "critterpic" press area whose press and release reach the

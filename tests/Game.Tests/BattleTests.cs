@@ -7,17 +7,39 @@ using UnityEngine;
 using Xunit;
 using zalsario;
 
-// Job 6: a quest battle from the lineup (as BattleCritterSelectionMediator sets it) through the "battle" scene to the rewards
+// Job 6: a quest battle from the lineup through the "battle" scene to the rewards
 public class BattleTests : GameTest
 {
 	static Critter NewCritter(string type) => (Critter)Utilities.CreateCritter(0, type);
 
 	static int Food3(IPlayer p) => p.playerItems.Where(i => i[0] == "food" && i[1] == "3").Sum(i => int.Parse(i[2]));
 
-	// the quest's lineup (or, for PvP, the logged-in player "ash" against "brock" as the PvP lobby sets them), then the
-	// "battle" scene; the player taps the countdown away. The roster, seed and rewards are the test's own (a stage's lineup
-	// takes them from the stage, QuestTests goes that way; the PvP lobby isn't in the first commit), so the scene is entered
-	// by the signal the lineup's start sends
+	// the player's way to a battle: the title touched, the hub's quest button, region 1 and a stage the player has
+	// reached, the player's critter (trained to outlast the stage) picked in the lineup and its start pressed; then the
+	// countdown tapped away
+	IBattleManager FromTheLineup(string critter, int stage)
+	{
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.MELRILOR; // the brand whose title leads to the hub
+		Open("main", 30);
+		Click("main/ui_game_sceen_ngui(Clone)", 150);
+		var player = Get<IPlayer>();
+		Utilities.AddCritterToPlayer(player, Utilities.CreateCritter(1, critter));
+		player.critters[0].IncreaseHP(50000);
+		player.questProgress = QuestConfig.VerifyAndFixQuestProgress(new int[0][]);
+		player.questProgress[0] = Enumerable.Range(1, 5).Select(s => s < stage ? 2 : s == stage ? 1 : 0).ToArray();
+		Click("ui_hub_ngui(Clone)/questButton", 200);
+		Click("ui_quest_world_ngui(Clone)/1", 40);
+		Click("ui_qs_enigmaticspring_ngui(Clone)/" + stage, 30);
+		Click("0/0", 5);
+		Click("startButton", 200);
+		Click("ui_battle_countdown_ngui(Clone)/spriteCollider", 60);
+		return Get<IBattleManager>();
+	}
+
+	// for the rules: the quest's lineup (or, for PvP, the logged-in player "ash" against "brock" as the PvP lobby sets
+	// them), then the "battle" scene; the player taps the countdown away. The roster, seed and rewards are the test's own
+	// (a stage's lineup takes them from the stage; the PvP lobby isn't in the first commit), so the scene is entered by
+	// the signal the lineup's start sends
 	IBattleManager StartQuestBattle(CORPORATE_SETTINGS corporate, string left, string right, BATTLE_TYPE type = BATTLE_TYPE.QUEST)
 	{
 		GameScenes.settings.corporateSettings = corporate;
@@ -48,39 +70,51 @@ public class BattleTests : GameTest
 		return Get<IBattleManager>();
 	}
 
+	// the lineup's start leads to the battle; the skip button fast-forwards it to its end: one critter beaten, the
+	// rewards window shown
 	[Fact]
-	public void TwoCrittersFightUntilOneWins()
+	public void TheLineupStartsTheBattleAndTheSkipEndsIt()
 	{
-		var bm = StartQuestBattle(CORPORATE_SETTINGS.TELNOTIX, "Herp", "Ferp");
-		bool poisoned = false;
-		for (int i = 0; i < 3000 && !bm.isBattleFinished; i++)
-		{
-			Engine.Step();
-			poisoned |= bm.battleCritterLeft.HasStatusEffect(SKILL_EFFECT.POISON);
-		}
+		var bm = FromTheLineup("Derp", 1);
+		Assert.False(bm.isBattleFinished);
+		Click("endBattleBtn", 30);
+		Assert.True(bm.isBattleFinished);
 		Engine.Step(200);
 
 		var loser = bm.winningCritter == bm.battleCritterLeft ? bm.battleCritterRight : bm.battleCritterLeft;
 		Assert.True(bm.winningCritter.isWinner);
-		Assert.True(loser.IsKOed() && loser.currentHP <= 0);
-		Assert.True(bm.winningCritter.currentHP < bm.winningCritter.maxHP);
-		Assert.True(poisoned);
+		Assert.True(loser.currentHP <= 0);
 		Assert.NotNull(Object.FindObjectOfType<QuestBattleRewardsView>());
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
+	}
+
+	// TELNOTIX: Ferp's skill poisons the critter it hits
+	[Fact]
+	public void ASkillPoisonsItsTarget()
+	{
+		var bm = StartQuestBattle(CORPORATE_SETTINGS.TELNOTIX, "Herp", "Ferp");
+		bool poisoned = false;
+		for (int i = 0; i < 3000 && !bm.isBattleFinished && !poisoned; i++)
+		{
+			Engine.Step();
+			poisoned = bm.battleCritterLeft.HasStatusEffect(SKILL_EFFECT.POISON);
+		}
+		Assert.True(poisoned);
 	}
 
 	// the dial's arrow, in the score units its area is set in
 	static int Arrow(BattleCircleView circle) => 100 - Mathf.RoundToInt(circle.arrow.transform.rotation.eulerAngles.z / 360f * 100);
 
 	// outside TELNOTIX/MIRIZO the player's crit comes as the dial: the battle waits while its arrow turns; a tap as it
-	// crosses the dial's area makes the skill a critical one, and the battle goes on to its end
+	// crosses the dial's area makes the skill a critical one, and the battle goes on to its result
 	[Fact]
 	public void ATapInTheDialsAreaMakesACritAndTheBattleGoesOn()
 	{
-		var bm = StartQuestBattle(CORPORATE_SETTINGS.MELRILOR, "Herp", "Ferp");
+		var bm = FromTheLineup("Cuiraz", 5); // a critter that crits often (30%), against the boss's three
 		int dials = 0;
 		bool crit = false, paused = false;
 		BattleCircleView last = null;
-		for (int i = 0; i < 6000 && !bm.isBattleFinished; i++)
+		for (int i = 0; i < 6000 && Object.FindObjectOfType<BattleVictoryUIView>() == null; i++)
 		{
 			var circle = Object.FindObjectOfType<BattleCircleView>();
 			if (circle != null && circle != last)
@@ -167,7 +201,8 @@ public class BattleTests : GameTest
 		return elo;
 	}
 
-	// Job 8: a PvP win sends the result through NetworkingPVP to the backend, which moves both ratings by its delta
+	// Job 8: a PvP win sends the result through NetworkingPVP to the backend, which moves both ratings by its delta; the
+	// PvP result window shows both players
 	[Fact]
 	public void PvpWinUpdatesBothRankings()
 	{
@@ -183,6 +218,10 @@ public class BattleTests : GameTest
 		Assert.Equal(ModelPVP.DEFAULT_ELORATING - delta, Elo("brock"));
 		Assert.Equal(Elo("ash"), pvpData.playerLatestBattleResult.eloRating);
 		Assert.Equal(Elo("brock"), pvpData.enemyLatestBattleResult.eloRating);
+		var result = Object.FindObjectOfType<PVPBattleRewardsView>();
+		Assert.Equal("ash", result.leftName.text);
+		Assert.Equal("brock", result.rightName.text);
+		Assert.True(result.leftWin.activeSelf && !result.rightWin.activeSelf);
 	}
 
 	// Job 7: the standalone tool (its "start simulation" button) plays each scripted battle of

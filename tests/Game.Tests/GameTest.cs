@@ -54,9 +54,10 @@ public abstract class GameTest
 		return GameObject.Find(path);
 	}
 
-	// the player presses the NGUI button at path, then frames pass
+	// the player presses the NGUI button at path, then frames pass; nothing drawn over it may take the touch (the host's rule)
 	protected static void Click(string path, int frames = 2)
 	{
+		Assert.False(Program.Covered(Find(path)), path + " is covered");
 		UICamera.Click(Find(path));
 		Engine.Step(frames);
 	}

@@ -179,14 +179,21 @@ public class QuestTests : GameTest
 		Assert.Equal(Player.MAX_AP, player.actionPoints);
 	}
 
+	// a won stage moves the progress on; the rewards' next leads back to the region's map, its back button to the world map
 	[Fact]
 	public void AWinAdvancesToTheNextStage()
 	{
 		EnterQuest(Trained);
 		StartStage();
 		Fight();
+		Engine.Step(100);
+		Click("ui_battle_critter_rewards_ngui_latest(Clone)/nextBtn", 200);
+		Assert.Null(Find("ui_quest_world_ngui(Clone)"));
+		Click("ui_qs_enigmaticspring_ngui(Clone)/backBtn", 5);
 
 		Assert.Equal(new[] { 2, 1, 0, 0, 0 }, Get<IQuestConfig>().progress[0]);
+		Assert.Null(Object.FindObjectOfType<QuestRegionView>());
+		Assert.True(World(0).iconCurrent.activeSelf);
 	}
 
 	[Fact]
