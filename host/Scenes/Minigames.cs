@@ -31,15 +31,26 @@ public static partial class GameScenes
 			v.incValLbls = Blanks (go, "incVal", 5).Select (b => b.AddComponent<UILabel> ()).ToArray ();
 		}, typeof(EndTrainingResultsUIView));
 
-		// dodging (agi): the player the critter rides on, the field with its ball spawner, countdown and timer
+		// dodging (agi): the field (a hundred of its units a world unit) with its ball spawner, countdown and timer; the balls
+		// drop from between the clips; the Player the critter rides on (ParentCritter: the spawner drops a ball over it when it
+		// stands still) runs on the floor, slowed by drag, between wall1 and wall2
 		SceneChild ("dodging", "bgm", true, typeof(AudioSource));
-		SceneChild ("dodging", "Player", true, go => {
-			go.tag = "Player";
-			go.AddComponent<Rigidbody2D> ();
-			go.GetComponent<PlayerCollideView> ().stopMoveInterval = 2f;
-		}, typeof(PlayerCollideView));
 		Prefab ("Prefabs/dodging_minigame_prefab", go => {
-			var balls = go.GetComponent<FallingBallsManagerView> ();
+			go.transform.localScale = Vector3.one * 0.01f;
+			GameObject player = Part (go, "ParentCritter", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(PlayerCollideView));
+			player.tag = "Player";
+			player.transform.localPosition = new Vector3 (0, -220, 0);
+			player.GetComponent<Rigidbody2D> ().drag = 2f;
+			player.GetComponent<PlayerCollideView> ().playerSpeed = 20f;
+			player.GetComponent<PlayerCollideView> ().stopMoveInterval = 2f;
+			Box2D (Blanks (go, "floor", 1) [0], new Vector3 (0, -300, 0), new Vector2 (1200, 100), false);
+			Box2D (Blanks (go, "wall1", 1) [0], new Vector3 (-550, 0, 0), new Vector2 (100, 800), true);
+			Box2D (Blanks (go, "wall2", 1) [0], new Vector3 (550, 0, 0), new Vector2 (100, 800), true);
+			var balls = go.AddComponent<FallingBallsManagerView> ();
+			balls.parentCritter = player;
+			Wire (balls, 0);
+			balls.clipUpLeft.localPosition = new Vector3 (-500, 400, 0);
+			balls.clipUpRight.localPosition = new Vector3 (500, 400, 0);
 			balls.maxScore = 90;
 			balls.scorePerSecond = 10;
 			balls.spawnSpeed1 = balls.spawnSpeed2 = balls.spawnSpeed3 = 1f;
@@ -48,10 +59,10 @@ public static partial class GameScenes
 			var timer = go.GetComponent<MinigameTimerView> ();
 			timer.timer = timer.timerControl = 30f;
 			ScoreBar (Part (go, "ScoreBar", typeof(UIProgressBar)), 1f);
-		}, typeof(FallingBallsManagerView), typeof(CountdownView), typeof(MinigameTimerView));
+		}, typeof(CountdownView), typeof(MinigameTimerView));
 		Prefab ("Prefabs/ball1", go => {
 			go.AddComponent<Rigidbody2D> ();
-			go.AddComponent<Collider2D> ().isTrigger = true;
+			go.AddComponent<CircleCollider2D> ().isTrigger = true;
 			Blanks (go, "dust", 1) [0].SetActive (false);
 		}, typeof(FallingScript));
 		// each critter type's prefab (its battle parts are in Battle.cs) also holds what the minigames look up on it
@@ -118,15 +129,19 @@ public static partial class GameScenes
 			}).ToArray ();
 		}, typeof(CountdownView), typeof(MinigameTimerView));
 
-		// arrow: the game manager (its timer) and what its inspector points at: the character the punch moves (its contact
-		// tells it was punched), the red line and the punchee it clones, the final score, the labels and the buttons
-		Prefab ("ArrowMinigame/line", go => go.AddComponent<Collider2D> ().isTrigger = true, typeof(RedLine));
+		// arrow: the game manager (its timer) and what its inspector points at: the character the punch moves, where Rise puts
+		// it back, over the ground (landing tells it it was punched), the red line (across the ground where it is put) and the
+		// punchee it clones, the final score, the labels and the buttons
+		Prefab ("ArrowMinigame/line", go => Box2D (go, Vector3.zero, new Vector2 (0.05f, 2.6f), true), typeof(RedLine));
+		SceneChild ("arrow", "Ground", true, go => Box2D (go, new Vector3 (0, -0.9f, 0), new Vector2 (6, 1), false));
 		SceneChild ("arrow", "GameManager", true, go => {
 			var m = go.GetComponent<GameManager> ();
 			m.line = Resources.Load<GameObject> ("ArrowMinigame/line");
 			m.Punchee = Resources.Load<GameObject> ("ArrowMinigame/Punchee");
-			foreach (Type part in new[] { typeof(Rigidbody2D), typeof(Collider2D), typeof(Rise) })
+			m.Character.transform.position = new Vector3 (1.40222f, -0.1156485f, 0);
+			foreach (Type part in new[] { typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Rise) })
 				m.Character.AddComponent (part);
+			m.Character.GetComponent<BoxCollider2D> ().size = new Vector2 (0.4f, 0.5f);
 			m.finalScore.AddComponent<UILabel> ();
 			m.finalScore.AddComponent<WinManager> ();
 			foreach (GameObject hidden in new[] { m.finalScore, m.WinLabel, m.LoseLabel, m.RetryButton })
@@ -136,30 +151,52 @@ public static partial class GameScenes
 			Button (m.RetryButton, m.Retry);
 		}, typeof(Timer), typeof(GameManager));
 
-		// jogging (vit): the track (background pieces, hurdles), the jogger with its controller, the score bar the distance fills
+		// jogging (vit): the track (background pieces, a hurdle), the jogger with its controller, the score bar the distance fills
 		SceneChild ("jogging", "bgm", true, typeof(AudioSource));
 		Prefab ("JoggingPrefabs/Jog_UI_Root", go => {
 			go.GetComponent<CountdownView> ().timer = 3f;
 			go.GetComponent<CountdownView> ().cntdwnlbl = null;
 			var timer = go.GetComponent<MinigameTimerView> ();
 			timer.timer = timer.timerControl = 30f;
+			// in NGUI units, 360 a world unit (the root of a 720 high screen): the ground pieces the jogger runs on (BG, each
+			// drawn left of its place), the hurdle sent round from x 875, that the jogger passes through, the jogger (its box on
+			// the placeholder), its jump force and how far below its box the ground check reaches (world units)
+			go.transform.localScale = Vector3.one / 360f;
 			// the jog view's and the jogger's references point at each other: set before the blanks fill the rest
 			var jog = go.AddComponent<MinigameJogView> ();
-			jog.bg = Blanks (go, "BG", 2).Select (b => { b.AddComponent<BackgroundView> (); return b; }).ToList ();
-			jog.hurdles = Blanks (go, "Hurdle", 2).Select (b => {
+			jog.bg = Blanks (go, "BG", 2).Select ((b, i) => {
+				b.transform.localPosition = new Vector3 (640 + 1280 * i, -300, 0);
+				var ground = b.AddComponent<UISprite> ();
+				ground.pivot = UIWidget.Pivot.Right;
+				ground.SetDimensions (1280, 200);
+				var box = b.AddComponent<BoxCollider> ();
+				box.center = new Vector3 (-640, 0, 0);
+				box.size = new Vector3 (1280, 200, 1);
+				b.AddComponent<BackgroundView> ();
+				return b;
+			}).ToList ();
+			jog.hurdles = Blanks (go, "Hurdle", 1).Select (b => {
+				b.transform.localPosition = new Vector3 (875, -180, 0);
 				b.AddComponent<HurdlesView> ();
-				b.AddComponent<Rigidbody> ();
-				b.AddComponent<BoxCollider> ();
+				b.AddComponent<Rigidbody> ().useGravity = false;
+				var box = b.AddComponent<BoxCollider> ();
+				box.size = new Vector3 (40, 40, 1);
+				box.isTrigger = true;
 				return b;
 			}).ToList ();
 			GameObject jogger = Blanks (go, "Jogger", 1) [0];
+			jogger.transform.localPosition = new Vector3 (-400, -160, 0);
 			jogger.AddComponent<Rigidbody> ();
 			jog.cJogView = jogger.AddComponent<ControllerJogView> ();
 			jog.cJogView.mJogView = jog;
-			jog.cJogView.collideBox = jogger.AddComponent<BoxCollider> ();
-			jog.cJogView.tapGO = Blanks (jogger, "tap", 1) [0];
+			jog.cJogView.up = 120f;
+			jog.cJogView.groundCheckVecOffset = 0.1f;
 			jog.joggerPlaceHolder = Blanks (jogger, "placeholder", 1) [0];
 			jog.joggerPlaceHolder.AddComponent<CritterView> ().cJogView = jog.cJogView;
+			var joggerBox = jog.joggerPlaceHolder.AddComponent<BoxCollider> ();
+			joggerBox.size = new Vector3 (80, 80, 1);
+			jog.cJogView.collideBox = joggerBox;
+			jog.cJogView.tapGO = Blanks (jogger, "tap", 1) [0];
 			Button (Blanks (go, "TapArea", 1) [0], jog.cJogView.OnClickTap);
 			GameObject bar = Part (go, "ScoreBar", typeof(UIProgressBar));
 			ScoreBar (bar, 0f);
@@ -179,6 +216,15 @@ public static partial class GameScenes
 			Blanks (text, "anim", 1) [0].AddComponent<Animator> ();
 		Wire (score, 0);
 		score.scoreBarThumb = null;
+	}
+
+	// a 2D box of this size on go, placed here (its parent's units): a trigger or solid
+	static void Box2D (GameObject go, Vector3 place, Vector2 size, bool trigger)
+	{
+		go.transform.localPosition = place;
+		var box = go.AddComponent<BoxCollider2D> ();
+		box.size = size;
+		box.isTrigger = trigger;
 	}
 
 	// a child of go carrying these scripts, their inspector references filled

@@ -14,7 +14,7 @@ public class UIWidget : UIRect
 	public int depth;
 	public Pivot pivot = Pivot.Center;
 	public bool autoResizeBoxCollider;
-	int mWidth = 100, mHeight = 100;
+	[SerializeField] int mWidth = 100, mHeight = 100;
 
 	public override float alpha { get { return color.a; } set { Color c = color; c.a = value; color = c; } }
 	public int width { get { return mWidth; } set { SetDimensions(value, mHeight); } }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Object = UnityEngine.Object;
 using strange.extensions.context.impl;
@@ -31,40 +32,54 @@ public class MinigameTests : GameTest
 		Click("main/ui_game_sceen_ngui(Clone)", 150);
 		UICamera.Click(Find("ui_hub/ui_common_ngui(Clone)/trainingButton"));
 		Engine.Step(150);
+		Train(stat);
+		return player.critters[0];
+	}
+
+	// the camp's button for the stat, until the training is shown
+	void Train(string stat)
+	{
 		bool shown = false;
 		Get<ExitSceneTransitionSignal>().AddListener(() => shown = Find("training") != null);
 		UICamera.Click(Find("camp/CampUI/" + stat + "Button"));
 		while (!shown)
 			Engine.Step();
 		Engine.Step(5);
-		return player.critters[0];
+	}
+
+	// the grade's dialog tapped away, back in the camp
+	static void BackToCamp()
+	{
+		PressAssistant("cover");
+		Engine.Step(120);
 	}
 
 	static string Said() => Object.FindObjectOfType<AssistantView>().GetComponentsInChildren<UILabel>().First(l => l.name == "assistantText").text;
 
-	// Jobs 17 and 18: the camp's agility button opens dodging; each ball that hits drains the score bar (4.5 of 90), and
-	// eleven hits leave it under half: the OK grade it then holds is the one applied to the critter
+	// Jobs 17 and 18: the camp's agility button opens dodging; each ball that hits drains the score bar (4.5 of 90). A critter
+	// left still, that balls are dropped on, is hit more and graded lower than one run to and fro with the arrow keys; the
+	// grade played is the one applied to the critter
 	[Fact]
 	public void TrainingFromTheCampAppliesTheDodgingGradePlayed()
 	{
 		var critter = ToTraining("agi", "Asimoff");
 		int agi = critter.stats.agi, rating = critter.GetAgiRating();
-		var balls = Object.FindObjectOfType<FallingBallsManagerView>();
-		// the balls reach the player (the contacts the engine would raise)
-		int hits = 0;
-		while (hits < 11)
-		{
-			Engine.Step(30);
-			foreach (var ball in balls.bouncingBalls.Where(b => b != null).Take(11 - hits).ToList())
-			{
-				Find("Player").SendMessage("OnTriggerEnter2D", ball.GetComponent<Collider2D>());
-				hits++;
-			}
-		}
-		Assert.Equal("11", balls.mistakesLabel.text);
-		Engine.Step(900);
+		var hits = new List<int>();
+		Get<MinigameFinalScoreSignal>().AddListener(r => hits.Add(int.Parse(Object.FindObjectOfType<FallingBallsManagerView>().mistakesLabel.text)));
+		Engine.Step(1100);
 		Assert.Contains("was just alright. Asimoff's Agility increased", Said());
 		Assert.Equal(agi + rating, critter.stats.agi);
+		BackToCamp();
+		Train("agi");
+		for (int f = 0; f < 1100; f++)
+		{
+			Input.SetKey(KeyCode.RightArrow, (f + 30) / 60 % 2 == 0);
+			Input.SetKey(KeyCode.LeftArrow, (f + 30) / 60 % 2 == 1);
+			Engine.Step();
+		}
+		Assert.DoesNotContain("just alright", Said());
+		Assert.True(critter.stats.agi - agi > 2 * rating);
+		Assert.True(hits[0] > 3 * hits[1]);
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
@@ -91,7 +106,7 @@ public class MinigameTests : GameTest
 		Assert.True(points > 4);
 		Assert.Equal("Points : " + points, Find("Points").GetComponent<UILabel>().text);
 		Engine.Step(600);
-		Assert.NotNull(result);
+		Assert.Equal(MINIGAME_RESULT.OK, result);
 		Assert.True(UpButtonView.endGame);
 		Assert.Contains("Ryker's Strength increased", Said());
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
@@ -101,7 +116,7 @@ public class MinigameTests : GameTest
 	[Fact]
 	public void WordGameAcceptsRightWordsDropsATierOnAWrongLetterAndGradesItsTotal()
 	{
-		var critter = ToTraining("int");
+		ToTraining("int");
 		MINIGAME_RESULT? result = null;
 		Get<MinigameFinalScoreSignal>().AddListener(r => result = r);
 		Engine.Step(100);
@@ -124,22 +139,33 @@ public class MinigameTests : GameTest
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
-	// Job 21: the jogger jumps on a tap; a hurdle hit slows it; its distance is graded
+	// Job 21: a hurdle the jogger runs into drops it back to its start speed, a tap jumps it; its distance is graded: a run
+	// with no taps is hit and graded lower than one tapped just before each hurdle, that clears them
 	[Fact]
 	public void JoggingGradesItsDistance()
 	{
 		ToTraining("vit");
-		MINIGAME_RESULT? result = null;
-		Get<MinigameFinalScoreSignal>().AddListener(r => result = r);
-		Engine.Step(400);
-		// a tap makes the jogger jump
-		UICamera.Click(Find("TapArea"));
-		Assert.False(Object.FindObjectOfType<ControllerJogView>().onGround);
-		// the jogger runs into a hurdle (the trigger the engine would raise): it drops back to its start speed
-		Find("Jogger/placeholder").SendMessage("OnTriggerEnter", Find("Hurdle0").GetComponent<Collider>());
-		Engine.Step(610);
-		Assert.Equal(MINIGAME_RESULT.GREAT, result);
-		Assert.InRange(Object.FindObjectOfType<MinigameJogView>().progressbar.value, 0.75f, 0.8f);
+		var results = new List<MINIGAME_RESULT>();
+		Get<MinigameFinalScoreSignal>().AddListener(r => results.Add(r));
+		int hits = 0;
+		Find("Jogger/placeholder").GetComponent<CritterView>().OnCollidePipe += () => hits++;
+		Engine.Step(1150);
+		Assert.True(hits > 5);
+		BackToCamp();
+		Train("vit");
+		hits = 0;
+		Find("Jogger/placeholder").GetComponent<CritterView>().OnCollidePipe += () => hits++;
+		Transform jogger = Find("Jogger").transform, hurdle = Find("Hurdle").transform;
+		for (int f = 0; f < 1150; f++)
+		{
+			float ahead = hurdle.position.x - jogger.position.x;
+			if (ahead > 0 && ahead < 0.8f)
+				UICamera.Click(Find("TapArea"));
+			Engine.Step();
+		}
+		Assert.Equal(0, hits);
+		Assert.Equal(new[] { MINIGAME_RESULT.OK, MINIGAME_RESULT.GREAT }, results);
+		Assert.Contains("was fantastic! Ryker's Vitality increased", Said());
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
@@ -166,26 +192,23 @@ public class MinigameTests : GameTest
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
-	// Job 22: the arrow scene; tap to start, each round's punch lands on or off the red line (the contacts the engine would raise)
+	// Job 22: the arrow scene; tap to start; the arrow doesn't swing, so the punch doesn't move the character off the ground it
+	// landed on (its contact tells it was punched), away from the red line: each round ends lost
 	[Fact]
 	public void ArrowGameScoresItsThreeRounds()
 	{
 		Open("arrow", 1);
 		var m = Object.FindObjectOfType<GameManager>();
 		UICamera.Click(m.TapToStart);
-		var character = m.Character;
-		foreach (bool win in new[] { true, false, true })
+		for (int round = 0; round < 3; round++)
 		{
-			Engine.Step(301);
-			character.SendMessage("OnCollisionEnter2D", new Collision2D(null));
-			Find("line(Clone)").SendMessage(win ? "OnTriggerEnter2D" : "OnTriggerExit2D", character.GetComponent<Collider2D>());
-			Engine.Step(95);
-			Assert.True((win ? m.WinLabel : m.LoseLabel).activeSelf);
+			Engine.Step(396);
+			Assert.True(m.LoseLabel.activeSelf);
 			Engine.Step(65);
 		}
 		Assert.Equal(4, m.roundCount);
 		Assert.True(m.finalScore.activeSelf);
-		Assert.Equal(60, WinManager.score);
+		Assert.Equal(0, WinManager.score);
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 }
