@@ -88,6 +88,7 @@ public class MinigameTests : GameTest
 	[Fact]
 	public void StrengthScoresAPunchByDistanceAndEndsAfterItsRounds()
 	{
+		Random.InitState(1); // the flag's places: one a round near enough for more than a point
 		ToTraining("str");
 		scene = "lifting";
 		MINIGAME_RESULT? result = null;
