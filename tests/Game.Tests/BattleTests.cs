@@ -28,10 +28,8 @@ public class BattleTests : GameTest
 		player.questProgress = QuestConfig.VerifyAndFixQuestProgress(new int[0][]);
 		player.questProgress[0] = Enumerable.Range(1, 5).Select(s => s < stage ? 2 : s == stage ? 1 : 0).ToArray();
 		Click("ui_hub_ngui(Clone)/questButton", 200);
-		Click("ui_quest_world_ngui(Clone)/1", 40);
-		Click("ui_qs_enigmaticspring_ngui(Clone)/" + stage, 30);
-		Click("0/0", 5);
-		Click("startButton", 200);
+		PlayStage(stage);
+		Engine.Step(200); // the battle scene loads
 		Click("ui_battle_countdown_ngui(Clone)/spriteCollider", 60);
 		return Get<IBattleManager>();
 	}

@@ -62,6 +62,25 @@ public abstract class GameTest
 		Engine.Step(frames);
 	}
 
+	// on the quest's world map: region 1, the stage on its map, the player's first critter picked in the lineup, start
+	protected static void PlayStage(int stage)
+	{
+		Click("ui_quest_world_ngui(Clone)/1", 40);
+		Click("ui_qs_enigmaticspring_ngui(Clone)/" + stage, 30);
+		Click("0/0", 5);
+		Click("startButton", 5);
+	}
+
+	// the battle fought out, the player tapping each countdown away, until its result shows
+	protected static void Fight()
+	{
+		for (int i = 0; i < 4000 && UnityEngine.Object.FindObjectOfType<BattleVictoryUIView>() == null; i++)
+		{
+			UICamera.Click(Find("ui_battle_countdown_ngui(Clone)/spriteCollider"));
+			Engine.Step();
+		}
+	}
+
 	// a document stored in the backend, or null
 	protected static string Doc(string collection, string key, string value)
 	{

@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -100,18 +99,10 @@ public class LanteviaTests : GameTest
 		Utilities.AddCritterToPlayer (Get<IPlayer> (), critter);
 		// the first stage again: the critter picked, started, each countdown tapped away till the battle's end
 		Click ("ui_hub/ui_hub_ngui(Clone)/questButton", 200);
-		UICamera.Click (Find ("ui_quest_world_ngui(Clone)").GetComponent<QuestWorldView> ().worldRegions [0].gameObject);
-		Engine.Step (10);
-		UICamera.Click (Object.FindObjectOfType<QuestRegionView> ().regionStages [0].gameObject);
-		Engine.Step (30);
-		UICamera.Click (Object.FindObjectsOfType<CritterSelectionItem> ().First (i => i.name == "0").transform.Find ("0").gameObject);
-		Engine.Step (5);
-		UICamera.Click (GameScenes.FieldOf<GameObject> (Object.FindObjectOfType<BattleCritterSelectionView> (), "startButton"));
 		LanteviaHandler.Instance.TestFixNextDraw ("L10");
-		for (int i = 0; i < 4000 && Popup ("MysteryBox") == null; i++) {
-			UICamera.Click (Find ("ui_battle_countdown_ngui(Clone)/spriteCollider"));
-			Engine.Step ();
-		}
+		PlayStage (1);
+		Fight ();
+		Engine.Step (200);
 
 		Assert.NotNull (Popup ("MysteryBox"));
 	}

@@ -117,36 +117,13 @@ public class QuestTests : GameTest
 		Assert.Equal(3, player.questProgress[1][0]);
 	}
 
-	// the region's map, then a stage on it: the lineup window with the stage's enemies
-	BattleCritterSelectionView OpenStage(int region, int stage)
-	{
-		Tap(region);
-		Engine.Step(10);
-		UICamera.Click(Object.FindObjectOfType<QuestRegionView>().regionStages[stage - 1].gameObject);
-		Engine.Step(30);
-		return Object.FindObjectOfType<BattleCritterSelectionView>();
-	}
-
 	// a stage's lineup (region 1): the player picks the critter and presses start; returns the scene the game moves to
 	string StartStage(int stage = 1)
 	{
 		string scene = null;
 		Get<EnterSceneTransitionSignal>().AddListener((s, skip) => scene = s);
-		var lineup = OpenStage(1, stage);
-		UICamera.Click(Object.FindObjectsOfType<CritterSelectionItem>().First(i => i.name == "0").transform.Find("0").gameObject);
-		Engine.Step(5);
-		UICamera.Click(GameScenes.FieldOf<GameObject>(lineup, "startButton"));
-		Engine.Step(5);
+		PlayStage(stage);
 		return scene;
-	}
-
-	// the stage's battle fought out, the player tapping each countdown away, until its result shows
-	void Fight()
-	{
-		for (int i = 0; i < 4000 && Object.FindObjectOfType<BattleVictoryUIView>() == null; i++) {
-			UICamera.Click(Find("ui_battle_countdown_ngui(Clone)/spriteCollider"));
-			Engine.Step();
-		}
 	}
 
 	[Fact]
