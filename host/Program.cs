@@ -44,8 +44,7 @@ public static class Program
 		// one queued action a frame at most, so a GUI click queued now is taken by this frame's OnGUI before the next
 		for (int f = 0; f < frames; f++) {
 			// the keys, once the scene is open: at once where it opened alone, else once it is shown (loaded, nothing over it)
-			GameObject root = alone ? null : GameObject.Find (scene);
-			if (keys.Count > 0 && (alone || root != null && !Covered (root))) {
+			if (keys.Count > 0 && (alone || GameObject.Find (scene) is GameObject root && !Covered (root))) {
 				foreach (string key in keys)
 					Input.SetKey ((KeyCode)Enum.Parse (typeof(KeyCode), key), true);
 				Console.WriteLine ("frame " + Time.frameCount + ": --key " + string.Join (" --key ", keys));
