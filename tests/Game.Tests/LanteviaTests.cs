@@ -34,23 +34,32 @@ public class LanteviaTests : GameTest
 		Engine.Step (3);
 	}
 
+	// the texted code entered, then the join-now pressed while the carrier reports this subscription status for the number
+	static void Join (string status)
+	{
+		Submit ("VerificationPopup", LanteviaHandler.Instance.sentCodes [Number]);
+		LanteviaHandler.Instance.TestSetSubscriptionStatus (Number, status);
+		Press ("JoinNowPopup");
+	}
+
+	static void Press (string popup)
+	{
+		UICamera.Click (Popup (popup));
+		Engine.Step (3);
+	}
+
 	[Fact]
 	public void ATextedCodeVerifiesTheNumberAndASubscriptionEarnsCongratulations ()
 	{
 		Assert.Null (Popup ("RegistrationPopup"));
-		Submit ("VerificationPopup", LanteviaHandler.Instance.sentCodes [Number]);
+		Join ("1");
 
 		Assert.Null (Popup ("VerificationPopup"));
 		Assert.True (LanteviaPluginView.Instance.isRegistered ());
-		LanteviaHandler.Instance.TestSetSubscriptionStatus (Number, "1");
-		UICamera.Click (Popup ("JoinNowPopup"));
-		Engine.Step (3);
-
 		Assert.Null (Popup ("JoinNowPopup"));
 		Assert.True (LanteviaPluginView.Instance.isSubscribed ());
 		int gems = Get<IPlayer> ().gems;
-		UICamera.Click (Popup ("CongratulationsPopUp"));
-		Engine.Step (3);
+		Press ("CongratulationsPopUp");
 
 		Assert.Null (Popup ("CongratulationsPopUp"));
 		Assert.Equal (gems + 50, Get<IPlayer> ().gems);
@@ -60,14 +69,10 @@ public class LanteviaTests : GameTest
 	[Fact]
 	public void AnInsufficientLoadIsShownAndItsCloseRemovesIt ()
 	{
-		Submit ("VerificationPopup", LanteviaHandler.Instance.sentCodes [Number]);
-		LanteviaHandler.Instance.TestSetSubscriptionStatus (Number, "3");
-		UICamera.Click (Popup ("JoinNowPopup"));
-		Engine.Step (3);
+		Join ("3");
 
 		Assert.Null (Popup ("JoinNowPopup"));
-		UICamera.Click (Popup ("InsufficientLoadPopUp"));
-		Engine.Step (3);
+		Press ("InsufficientLoadPopUp");
 		Assert.Null (Popup ("InsufficientLoadPopUp"));
 		Assert.False (LanteviaPluginView.Instance.isSubscribed ());
 	}
@@ -88,12 +93,8 @@ public class LanteviaTests : GameTest
 	[Fact]
 	public void AWonStageDrawsTheMysteryBoxForASubscribedPlayer ()
 	{
-		Submit ("VerificationPopup", LanteviaHandler.Instance.sentCodes [Number]);
-		LanteviaHandler.Instance.TestSetSubscriptionStatus (Number, "1");
-		UICamera.Click (Popup ("JoinNowPopup"));
-		Engine.Step (3);
-		UICamera.Click (Popup ("CongratulationsPopUp"));
-		Engine.Step (3);
+		Join ("1");
+		Press ("CongratulationsPopUp");
 		var critter = Utilities.CreateCritter (1, "Derp");
 		critter.IncreaseHP (50000);
 		Utilities.AddCritterToPlayer (Get<IPlayer> (), critter);
