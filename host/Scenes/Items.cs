@@ -125,6 +125,7 @@ public static partial class GameScenes
 			Field (card, "bestiaryView", view);
 			Wire (card, 0);
 			Button (card.gameObject, card.OnClickCritterBtn);
+			Button (Blanks (go, "backBtn", 1) [0], view.OnClickBack);
 		}, typeof(BestiaryUIViewTG));
 		// the critter profile window: two tabs, five rarity stars, skill icons, their cards and names; the bars the
 		// bestiary hides sit in their own frames; its remove button frees the critter, its close button closes it
@@ -163,6 +164,8 @@ public static partial class GameScenes
 		}, typeof(FeedUIView));
 		foreach (string scene in new[] { "camp", "feed" })
 			SceneChild (scene, "assistant", true, go => UnityEngine.Object.Instantiate (Resources.Load<GameObject> ("ui_assistant_ngui")).transform.SetParent (go.transform, false));
+		// the camp holds the common bar, its way to the hub and, for TELNOTIX and MIRIZO, to the shop, quest, shrine and bestiary
+		SceneChild ("camp", "common", true, go => UnityEngine.Object.Instantiate (Resources.Load<GameObject> ("ui_common_ngui")).transform.SetParent (go.transform, false));
 		// a food in the feed scroll
 		Prefab ("Feed/Feed", typeof(UISprite), typeof(FeedView), typeof(FeedItemScript), typeof(FeedDragController));
 		// the daily login reward: the window holds the parent its cards are dealt under (a shuffle animation); a card

@@ -281,6 +281,16 @@ public class ItemsTests : GameTest
 		Assert.Equal(4, player.actionPoints);
 	}
 
+	// the camp's common bar leads back to the hub
+	[Fact]
+	public void TheCampsHomeButtonLeadsToTheHub()
+	{
+		Go("camp");
+		Click("camp/common/ui_common_ngui(Clone)/bottomBar/anchor/grid/homeBtn", 150);
+		Assert.Null(Find("camp"));
+		Assert.NotNull(Find("ui_hub/ui_hub_ngui(Clone)"));
+	}
+
 	// after a rest the camp's training buttons are refused
 	[Fact]
 	public void TheCampRefusesTrainingAfterARest()

@@ -44,6 +44,11 @@ namespace zalsario
             commandBinder.Bind<RestCritterSignal>().To<RestCritterCommand>();
             commandBinder.Bind<ReduceAPSignal>().To<ReduceAPCommand>();
             commandBinder.Bind<StartSignal>().To<CampStartCommand>();
+            mediationBinder.Bind<CommonHubView>().To<CommonHubMediator>();
+            mediationBinder.Bind<SettingsView>().To<SettingsMediator>();
+            commandBinder.Bind<LoadShopWindowSignal>().To<LoadShopWindowCommand>();
+            injectionBinder.Bind<BackButtonCommonSignal>().ToSingleton();
+            injectionBinder.Bind<CommonUIButtonsToDisplaySignal>().ToSingleton();
         }
 
         protected override void postBindings()
