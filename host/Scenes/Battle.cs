@@ -130,13 +130,15 @@ public static partial class GameScenes
 			ui.animTexts.AddComponent<Animator> ();
 			foreach (var b in new[] { ui.mainButton, ui.skipCollider, ui.fforwardCollider })
 				b.AddComponent<BoxCollider> ();
-			// the auto button's label reads and shows AUTO ON/OFF; a click toggles it; the skip and speed-up buttons
+			// the auto button's label reads and shows AUTO ON/OFF; a click toggles it; the skip, speed-up, pause and abort buttons
 			Blanks (ui.autoBattleBtn.gameObject, new[] { "Label" }) [0].AddComponent<UILabel> ().text = "AUTO OFF";
-			foreach (var b in new[] { ui.autoBattleBtn, ui.endBattleBtn, ui.speedUpBattleBtn })
+			foreach (var b in new[] { ui.autoBattleBtn, ui.endBattleBtn, ui.speedUpBattleBtn, ui.pauseBattleBtn, ui.abortBattleBtn })
 				b.gameObject.AddComponent<BoxCollider> ();
 			EventDelegate.Add (ui.autoBattleBtn.onClick, ui.ToggleAutoBattle);
 			EventDelegate.Add (ui.endBattleBtn.onClick, ui.OnClickEndButton);
 			EventDelegate.Add (ui.speedUpBattleBtn.onClick, ui.OnClickSpeedUpButton);
+			EventDelegate.Add (ui.pauseBattleBtn.onClick, ui.OnClickPauseButton);
+			EventDelegate.Add (ui.abortBattleBtn.onClick, ui.OnClickAbortButton);
 		}, typeof(BattleUIView));
 	}
 

@@ -86,6 +86,31 @@ public class BattleTests : GameTest
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
+	// TELNOTIX (its fight runs on the skill buttons' cooldowns), whose hub goes on to the camp, so the quest is entered
+	// as the host does: the battle's pause stops the fight, pressed again it goes on; its abort leads back to the hub
+	[Fact]
+	public void PauseStopsTheFightAndAbortLeadsToTheHub()
+	{
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.TELNOTIX;
+		GameScenes.Enter("quest", () => { Utilities.AddCritterToPlayer(Get<IPlayer>(), Utilities.CreateCritter(1, "Derp")); Get<IPlayer>().critters[0].IncreaseHP(50000); });
+		Engine.Step(150);
+		PlayStage(1);
+		Engine.Step(200);
+		Click("ui_battle_countdown_ngui(Clone)/spriteCollider", 60);
+		var bm = Get<IBattleManager>();
+		float HP() => bm.battleCritterLeft.currentHP + bm.battleCritterRight.currentHP;
+		Click("pauseBattleBtn", 100); // a blow under way lands
+		float paused = HP();
+		Engine.Step(600);
+		Assert.Equal(paused, HP());
+		Click("pauseBattleBtn", 600);
+		Assert.True(HP() < paused);
+		Click("abortBattleBtn", 60);
+		Assert.NotNull(Find("ui_hub"));
+		Assert.Null(Find("battle"));
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
+	}
+
 	// TELNOTIX: Ferp's skill poisons the critter it hits
 	[Fact]
 	public void ASkillPoisonsItsTarget()

@@ -198,4 +198,25 @@ public class NetworkingTests : GameTest
 		Assert.Equal (1, errors);
 		Assert.Equal (0, answers);
 	}
+
+	// a new user's first rest in the camp (the hub's camp button, the rest button, the assistant's yes) earns
+	// FinishedRestTutorial in the backend, whose answer the game takes without an exception
+	[Fact]
+	public void TheFirstRestEarnsItsAchievement ()
+	{
+		Start ();
+		SubmitName ("alice");
+		Click ("main/ui_game_sceen_ngui(Clone)", 150);
+		Get<IPlayer> ().AddCritter ("Derp");
+		Click ("ui_hub_ngui(Clone)/campButton", 150);
+		Click ("camp/CampUI/restButton", 2);
+		PressAssistant ("yesBtn");
+		Engine.Step (120);
+
+		var earned = new System.Collections.Generic.List<com.shephertz.app42.paas.sdk.csharp.achievement.Achievement> ();
+		Net.GetUserAchievements ((r, d) => earned.AddRange ((System.Collections.Generic.IList<com.shephertz.app42.paas.sdk.csharp.achievement.Achievement>)d), (r, d) => { });
+		Engine.Step ();
+		Assert.Contains (earned, a => a.GetName () == "FinishedRestTutorial");
+		Assert.DoesNotContain (Debug.Lines, l => l.StartsWith ("Exception:"));
+	}
 }

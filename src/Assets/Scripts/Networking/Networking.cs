@@ -674,7 +674,10 @@ namespace zalsario
 		{
 			if (!isConnected)
 				return;
-			netAchievementService.EarnAchievement (user.userName, achievementName, gameName, achievementName, new NetworkingAchievementCallback ());
+			NetworkingAchievementCallback cb = new NetworkingAchievementCallback ();
+			cb.OnNetworkingAchievementSuccess += (result, data) => Debug.Log ("achievement earned: " + achievementName);
+			cb.OnNetworkingAchievementFailed += (result, data) => Debug.Log ("achievement " + achievementName + " not earned: " + result);
+			netAchievementService.EarnAchievement (user.userName, achievementName, gameName, achievementName, cb);
 		}
 		#endregion
 
