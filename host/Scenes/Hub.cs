@@ -103,11 +103,10 @@ public static partial class GameScenes
 	// the host's way into a scene other than "main" (whose bootstraps need main's context): the program starts, the
 	// player touches the title, which leads to the hub, and from there presses the hub's button for the scene; a scene
 	// with no button there (or a brand whose hub goes on to the camp) is entered by the signal a button sends
-	public static void Enter (string scene, Action before = null)
+	public static void Enter (string scene)
 	{
 		Open ("main");
 		Engine.Step (60);
-		before?.Invoke (); // a test's set-up of the loaded player, before the touch
 		GameObject title = GameObject.Find ("main/ui_game_sceen_ngui(Clone)");
 		if (title != null)
 			UICamera.Click (title);

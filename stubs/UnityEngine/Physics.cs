@@ -1,9 +1,9 @@
 // Stand-in for Unity's physics (the engine isn't here): rigidbodies, box and circle colliders as upright shapes (position × scale,
-// size or radius, offset; no rotation) and raycasts. Each fixed step, after FixedUpdate, gravity (where the body uses it) and drag
-// change a dynamic body's velocity, which moves it; then two enabled colliders that touch, one of them on a body (the nearest
-// Rigidbody/Rigidbody2D up its hierarchy), are a contact: OnTriggerEnter/Stay/Exit (2D ones: …2D) where one is a trigger, else
-// OnCollisionEnter2D (2D, a dynamic body on one side), sent to each collider's object and its body's. A dynamic body in a static
-// collider (no body) that isn't a trigger is pushed back out along x or y and stops on that axis: it rests on a floor.
+// size or radius, a 3D box's centre; no rotation) and raycasts. Each fixed step, after FixedUpdate, gravity (where the body uses it)
+// and, on a 2D body, drag change a dynamic body's velocity, which moves it; then two enabled colliders that touch, one of them on a
+// body (the nearest Rigidbody/Rigidbody2D up its hierarchy), are a contact: OnTriggerEnter/Stay/Exit (2D ones: …2D) where one is a
+// trigger, else OnCollisionEnter2D (2D, a dynamic body on one side), sent to each collider's object and its body's. A dynamic body in
+// a static collider (no body) that isn't a trigger is pushed back out along x or y and stops on that axis: it rests on a floor.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -27,15 +27,14 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
-        internal virtual Bounds box => Physics.Box(transform, offset, Vector3.zero);
+        internal virtual Bounds box => Physics.Box(transform, Vector3.zero, Vector3.zero);
         internal virtual float grow => 0;
     }
 
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size = Vector2.one;
-        internal override Bounds box => Physics.Box(transform, offset, size);
+        internal override Bounds box => Physics.Box(transform, Vector3.zero, size);
     }
 
     public class CircleCollider2D : Collider2D

@@ -22,12 +22,7 @@ public class BattleTests : GameTest
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.MELRILOR; // the brand whose title leads to the hub
 		Open("main", 30);
 		Click("main/ui_game_sceen_ngui(Clone)", 150);
-		var player = Get<IPlayer>();
-		Utilities.AddCritterToPlayer(player, Utilities.CreateCritter(1, critter));
-		player.critters[0].IncreaseHP(50000);
-		player.questProgress = QuestConfig.VerifyAndFixQuestProgress(new int[0][]);
-		player.questProgress[0] = Enumerable.Range(1, 5).Select(s => s < stage ? 2 : s == stage ? 1 : 0).ToArray();
-		Click("ui_hub_ngui(Clone)/questButton", 200);
+		ToTheQuest(stage, critter);
 		PlayStage(stage);
 		Engine.Step(200); // the battle scene loads
 		Click("ui_battle_countdown_ngui(Clone)/spriteCollider", 60);

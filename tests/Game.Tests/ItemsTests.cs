@@ -10,13 +10,22 @@ public class ItemsTests : GameTest
 {
 	IPlayer player;
 
-	// the started game, entered as the host enters a scene: the title touched (→ hub), then the hub's button for the scene.
-	// TELNOTIX's hub goes on to the camp, which has no way out in the host, so its shop (the slot machine) is entered by
-	// the signal the shop button sends
+	// the started game, its loaded player set up by the test, then entered as the host enters a scene: the title touched
+	// (→ hub), then the hub's button for the scene. TELNOTIX's hub goes on to the camp, which has no way out in the host,
+	// so its shop (the slot machine) is entered by the signal the shop button sends
 	void Go(string scene, System.Action before = null)
 	{
-		GameScenes.Enter(scene, () => { player = Get<IPlayer>(); before?.Invoke(); });
-		Engine.Step(150);
+		Open("main", 60);
+		player = Get<IPlayer>();
+		before?.Invoke();
+		Click("main/ui_game_sceen_ngui(Clone)", 150);
+		if (Find("ui_hub_ngui(Clone)") != null)
+			Click("ui_hub_ngui(Clone)/" + GameScenes.hubButtons[scene], 150);
+		else
+		{
+			Get<EnterSceneTransitionSignal>().Dispatch(scene, false);
+			Engine.Step(150);
+		}
 	}
 
 	static T Find<T>(string name = null) where T : Component
@@ -286,12 +295,10 @@ public class ItemsTests : GameTest
 	public void TheCampRefusesTrainingAfterARest()
 	{
 		Go("camp", TiredCritter);
-		UICamera.Click(GameObject.Find("camp/CampUI/restButton"));
-		Engine.Step(2);
+		Click("camp/CampUI/restButton");
 		PressAssistant("yesBtn");
 		Engine.Step(120);
-		UICamera.Click(GameObject.Find("camp/CampUI/agiButton"));
-		Engine.Step(150);
+		Click("camp/CampUI/agiButton", 150);
 		Assert.Null(GameObject.Find("training"));
 	}
 

@@ -95,11 +95,8 @@ public class LanteviaTests : GameTest
 	{
 		Join ("1");
 		Press ("CongratulationsPopUp");
-		var critter = Utilities.CreateCritter (1, "Derp");
-		critter.IncreaseHP (50000);
-		Utilities.AddCritterToPlayer (Get<IPlayer> (), critter);
-		// the first stage again: the critter picked, started, each countdown tapped away till the battle's end
-		Click ("ui_hub/ui_hub_ngui(Clone)/questButton", 200);
+		// the first stage: the trained critter picked, started, each countdown tapped away till the battle's end
+		ToTheQuest (1);
 		LanteviaHandler.Instance.TestFixNextDraw ("L10");
 		PlayStage (1);
 		Fight ();

@@ -209,7 +209,7 @@ public class MinigameTests : GameTest
 		}
 		Assert.Equal(4, m.roundCount);
 		Assert.True(m.finalScore.activeSelf);
-		Assert.Equal(0, WinManager.score);
+		Assert.Equal("Score : 0", m.finalScore.GetComponent<UILabel>().text);
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 }

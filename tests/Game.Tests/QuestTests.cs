@@ -14,8 +14,8 @@ public class QuestTests : GameTest
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.MELRILOR; // the brand whose title leads to the hub
 	}
 
-	// the started game (online, logged in as a new user, when named): title screen touched (→ hub), then the quest entered as the hub's quest button does; the player owns a critter
-	void EnterQuest(System.Action<IPlayer> before = null, string login = null)
+	// the started game (online, logged in as a new user, when named): title screen touched (→ hub)
+	void Hub(string login = null)
 	{
 		if (login != null)
 			LogIn(login);
@@ -23,16 +23,15 @@ public class QuestTests : GameTest
 			Open("main", 30);
 		Click("main/ui_game_sceen_ngui(Clone)", 150);
 		player = Get<IPlayer>();
-		Utilities.AddCritterToPlayer(player, Utilities.CreateCritter(1, "Derp"));
-		before?.Invoke(player);
-		UICamera.Click(Find("ui_hub/ui_hub_ngui(Clone)/questButton"));
-		Engine.Step(200);
 	}
 
-	// the player's critter, trained to outlast any stage's battle
-	static void Trained(IPlayer p)
+	// then the quest entered as the hub's quest button does; the player owns a critter
+	void EnterQuest(System.Action<IPlayer> before = null)
 	{
-		p.critters[0].IncreaseHP(50000);
+		Hub();
+		Utilities.AddCritterToPlayer(player, Utilities.CreateCritter(1, "Derp"));
+		before?.Invoke(player);
+		Click("ui_hub/ui_hub_ngui(Clone)/questButton", 200);
 	}
 
 	// the first region won: its stages finished, the next region's gate waiting (what UpdateQuestProgressCommand leaves)
@@ -160,7 +159,8 @@ public class QuestTests : GameTest
 	[Fact]
 	public void AWinAdvancesToTheNextStage()
 	{
-		EnterQuest(Trained);
+		Hub();
+		ToTheQuest(1);
 		StartStage();
 		Fight();
 		Engine.Step(100);
@@ -177,7 +177,8 @@ public class QuestTests : GameTest
 	public void ABossWinOpensTheNextRegionsGateOnReturn()
 	{
 		int unlocked = -1;
-		EnterQuest(p => { Trained(p); p.questProgress = QuestConfig.VerifyAndFixQuestProgress(new int[0][]); p.questProgress[0] = new[] { 2, 2, 2, 2, 1 }; });
+		Hub();
+		ToTheQuest(5);
 		StartStage(5);
 		Fight();
 
@@ -203,7 +204,8 @@ public class QuestTests : GameTest
 		long now = Utilities.GetUTCTimeStampNow();
 		GameScenes.settings.enableGameEvents = true;
 		App42API.BuildStorageService().InsertJSONDocument("ZALSARIO", "GameEvents", "{\"eventId\":\"7\",\"eventType\":\"collect_n_relics_at_regions\",\"timeStampStart\":\"" + (now - 60) + "\",\"timeStampEnd\":\"" + (now + 3600) + "\",\"eventParams\":{\"region\":[\"0\"],\"stage\":-1,\"rewardcount\":[\"5\"],\"chance\":[\"0\"],\"rewards\":[[[\"misc\",\"0\",\"2\"]]]}}", new AssemblyCSharp.NetworkingStorageCallback());
-		EnterQuest(Trained, "ash");
+		Hub("ash");
+		ToTheQuest(1);
 		StartStage();
 		Fight();
 		for (int i = 0; i < 3000 && Object.FindObjectOfType<QuestBattleRewardsView>()?.passGO.activeSelf != true; i++) // till the rewards window has filled its pages

@@ -110,7 +110,11 @@ namespace zalsario
 			view.onClickSkipSignal.AddListener(SkipMiniGame);
 			view.temp.AddListener(OnFinishedWaitingForMinigameLoading);
 
-			if(minigameConfig.critterToTrain != null) { minigame.statToTrain = minigameConfig.statToTrain; minigame.critterToTrain = minigameConfig.critterToTrain; }
+			if(minigameConfig.critterToTrain != null)
+			{
+				minigame.statToTrain = minigameConfig.statToTrain;
+				minigame.critterToTrain = minigameConfig.critterToTrain;
+			}
 			StartCoroutine(view.init(minigame));
 			scoreSyncSignal.AddListener(SyncScore);
 		}
