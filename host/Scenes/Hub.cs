@@ -100,13 +100,23 @@ public static partial class GameScenes
 	// the hub panel's button for each scene it leads to
 	public static readonly Dictionary<string, string> hubButtons = new Dictionary<string, string> { { "shop", "shopButton" }, { "shrine", "shrineButton" }, { "stable", "storageButton" }, { "camp", "campButton" }, { "quest", "questButton" } };
 
-	// the host's way into a scene other than "main" (whose bootstraps need main's context): the program starts, the
-	// player touches the title, which leads to the hub, and from there presses the hub's button for the scene; a scene
-	// with no button there (or a brand whose hub goes on to the camp) is entered by the signal a button sends
+	// the common bar's button for each scene, in the camp, where a brand's hub goes on to it (TELNOTIX, MIRIZO)
+	public static readonly Dictionary<string, string> commonButtons = new Dictionary<string, string> { { "shop", "bottomBar/anchor/grid/shopBtn" }, { "stable", "bottomBar/anchor/grid/stableBtn" }, { "quest", "questButton" }, { "shrine", "shrineButton" }, { "bestiary", "arenaButton" } };
+
+	// the host's way into a scene other than "main" (whose bootstraps need main's context): the program starts, then
+	// goes on from its title
 	public static void Enter (string scene)
 	{
 		Open ("main");
 		Engine.Step (60);
+		FromTitle (scene);
+	}
+
+	// the player touches the title, which leads to the hub, and from there presses the hub's button for the scene (for a
+	// brand whose hub goes on to the camp, the camp's common bar's button); a scene with no button there is entered by
+	// the signal a button sends
+	public static void FromTitle (string scene)
+	{
 		GameObject title = GameObject.Find ("main/ui_game_sceen_ngui(Clone)");
 		if (title != null)
 			UICamera.Click (title);
@@ -114,6 +124,12 @@ public static partial class GameScenes
 			return;
 		Engine.Step (150);
 		GameObject button = hubButtons.ContainsKey (scene) ? GameObject.Find ("ui_hub_ngui(Clone)/" + hubButtons [scene]) : null;
+		if (button == null && GameObject.Find ("ui_hub_ngui(Clone)") == null) {
+			Engine.Step (50);
+			if (scene == "camp")
+				return;
+			button = commonButtons.ContainsKey (scene) ? GameObject.Find ("camp/common/ui_common_ngui(Clone)/" + commonButtons [scene]) : null;
+		}
 		if (button != null) {
 			UICamera.Click (button);
 			return;

@@ -81,13 +81,16 @@ public class BattleTests : GameTest
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
-	// TELNOTIX (its fight runs on the skill buttons' cooldowns), whose hub goes on to the camp, so the quest is entered
-	// as the host does: the battle's pause stops the fight, pressed again it goes on; its abort leads back to the hub
+	// TELNOTIX (its fight runs on the skill buttons' cooldowns), whose hub goes on to the camp, its common bar's quest
+	// button pressed as the host does: the battle's pause stops the fight, pressed again it goes on; its abort leads back to the hub
 	[Fact]
 	public void PauseStopsTheFightAndAbortLeadsToTheHub()
 	{
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.TELNOTIX;
-		GameScenes.Enter("quest", () => { Utilities.AddCritterToPlayer(Get<IPlayer>(), Utilities.CreateCritter(1, "Derp")); Get<IPlayer>().critters[0].IncreaseHP(50000); });
+		Open("main", 60);
+		Utilities.AddCritterToPlayer(Get<IPlayer>(), Utilities.CreateCritter(1, "Derp"));
+		Get<IPlayer>().critters[0].IncreaseHP(50000);
+		GameScenes.FromTitle("quest");
 		Engine.Step(150);
 		PlayStage(1);
 		Engine.Step(200);

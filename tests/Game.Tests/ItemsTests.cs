@@ -11,21 +11,14 @@ public class ItemsTests : GameTest
 	IPlayer player;
 
 	// the started game, its loaded player set up by the test, then entered as the host enters a scene: the title touched
-	// (→ hub), then the hub's button for the scene. TELNOTIX's hub goes on to the camp, which has no way out in the host,
-	// so its shop (the slot machine) is entered by the signal the shop button sends
+	// (→ hub), then the hub's button for the scene (TELNOTIX: the hub goes on to the camp, then its common bar's button)
 	void Go(string scene, System.Action before = null)
 	{
 		Open("main", 60);
 		player = Get<IPlayer>();
 		before?.Invoke();
-		Click("main/ui_game_sceen_ngui(Clone)", 150);
-		if (Find("ui_hub_ngui(Clone)") != null)
-			Click("ui_hub_ngui(Clone)/" + GameScenes.hubButtons[scene], 150);
-		else
-		{
-			Get<EnterSceneTransitionSignal>().Dispatch(scene, false);
-			Engine.Step(150);
-		}
+		GameScenes.FromTitle(scene);
+		Engine.Step(150);
 	}
 
 	static T Find<T>(string name = null) where T : Component
@@ -205,13 +198,13 @@ public class ItemsTests : GameTest
 		Assert.Equal(0, player.GetItemCountByTypeId("energy", "0"));
 	}
 
-	// TELNOTIX's common bar (here the shop's) leads to the bestiary; a card opens the profile, and its close closes it
+	// TELNOTIX's common bar (in the camp, its home) leads to the bestiary; a card opens the profile, and its close closes it
 	[Fact]
 	public void TheBestiaryGroupsOwnedAndLockedTypesByStarsAndOpensAProfile()
 	{
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.TELNOTIX;
-		Go("shop", () => player.AddCritter(AType));
-		Click("ui_common_ngui(Clone)/arenaButton", 150);
+		Go("camp", () => player.AddCritter(AType));
+		Click("camp/common/ui_common_ngui(Clone)/arenaButton", 150);
 		var grids = Find<BestiaryUIViewTG>().grids;
 		var types = CritterLookup.CritterReference().Values;
 		for (int i = 0; i < 3; i++)
