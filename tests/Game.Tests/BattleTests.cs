@@ -82,16 +82,14 @@ public class BattleTests : GameTest
 	}
 
 	// TELNOTIX (its fight runs on the skill buttons' cooldowns), whose hub goes on to the camp, its common bar's quest
-	// button pressed as the host does: the battle's pause stops the fight, pressed again it goes on; its abort leads back to the hub
+	// button pressed: the battle's pause stops the fight, pressed again it goes on; its abort leads back to the hub
 	[Fact]
 	public void PauseStopsTheFightAndAbortLeadsToTheHub()
 	{
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.TELNOTIX;
-		Open("main", 60);
-		Utilities.AddCritterToPlayer(Get<IPlayer>(), Utilities.CreateCritter(1, "Derp"));
-		Get<IPlayer>().critters[0].IncreaseHP(50000);
-		GameScenes.FromTitle("quest");
-		Engine.Step(150);
+		GameScenes.Enter("camp");
+		Engine.Step(100);
+		ToTheQuest(1, "Derp", "camp/common/ui_common_ngui(Clone)/questButton");
 		PlayStage(1);
 		Engine.Step(200);
 		Click("ui_battle_countdown_ngui(Clone)/spriteCollider", 60);

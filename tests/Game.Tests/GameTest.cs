@@ -62,9 +62,9 @@ public abstract class GameTest
 		Engine.Step(frames);
 	}
 
-	// in the hub: the player given a critter of this type, trained to outlast any stage's battle, and region 1 reached up to
-	// this stage (the ones before it won); then the hub's quest button pressed
-	protected IPlayer ToTheQuest(int stage, string critter = "Derp")
+	// in the hub (or where questButton lies): the player given a critter of this type, trained to outlast any stage's battle,
+	// and region 1 reached up to this stage (the ones before it won); then the quest button pressed
+	protected IPlayer ToTheQuest(int stage, string critter = "Derp", string questButton = "ui_hub/ui_hub_ngui(Clone)/questButton")
 	{
 		var player = Get<IPlayer>();
 		var trained = Utilities.CreateCritter(1, critter);
@@ -72,7 +72,7 @@ public abstract class GameTest
 		Utilities.AddCritterToPlayer(player, trained);
 		player.questProgress = QuestConfig.VerifyAndFixQuestProgress(new int[0][]);
 		player.questProgress[0] = Enumerable.Range(1, 5).Select(s => s < stage ? 2 : s == stage ? 1 : 0).ToArray();
-		Click("ui_hub/ui_hub_ngui(Clone)/questButton", 200);
+		Click(questButton, 200);
 		return player;
 	}
 
