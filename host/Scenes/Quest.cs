@@ -58,6 +58,7 @@ public static partial class GameScenes
 			var critter = item.AddComponent<CritterSelectionItem> ();
 			var pic = new GameObject ("critterpic");
 			pic.transform.SetParent (item.transform, false);
+			pic.AddComponent<BoxCollider> ();
 			var press = pic.AddComponent<UIEventTrigger> ();
 			EventDelegate.Add (press.onPress, critter.OnPressCritter);
 			EventDelegate.Add (press.onRelease, critter.OnReleaseCritterBtn);
