@@ -118,6 +118,7 @@ namespace zalsario
 
 		void OnNetworkingCreateNewCritter(string result, object data)
 		{
+			if(doneAskingServer) return;
 			string tempNewCritter = (string)data;
 			if(!string.IsNullOrEmpty(tempNewCritter))
 			{
