@@ -228,7 +228,7 @@ namespace zalsario
 				itemUI.itemImg.spriteName = stableSlotItems[i].iconName;
 				itemUI.itemPrice.text = stableSlotItems[i].GetPrice(player).ToString();
 				itemUI.itemDesc.text = stableSlotItems[i].description;
-				itemUI.DisplayPrice( stableSlotItems[i].price.ToString(), stableSlotItems[i].currencyUsed );
+				itemUI.DisplayPrice( stableSlotItems[i].GetPrice(player).ToString(), stableSlotItems[i].currencyUsed );
 				itemUI.itemName.text = stableSlotItems[i].title;
 				itemUI.OnClickBuyEvent += this.OnStableSlotBuy;
 			}
