@@ -40,8 +40,8 @@ namespace AssemblyCSharp
                 }
                 else
                 {
-                    IList<User> userList = (IList<User>)user;
-                    result = userList[0].ToString();
+                    IList<User> userList = user as IList<User>;
+                    result = userList != null ? userList[0].ToString() : user.ToString();
                 }
                 OnNetworkingUserFinished(result, user);
             }
