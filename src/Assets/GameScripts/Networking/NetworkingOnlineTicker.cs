@@ -139,7 +139,7 @@ namespace zalsario
 		private void OnApplicationPause(bool pauseStatus)
 		{
 			updatePlayerSignal.Dispatch();
-			tickerPaused = !pauseStatus;
+			tickerPaused = pauseStatus;
 		}
 		
 		private void OnApplicationFocus(bool focusStatus)
