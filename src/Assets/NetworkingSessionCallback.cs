@@ -43,7 +43,10 @@ public class NetworkingSessionCallback : App42CallBack
 	{
 		result = e.ToString ();
 		Debug.Log ("Exception : " + e);
-		OnNetworkingSessionFinished (result, e);
+		if (OnNetworkingSessionFinished != null)
+			OnNetworkingSessionFinished (result, e);
+		else
+			Debug.LogError ("Session callback is null, make sure that if using multiple storage calls using the same callback handler, the calls should not overlap each other (wait for one session call to finish before calling another session call");
 	}
 
 
