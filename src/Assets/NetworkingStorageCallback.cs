@@ -32,7 +32,8 @@ namespace AssemblyCSharp
 		{
 			result = e.ToString ();
 			Debug.Log ("Exception : " + e.Message);
-			OnNetworkingStorageFinished (e.Message, e);
+			if (OnNetworkingStorageFinished != null)
+				OnNetworkingStorageFinished (e.Message, e);
 		}
 		
 		public string getResult ()
