@@ -171,10 +171,6 @@ namespace zalsario
 
         void Update()
         {
-            if (Input.GetMouseButtonDown(0))
-            {
-                isMove = false;
-            }
         }
 
         public void ReadyStartRound()
@@ -194,6 +190,7 @@ namespace zalsario
             else {
                 arrowSpeed = UnityEngine.Random.Range (360f, 440f);
             }
+            tempArrowSpeed = arrowSpeed;
             
             float temprotation = rotation;
             
@@ -237,6 +234,7 @@ namespace zalsario
 
             if (isPaused == false )
             {
+                isMove = false;
                 var rotation = 0f;
 
                 rotation = 100-Mathf.RoundToInt(arrow.transform.rotation.eulerAngles.z / 360f * 100);
@@ -311,7 +309,7 @@ namespace zalsario
                         TargetResultSignal.Dispatch(result);
                     }
                 }
-                if (scoreTallied == -1)
+                if (scoreTallied == -1 || (scoreTallied == 0 && result == "Fail!"))
                 {
                     CreateArrowMark();
                     scoreTallied = 0;
