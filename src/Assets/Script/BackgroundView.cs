@@ -15,7 +15,7 @@ namespace zalsario{
 
 		void FixedUpdate() {
 			if(!isStop)
-				transform.position = new Vector3((transform.position.x - speed)*Time.timeScale,transform.position.y, transform.position.z);
+				transform.position = new Vector3(transform.position.x - speed*Time.timeScale,transform.position.y, transform.position.z);
 		}
 
 	}
