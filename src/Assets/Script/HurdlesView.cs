@@ -22,7 +22,7 @@ namespace zalsario{
 
 		void FixedUpdate() {
 			if(!isStop)
-				transform.position = new Vector3((transform.position.x - speed)*Time.timeScale,transform.position.y, transform.position.z);
+				transform.position = new Vector3(transform.position.x - speed*Time.timeScale,transform.position.y, transform.position.z);
 
 			if (transform.localPosition.x <= -650) 
 			{
