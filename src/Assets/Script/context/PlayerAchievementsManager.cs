@@ -246,6 +246,7 @@ namespace zalsario{
 			networking.UpdatePlayerAchievements (player, OnUpdateNewAchievementsFinished);
 		}
 		void OnLoadAchievementsStorageFinished(string result, object data){
+			doneLoadingAchievements = true;
 			if(newAchievementsFinishedCallback != null){
 				newAchievementsFinishedCallback();
 				newAchievementsFinishedCallback = null;
