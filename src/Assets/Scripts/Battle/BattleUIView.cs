@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using strange.extensions.signal.impl;
 using UnityEngine;
 
@@ -238,7 +239,7 @@ namespace zalsario
         private void UpdateCritterStatusIcons(UIGrid critterStatusGrid, IBattleCritter currBattleCritter)
         {           
             // loop through current icons shown in grids and ditch what shouldn't be shown
-            foreach(Transform child in critterStatusGrid.gameObject.transform)
+            foreach(Transform child in critterStatusGrid.gameObject.transform.Cast<Transform>().ToArray())
             {                
                 if(child.gameObject.name == "dead_icon_walking")
                 {
