@@ -8,7 +8,7 @@ public class MainMenuButtonBehavior : CCButtonBehavior {
 	}
 
 	//public so we can call from mediator of main menu buttons
-	public virtual void Refresh(){
+	public override void Refresh(){
 		eventTrigger = GetComponent<UIEventTrigger> ();
 		if (eventTrigger != null) {
 			if (eventTrigger.onPress != null && eventTrigger.onPress.Count > 0) {
