@@ -521,6 +521,7 @@ namespace zalsario {
 			name = critterToCloneFrom.name;
 			type = critterToCloneFrom.type;
 			illness = critterToCloneFrom.illness;
+			illnessVal = critterToCloneFrom.illnessVal;
 			IStats statsToClone = critterToCloneFrom.stats;
 			stats = new Stats();
 			stats.CloneStats(statsToClone, critterToCloneFrom.type);
