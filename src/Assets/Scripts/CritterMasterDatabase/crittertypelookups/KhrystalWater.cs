@@ -286,7 +286,7 @@ namespace zalsario
                 	{  
                 		new CritterSkill( SKILL_ATTACK_TYPE.BASIC, ELEMENT.WATER, 110, SKILL_DAMAGE_TYPE.MAGICAL, 12.0f, new SKILL_EFFECT[] { SKILL_EFFECT.NONE }, new string[0][], "Tentacle Slap", "b_strike", "Extends own tentacles to slap the enemy. Deals water damage.", 0, "ATK - EDEF", 1.0f  ),
                         new CritterSkill( SKILL_ATTACK_TYPE.SECONDARY, ELEMENT.WATER, 150, SKILL_DAMAGE_TYPE.MAGICAL , 7.0f, new SKILL_EFFECT[] { SKILL_EFFECT.NONE }, new string[0][], "Bubble Spray", "s_water_bubble_explosion", "Clutch on the enemy then blow exploding bubbles before letting go. Deals water damage.", 0, "( ( ATK * 2) + PROT - EDEF ) * (1 + (.15 * FURY) )", 1.0f  ),
-                        new CritterSkill( SKILL_ATTACK_TYPE.SUPPORT, ELEMENT.WATER, 0, SKILL_DAMAGE_TYPE.NONE, 4.5f, new SKILL_EFFECT[] { SKILL_EFFECT.ADDLE }, new string[0][], "Hydro Gyre", "sp_water_ring", "Cast an affliction to poison enemy.", 100, ".2 * FURY", 1.0f  )
+                        new CritterSkill( SKILL_ATTACK_TYPE.SUPPORT, ELEMENT.WATER, 0, SKILL_DAMAGE_TYPE.NONE, 4.5f, new SKILL_EFFECT[] { SKILL_EFFECT.POISON }, new string[0][], "Hydro Gyre", "sp_water_ring", "Cast an affliction to poison enemy.", 100, ".2 * FURY", 1.0f  )
                 	};
                 }
                 else
