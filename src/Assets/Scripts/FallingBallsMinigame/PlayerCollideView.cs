@@ -122,7 +122,7 @@ namespace zalsario{
 			if(alternateMove == false){
 			
 					if(lefty == false || righty == false){
-						if(leftMove == true || Input.GetKey("left")){
+						if((leftMove == true || Input.GetKey("left")) && lefty == false){
 
 
 							stopMove = false;
@@ -139,7 +139,7 @@ namespace zalsario{
 							}
 						}
 				
-						if(rightMove == true || Input.GetKey("right")){
+						if((rightMove == true || Input.GetKey("right")) && righty == false){
 
 							stopMove = false;
 							if(GetComponent<Rigidbody2D>().velocity.x <= 3){
@@ -195,7 +195,8 @@ namespace zalsario{
         	}
         	
         	
-        	stopMoveTime += Time.deltaTime;
+        	if(alternateMove == true && stopMove == true) stopMoveTime += Time.deltaTime;
+        	if(stopMove == false) stopMoveTime = 0;
         	
         	if(stopMoveTime >= stopMoveInterval){
         		critterIsStationary.Dispatch();
