@@ -123,7 +123,7 @@ namespace zalsario
 					OnShrineFinNameCritter();
 				}
 			}
-			else
+			else if(!gameSettings.isTutorialFinished && tutorial.tutorialStatus == TUTORIAL_STATUS.REPEAT_SHRINE2)
 			{
 				shrineCritterNameFinishedSignal.Dispatch();
 			}
