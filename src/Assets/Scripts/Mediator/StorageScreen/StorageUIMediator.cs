@@ -457,7 +457,6 @@ namespace zalsario
 					hideAssistant.Dispatch();
 				}
 			};
-			assistant.HideYesNoEvent += OnClickFoodYesNo;
 
 		
 			if (Networking.CorporateSettings == CORPORATE_SETTINGS.TELNOTIX || Networking.CorporateSettings == CORPORATE_SETTINGS.MIRIZO)
@@ -468,6 +467,7 @@ namespace zalsario
 					case "medicine":
 					if (player.actionPoints > 0)
 					{
+						assistant.HideYesNoEvent += OnClickFoodYesNo;
 						showYesNoAssistant.Dispatch("Do you want to feed " + player.critters[player.activeCritterIndex].name + "?", DIALOGUE_TYPE.YES_NO_ONLY, ASSISTANT_POSITION.NONE, ASSISTANT_NPC.AVA);
 					}
 					else
@@ -484,6 +484,7 @@ namespace zalsario
 					case "food":
 					if (player.actionPoints > 0)
 					{
+						assistant.HideYesNoEvent += OnClickFoodYesNo;
 						showYesNoAssistant.Dispatch("Do you want to feed " + player.critters[player.activeCritterIndex].name + "?", DIALOGUE_TYPE.YES_NO_ONLY, ASSISTANT_POSITION.NONE, ASSISTANT_NPC.AVA);
 					}
 					else
@@ -495,6 +496,7 @@ namespace zalsario
 					case "medicine":
 					if (player.actionPoints > 0)
 					{
+						assistant.HideYesNoEvent += OnClickFoodYesNo;
 						showYesNoAssistant.Dispatch("Do you want to use " + item.title + " on " + player.critters[player.activeCritterIndex].name + "?", DIALOGUE_TYPE.YES_NO_ONLY, ASSISTANT_POSITION.NONE, ASSISTANT_NPC.AVA);
 					}
 					else
