@@ -172,6 +172,8 @@ namespace zalsario
 			}
 			else
 			{
+				view.isStartClickedAlready = false;
+				unloadPreloader.Dispatch();
 				errInsufficientAP.Dispatch(ENERGY_ITEM_TYPE.FULL_RESTORE);
 			}
 		}
