@@ -155,7 +155,7 @@ namespace zalsario
 			string userName = PlayerPrefs.GetString ("LoggedInUser");
 			NetworkingSessionCallback cb = new NetworkingSessionCallback ();
 			cb.OnNetworkingSessionFinished += (result, data) => {
-				if (data is Session) {
+				if (data is Session && ((Session)data).GetSessionId () == PlayerPrefs.GetString ("SessionId")) {
 					if (OnNetworkingSessionFound != null)
 						OnNetworkingSessionFound ();
 					User restored = new User ();
@@ -266,6 +266,7 @@ namespace zalsario
 
 		public void AskUserNameExt (int resCode, object data)
 		{
+			OnNetworkingInitialized -= HandleOnFBUserInitialized;
 			if (OnNetworkingAskUsername != null)
 				OnNetworkingAskUsername (resCode, data);
 		}
