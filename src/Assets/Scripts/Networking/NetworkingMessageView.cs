@@ -130,7 +130,7 @@ namespace zalsario
 			}
 			Hide();
 
-			if(callbacks != null && callbacks.Count > 1)
+			if(callbacks != null && callbacks.Count > 0)
 			{
 				SetMessage(callbackMessages.Peek(), 
 				           callbackMessageTypes.Peek(), 
@@ -157,7 +157,6 @@ namespace zalsario
 		internal void Hide()
 		{
 			Debug.Log("NETWORKMESSAGE HIDE");
-			callbacks = null;
 			NGUITools.SetActive(gameObject, false);
 			isVisible = false;
 		}
