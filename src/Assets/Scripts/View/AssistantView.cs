@@ -116,11 +116,11 @@ namespace zalsario
 			}
 			if (assistantPos == ASSISTANT_POSITION.RIGHT)
 			{
-				assistantImage.transform.localScale = new Vector3(assistantImage.transform.localScale.x, assistantImage.transform.localScale.y, assistantImage.transform.localScale.z);
+				assistantImage.transform.localScale = new Vector3(Mathf.Abs(assistantImage.transform.localScale.x), assistantImage.transform.localScale.y, assistantImage.transform.localScale.z);
 				assistantImage.transform.localPosition = new Vector3(449, assistantImage.transform.localPosition.y, assistantImage.transform.localPosition.z);
 			}else if(assistantPos == ASSISTANT_POSITION.LEFT)
 			{
-				assistantImage.transform.localScale = new Vector3(-assistantImage.transform.localScale.x, assistantImage.transform.localScale.y, assistantImage.transform.localScale.z);
+				assistantImage.transform.localScale = new Vector3(-Mathf.Abs(assistantImage.transform.localScale.x), assistantImage.transform.localScale.y, assistantImage.transform.localScale.z);
                 assistantImage.transform.localPosition = new Vector3(-395, assistantImage.transform.localPosition.y, assistantImage.transform.localPosition.z);
 			}else if(assistantPos == ASSISTANT_POSITION.MID)
 			{
@@ -169,11 +169,11 @@ namespace zalsario
             
 			if (assistantPos == ASSISTANT_POSITION.RIGHT)
 			{
-				assistantImage.transform.localScale = new Vector3(assistantImage.transform.localScale.x, assistantImage.transform.localScale.y, assistantImage.transform.localScale.z);
+				assistantImage.transform.localScale = new Vector3(Mathf.Abs(assistantImage.transform.localScale.x), assistantImage.transform.localScale.y, assistantImage.transform.localScale.z);
                 assistantImage.transform.localPosition = new Vector3(449, assistantImage.transform.localPosition.y, assistantImage.transform.localPosition.z);
 			}else if(assistantPos == ASSISTANT_POSITION.LEFT)
 			{
-				assistantImage.transform.localScale = new Vector3(-assistantImage.transform.localScale.x, assistantImage.transform.localScale.y, assistantImage.transform.localScale.z);
+				assistantImage.transform.localScale = new Vector3(-Mathf.Abs(assistantImage.transform.localScale.x), assistantImage.transform.localScale.y, assistantImage.transform.localScale.z);
                 assistantImage.transform.localPosition = new Vector3(-395, assistantImage.transform.localPosition.y, assistantImage.transform.localPosition.z);
 			}else if(assistantPos == ASSISTANT_POSITION.MID)
 			{
