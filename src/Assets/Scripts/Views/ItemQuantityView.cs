@@ -199,7 +199,7 @@ namespace zalsario
 					itemCount--;
 					pressedTime -= 0.2f;
 					int itemCountT = Convert.ToInt32 (itemCountTextBox.value);
-					priceAmount = itemCountT * priceVal;
+					priceAmount = itemCount * priceVal;
 					priceLabel.text = "" + priceAmount;
 
 				} else {
