@@ -230,7 +230,7 @@ namespace zalsario
 			
 			System.DateTime dt = new System.DateTime(1970,1,1,0,0,0,0,System.DateTimeKind.Utc);
 			dt = dt.AddSeconds(remainingPPTime);
-			secondsPassed = dt.Second;
+			secondsPassed = (int)remainingPPTime;
 	
 			if(player.pvpPoints < Player.MAX_PP)
 			{
