@@ -173,8 +173,7 @@ public static partial class GameScenes
 		Prefab ("ui_fb_daily_login", go => {
 			var parent = Blanks (go, new[] { "RewardItemParent" }) [0];
 			parent.AddComponent<Animator> ();
-			parent.AddComponent<Animation> ().clip = new AnimationClip ();
-			parent.AddComponent<ShuffleItems> ();
+			parent.AddComponent<ShuffleItems> ().shuffle = new AnimationClip ();
 			go.GetComponent<FacebookManagerView> ().rewardItem = Resources.Load<GameObject> ("Reward/RewardItem");
 		}, typeof(FacebookManagerView));
 		Prefab ("Reward/RewardItem", go => {

@@ -23,7 +23,7 @@ public class ShuffleItems : MonoBehaviour {
         if (onStartAnimation != null) onStartAnimation();
         GetComponent<Animator>().Rebind();
         GetComponent<Animator>().SetTrigger("cardShuffle");
-        yield return new WaitForSeconds(GetComponent<Animation>().clip.length);
+        yield return new WaitForSeconds(shuffle.length);
         if (onEndAnimation != null) onEndAnimation();
     }
 
