@@ -134,6 +134,9 @@ namespace zalsario
 		{
 			CritterTypeDefinition dest = new CritterTypeDefinition ();
 			dest.adultPoints = source.adultPoints;
+			dest.maxAdultPoints = source.maxAdultPoints;
+			dest.powerDefault = source.powerDefault;
+			dest.batlleCritterPopupPosition = source.batlleCritterPopupPosition;
 			dest.agiAffinity = source.agiAffinity;
 			dest.agiDefault = source.agiDefault;
 			dest.animStates = CloneStringArray (source.animStates);
@@ -161,8 +164,8 @@ namespace zalsario
 			dest.urlPortrait = string.Copy (source.urlPortrait);
 			dest.vitAffinity = source.vitAffinity;
 			dest.vitDefault = source.vitDefault;
-			dest.description = string.Copy (source.description);
-			dest.abGOFileName = string.Copy (source.abGOFileName);
+			dest.description = source.description == null ? null : string.Copy (source.description);
+			dest.abGOFileName = source.abGOFileName == null ? null : string.Copy (source.abGOFileName);
 			dest.sfx = CloneStringArray (source.sfx);
 			dest.evasionDefault = source.evasionDefault;
 			dest.criticalChanceDefault = source.criticalChanceDefault;
@@ -176,10 +179,12 @@ namespace zalsario
 
 		private static string[] CloneStringArray (string[] source)
 		{
+			if (source == null)
+				return null;
 			string[] dest = new string[source.Length];
 
 			for (int i = 0; i < dest.Length; i++) {
-				dest [i] = string.Copy (source [i]);
+				dest [i] = source [i] == null ? null : string.Copy (source [i]);
 			}
 			return dest;
 		}
