@@ -54,6 +54,11 @@ namespace zalsario{
 			this.stressDeductionPoints = foodInfo.stressDeductionPoints;
 			this.removeIllness = foodInfo.removeIllness;
 			this.adultPointsAdjustment = foodInfo.adultPointsAdjustment;
+			this.itemType = foodInfo.itemType;
+			this.title = foodInfo.title;
+			this.description = foodInfo.description;
+			this.foodElementAffinity = foodInfo.foodElementAffinity;
+			this.foodStarRequirement = foodInfo.foodStarRequirement;
 			this.quantity = quantity;
 		}
 
