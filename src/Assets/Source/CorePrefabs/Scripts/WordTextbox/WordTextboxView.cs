@@ -65,6 +65,10 @@ namespace zalsario{
 
 
 		internal IEnumerator ReceiveLetter(string gameLetter, GameObject go){
+			if (increment >= givenWord.Length) {
+				yield break;
+			}
+
 			buttonPressed = go;
 
 			givenLetter = gameLetter;
