@@ -88,6 +88,7 @@ namespace zalsario
 					{
 						transform.parent.GetComponentInChildren<UpButtonView>().GetComponent<Collider>().enabled = false;
 					}
+					return;
 				}
 				
 				if(timer <= 10 && !isHalfTime)
