@@ -50,7 +50,7 @@ public class ChartBoostAppManager : MonoBehaviour, IAdsManager
     void Update() 
     {
         if (Input.touchCount > 0)
-        if(inPlayIcon != null)
+        if(inPlayIcon != null && inPlayAd != null)
             if(inPlayIcon.GetComponent<GUITexture>().HitTest(Input.GetTouch(0).position))
                 if (Input.GetTouch(0).phase == TouchPhase.Began) 
                     inPlayAd.click();
