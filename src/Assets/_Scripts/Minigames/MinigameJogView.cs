@@ -363,9 +363,9 @@ namespace zalsario {
 		public void ReceiveSkipSignal()
 		{
 			time = jogMinigameTimeLimit;
+			isTrackingScore = false;
 			finalScoreSignal.Dispatch(0);
 			scoreprogress.GetComponent<MinigameTimerView>().StopTimer();
-			finalScoreSignal.Dispatch(0);
 		}
 
 
