@@ -1638,6 +1638,11 @@ public class NetworkingTester : Singleton<NetworkingTester> {
 			netResult = result;
 			isWaitingForResults = false;
 		}
+		else {
+			netUserCallBack.OnNetworkingUserFinished -= OnFinishedNetworkingAuthenticateUser;
+			netResult = result;
+			isWaitingForResults = false;
+		}
 	}
 
 
