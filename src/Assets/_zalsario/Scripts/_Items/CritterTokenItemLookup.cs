@@ -222,7 +222,7 @@ namespace zalsario {
         
         public static float commonTokenDropRate = 4905f;
         public static float rareTokenDropRate = 3335f;
-        public static float exoticTokenDropRate = 4124f;
+        public static float exoticTokenDropRate = 854f;
 
         public static Dictionary<int, Dictionary<string, float>> CritterTokenProbabilitiesForTelnotix = new Dictionary<int, Dictionary<string, float>>
         {
