@@ -71,6 +71,7 @@ namespace zalsario {
 
             //Store previous context loaded
             gameSettings.previousContext = gameSettings.activeContext;
+            gameSettings.activeContext = this.mainContextToLoad.ToLower();
             routineRunner.StartCoroutine(LoadNewContexts());
         }
 
