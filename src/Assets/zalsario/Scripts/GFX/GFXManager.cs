@@ -50,6 +50,9 @@ namespace zalsario
 						} else {
 							dustSmoke = Object.Instantiate (Resources.Load ("gfx/dash_smoke")) as GameObject;
 						}
+						if (dustSmoke == null) {
+							return;
+						}
 
 						Utilities.SetGOLayerRecursively (dustSmoke.transform, LayerMask.NameToLayer ("battlecritterleft"));
 						Utilities.ChangeSpriteOrderInLayerRecursively (dustSmoke, 8);
