@@ -240,6 +240,7 @@ namespace zalsario
 
 			for(int x=0; x<adsCount; x++){
 				string urlGameObjectAssetBundle = Utilities.FixLocalAssetBundleName(currentAds[x].textureNameForWholeAd);
+				assetBundleGenericObject = null;
 				assetBundleManager.LoadLocalAssetBundle(urlGameObjectAssetBundle, mbRef, HandleOnAssetBundleLoaded);
 				while(assetBundleGenericObject == null){
 					yield return null;
