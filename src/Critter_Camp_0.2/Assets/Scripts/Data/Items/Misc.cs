@@ -90,7 +90,7 @@ namespace zalsario
 
 		public virtual IPlayer UseItemOnCritter(IPlayer player)
 		{
-			player.RemoveItem(itemType, FoodLookup.GetFoodIdByName(itemName).ToString(), 1.ToString());
+			player.RemoveItem(itemType, id.ToString(), 1.ToString());
 			return player;
 		}
 	}
