@@ -44,7 +44,7 @@ namespace zalsario
 
         public override IPlayer UseItemOnPlayer( IPlayer player)
         {
-            player.RemoveItem(itemType, EnergyItemLookup.GetEnergyItemIdByName(itemName).ToString(), 1.ToString());
+            player.RemoveItem(itemType, id.ToString(), 1.ToString());
             int energyGained = player.IncreasePvpPoints(Player.MAX_PP);
             return player;
         }
