@@ -1307,7 +1307,7 @@ public class CommonHubView : strange.extensions.mediation.impl.View {
 			if(gameSettings.isTutorialFinished && Utilities.GetNumberOfDays(networking.lastLoginDate,networking.currentDate) >= 7 && !player.GetDoneReadingRanaway()){
 				PlayerPrefs.SetInt(guestDataPrefix + "isRanAway",1);
 			}
-			if(gameSettings.isTutorialFinished && Utilities.GetNumberOfDays(networking.lastLoginDate,networking.currentDate) >= 14 && player.GetDoneReadingFat()){
+			if(gameSettings.isTutorialFinished && Utilities.GetNumberOfDays(networking.lastLoginDate,networking.currentDate) >= 14 && !player.GetDoneReadingFat()){
 				PlayerPrefs.SetInt(guestDataPrefix + "isFat",1);
 			}
 			
