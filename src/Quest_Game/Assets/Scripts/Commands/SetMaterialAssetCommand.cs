@@ -27,6 +27,7 @@ namespace zalsario {
 
 		Dictionary<string, Material> mlist = new Dictionary<string, Material>();
 		Material[] matSets;
+		bool loadFailed;
 
 		public override void Execute()
 		{
@@ -157,8 +158,13 @@ namespace zalsario {
             {
                 assetBundle.LoadAssetBundleCritterMaterial(kvp.Value.Replace(CRIT_MATS_FOLDER, string.Empty), mb);
                 assetBundle.OnAssetBundleCritterMaterialLoaded += new System.EventHandler<AssetBundleGOEventArgs>(HandleOnAssetBundleAssetLoadedGFX);
-                while (matSets[loadAssetIndex] == null)
+                while (matSets[loadAssetIndex] == null && !loadFailed)
                     yield return 0;
+                if (loadFailed)
+                {
+                    currentProcess ++;
+                    yield break;
+                }
                 loadAssetIndex ++;
             }
 
@@ -208,7 +214,10 @@ namespace zalsario {
                 matSets[loadAssetIndex] = abgea.mat;
             }
             else
+            {
+                loadFailed = true;
                 throw new UnityException("jogging: can't load gfx1 display");
+            }
 		}
 
 		Material GetMat(string name)
