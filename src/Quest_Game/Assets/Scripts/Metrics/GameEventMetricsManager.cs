@@ -32,7 +32,12 @@ namespace zalsario {
 
 			float amount = 0.0f;
 
-			RegionInfo regionInfo = new RegionInfo(Thread.CurrentThread.CurrentUICulture.LCID);
+			RegionInfo regionInfo = null;
+			try {
+				regionInfo = new RegionInfo(CultureInfo.CreateSpecificCulture(Thread.CurrentThread.CurrentUICulture.Name).LCID);
+			} catch (ArgumentException) {
+				regionInfo = RegionInfo.CurrentRegion;
+			}
 			
 			Dictionary<string, string> parameters= new Dictionary<string, string>();
 			parameters.Add("itemName", itemBought);
@@ -44,7 +49,7 @@ namespace zalsario {
 			
 			float.TryParse(totalCost, out amount);
 
-			Omniata.Instance.TrackOmRevenue(amount, regionInfo.ISOCurrencySymbol, parameters);
+			Omniata.Instance.TrackOmRevenue(amount, regionInfo != null ? regionInfo.ISOCurrencySymbol : string.Empty, parameters);
 			
 		}
 		
