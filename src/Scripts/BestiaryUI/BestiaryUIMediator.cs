@@ -137,6 +137,7 @@ namespace zalsario
         public override void OnRemove()
         {
 			unloadedCritterProfile.RemoveListener(OnCritterProfileUnload);
+			updateGameSettings.RemoveListener(OnUpdateGameSettings);
 			commonUIBackButtonClick.RemoveListener(OnCommonUIBackButton);
 			highlightButton.RemoveListener(OnHighlightButton);
 			exitSceneTransition.RemoveListener(OnFinishedLoadingContexts);
