@@ -45,6 +45,12 @@ namespace zalsario
 			CritterAvatar avatar =  t.GetComponentInChildren<CritterAvatar>();
 
 
+			if(this.storageView != null)
+			{
+				OnClickCritterEvent -= this.storageView.ClickCritter;
+				OnClickEmptySlotEvent -= this.storageView.ClickEmptySlot;
+				OnClickLockedSlotEvent -= this.storageView.ClickLockedSlot;
+			}
 			this.storageView = storageView;
 			this.buttonType = buttonType;
 			this.critterIndex = critterIndex;
