@@ -222,10 +222,13 @@ namespace zalsario
 		{
 			for(int i = 0; i < rewardsManager.critterRoster.Length; i++)
 			{
-				StartCoroutine(CycleUnlockedCritterSkills(i));
 				if(i == rewardsManager.critterRoster.Length-1)
 				{
 					yield return StartCoroutine(CycleUnlockedCritterSkills(i));
+				}
+				else
+				{
+					StartCoroutine(CycleUnlockedCritterSkills(i));
 				}
 			}
 
