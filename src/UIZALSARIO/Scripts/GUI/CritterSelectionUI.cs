@@ -120,7 +120,8 @@ namespace zalsario
 
 		public void ClickPosition ()
 		{
-			OnClickSelectionEvent (index, true);
+			if (OnClickSelectionEvent != null)
+				OnClickSelectionEvent (index, true);
 		}
 
 		public void RemoveCritter ()
@@ -134,7 +135,8 @@ namespace zalsario
 
 				isOccupied = false;
 
-				OnClickSelectionEvent(index, false);
+				if (OnClickSelectionEvent != null)
+					OnClickSelectionEvent(index, false);
 
 				arrow.enabled = false;
 				positionLabel.enabled = false;
@@ -143,12 +145,12 @@ namespace zalsario
 
 		public GameObject InstantiateCritter (GameObject critterGO, bool isNotPc = false)
 		{
-			NGUITools.SetActive(container.gameObject, false);
-
 			if (critterInst)
 			{
 				RemoveCritter ();
 			}
+
+			NGUITools.SetActive(container.gameObject, false);
 
 			isOccupied = true;
 
