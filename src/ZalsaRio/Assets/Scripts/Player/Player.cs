@@ -264,7 +264,7 @@ namespace zalsario
 						}
 						
 						//last iteration, the last stage of the last region is currently in progress and the result is cleared
-						else if(i== questProgress.Length-1)
+						else if(i== questProgress.Length-1 && j == questProgress[i].Length-1)
 						{
 							return j;
 						}
@@ -673,7 +673,8 @@ namespace zalsario
 
 			// by default, the first critter after a remove or a death would be mainslot critter
 			activeCritterIndex = 0;
-			_activeCritter = critters[activeCritterIndex].id;
+			if (critters.Length > 0)
+				_activeCritter = critters[activeCritterIndex].id;
 			
 			ArrangeCritters();
 		}
