@@ -263,6 +263,10 @@ namespace zalsario
 				{
 					networking.UpdatePlayer (player, (NetworkingStorageCallback.ResultHandler)OnUpdatePlayer);
 				}
+				else
+				{
+					OnFinishedCheckingPVPRewards();
+				}
 
 			});
 		}
