@@ -111,12 +111,15 @@ namespace zalsario
 							else
 							{
 								Debug.Log("2: retrying download from " + currentWWWPath);
-								yield break;
+								break;
 							}
 						}
 				    	yield return new WaitForFixedUpdate();
 					}
 	
+					if (currentWWW == null)
+						continue;
+					
 					if (failDownloadRetries >= maxRetries)
 						break;
 					
@@ -311,8 +314,6 @@ namespace zalsario
 			if(savedCRC == currentCRC)
 				yield break;
 
-			PlayerPrefs.SetInt(currentFileName + "_CRC", (int) currentCRC);
-			PlayerPrefs.Save();
 			forceDownload = true;
 			//if crc is different, then force reloading of the new assetbundle
 			
@@ -339,6 +340,8 @@ namespace zalsario
 						if(failDownloadRetries >= maxRetries || failSaveRetries >= maxRetries)
 							yield break;
 
+						PlayerPrefs.SetInt(currentFileName + "_CRC", (int) currentCRC);
+						PlayerPrefs.Save();
 						yield break; //force load new assetbundle, once we verified it is the same, load code will stop us from loading local bundle twice
 					}
 					else
@@ -682,11 +685,15 @@ namespace zalsario
 			
 			GameObject critterDisplay = null;
 			UnityEngine.Object tempGO = null;
+			bool abLoadFailed = false;
 			
 			EventHandler<AssetBundleEventArgs> OnStaticABLoaded = (object sender, AssetBundleEventArgs e) =>
 			{
-				if(e.assetBundles.Length == 0)
+				if(e.assetBundles == null || e.assetBundles.Length == 0)
+				{
+					abLoadFailed = true;
 					throw (new UnityException("could not load preload local asset bundle from static fxn"));
+				}
 				
 				tempGO = e.assetBundles[0];
 			};
@@ -698,7 +705,7 @@ namespace zalsario
 			
 			LoadLocalAssetBundle(urlGameObjectAssetBundle, mbRef, OnStaticABLoaded);
 			
-			while(tempGO == null)
+			while(tempGO == null && !abLoadFailed)
 			{
 				yield return null; //wait until handler executes
 			}
@@ -737,11 +744,15 @@ namespace zalsario
 			
 			GameObject critterDisplay = null;
 			UnityEngine.Object tempGO = null;
+			bool abLoadFailed = false;
 			
 			EventHandler<AssetBundleEventArgs> OnStaticABLoaded = (object sender, AssetBundleEventArgs e) =>
 			{
-				if(e.assetBundles.Length == 0)
+				if(e.assetBundles == null || e.assetBundles.Length == 0)
+				{
+					abLoadFailed = true;
 					throw (new UnityException("could not load preload local asset bundle from static fxn"));
+				}
 				
 				tempGO = e.assetBundles[0];
 			};
@@ -753,7 +764,7 @@ namespace zalsario
 			
 			LoadLocalAssetBundle(urlGameObjectAssetBundle, mbRef, OnStaticABLoaded);
 			
-			while(tempGO == null)
+			while(tempGO == null && !abLoadFailed)
 			{
 				yield return null; //wait until handler executes
 			}
@@ -791,11 +802,15 @@ namespace zalsario
 			
 			GameObject gfxDisplay = null;
 			UnityEngine.Object tempGO = null;
+			bool abLoadFailed = false;
 			
 			EventHandler<AssetBundleEventArgs> OnStaticABLoaded = (object sender, AssetBundleEventArgs e) =>
 			{
-				if(e.assetBundles.Length == 0)
+				if(e.assetBundles == null || e.assetBundles.Length == 0)
+				{
+					abLoadFailed = true;
 					throw (new UnityException("could not load preload local asset bundle from static fxn"));
+				}
 				
 				tempGO = e.assetBundles[0];
 			};
@@ -805,7 +820,7 @@ namespace zalsario
 			
 			LoadLocalAssetBundle(urlGameObjectAssetBundle, mbRef, OnStaticABLoaded);
 			
-			while(tempGO == null)
+			while(tempGO == null && !abLoadFailed)
 			{
 				yield return null; //wait until handler executes
 			}
@@ -892,11 +907,15 @@ namespace zalsario
 			
 			Material critterDisplay = null;
 			UnityEngine.Object tempGO = null;
+			bool abLoadFailed = false;
 			
 			EventHandler<AssetBundleEventArgs> OnStaticABLoaded = (object sender, AssetBundleEventArgs e) =>
 			{
-				if(e.assetBundles.Length == 0)
+				if(e.assetBundles == null || e.assetBundles.Length == 0)
+				{
+					abLoadFailed = true;
 					throw (new UnityException("could not load preload local asset bundle from static fxn"));
+				}
 				
 				tempGO = e.assetBundles[0];
 			};
@@ -906,7 +925,7 @@ namespace zalsario
 			
 			LoadLocalAssetBundle(urlGameObjectAssetBundle, mbRef, OnStaticABLoaded);
 			
-			while(tempGO == null)
+			while(tempGO == null && !abLoadFailed)
 			{
 				yield return null; //wait until handler executes
 			}
