@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
+using System.Globalization;
 using zalsario;
 using UnityEngine;
 
@@ -804,13 +805,13 @@ namespace zalsario
 						isHitWithCritical = true;
 
 						StringBuilder NPCFormula = new StringBuilder(skill.formula);
-						string parsedNPCFormula = NPCFormula.Replace("ATK", (atk*1.5f).ToString()).Replace ("EDEF","0").Replace("FURY",enemy.fury.ToString()).ToString().Replace("PROT",enemy.critter.stats.protection.ToString()).Replace("DEF",enemyDefReductionRate.ToString()).Replace("SPD",spd.ToString());
+						string parsedNPCFormula = NPCFormula.Replace("ATK", (atk*1.5f).ToString(CultureInfo.InvariantCulture)).Replace ("EDEF","0").Replace("FURY",enemy.fury.ToString()).ToString().Replace("PROT",enemy.critter.stats.protection.ToString(CultureInfo.InvariantCulture)).Replace("DEF",enemyDefReductionRate.ToString(CultureInfo.InvariantCulture)).Replace("SPD",spd.ToString(CultureInfo.InvariantCulture));
 						damage = (float)B83.ExpressionParser.ExpressionParser.Eval(parsedNPCFormula);
 
 					}
 					else {
 						StringBuilder NPCFormula = new StringBuilder(skill.formula);
-						string parsedNPCFormula = NPCFormula.Replace("ATK", atk.ToString()).Replace ("EDEF","0").Replace("FURY",enemy.fury.ToString()).ToString().Replace("PROT",enemy.critter.stats.protection.ToString()).Replace("DEF",enemyDefReductionRate.ToString()).Replace("SPD",spd.ToString());
+						string parsedNPCFormula = NPCFormula.Replace("ATK", atk.ToString()).Replace ("EDEF","0").Replace("FURY",enemy.fury.ToString()).ToString().Replace("PROT",enemy.critter.stats.protection.ToString(CultureInfo.InvariantCulture)).Replace("DEF",enemyDefReductionRate.ToString(CultureInfo.InvariantCulture)).Replace("SPD",spd.ToString(CultureInfo.InvariantCulture));
 						damage = (float)B83.ExpressionParser.ExpressionParser.Eval(parsedNPCFormula);
 
 					}
@@ -888,13 +889,13 @@ namespace zalsario
 						isHitWithCritical = true;
 
 						StringBuilder NPCFormula = new StringBuilder(skill.formula);
-						string parsedNPCFormula = NPCFormula.Replace("ATK", (atk*1.5f).ToString()).Replace ("EDEF","0").Replace("FURY",enemy.fury.ToString()).ToString().Replace("PROT",enemyDefReductionRate.ToString()).Replace("DEF", enemyShieldReductionRate.ToString()).Replace("SPD",spd.ToString());
+						string parsedNPCFormula = NPCFormula.Replace("ATK", (atk*1.5f).ToString(CultureInfo.InvariantCulture)).Replace ("EDEF","0").Replace("FURY",enemy.fury.ToString()).ToString().Replace("PROT",enemyDefReductionRate.ToString(CultureInfo.InvariantCulture)).Replace("DEF", enemyShieldReductionRate.ToString(CultureInfo.InvariantCulture)).Replace("SPD",spd.ToString(CultureInfo.InvariantCulture));
 						damage = (float)B83.ExpressionParser.ExpressionParser.Eval(parsedNPCFormula);
 
 					}
 					else {
 						StringBuilder NPCFormula = new StringBuilder(skill.formula);
-						string parsedNPCFormula = NPCFormula.Replace("ATK", atk.ToString()).Replace ("EDEF","0").Replace("FURY",enemy.fury.ToString()).ToString().Replace("PROT",enemyDefReductionRate.ToString()).Replace("DEF", enemyShieldReductionRate.ToString()).Replace("SPD",spd.ToString());
+						string parsedNPCFormula = NPCFormula.Replace("ATK", atk.ToString()).Replace ("EDEF","0").Replace("FURY",enemy.fury.ToString()).ToString().Replace("PROT",enemyDefReductionRate.ToString(CultureInfo.InvariantCulture)).Replace("DEF", enemyShieldReductionRate.ToString(CultureInfo.InvariantCulture)).Replace("SPD",spd.ToString(CultureInfo.InvariantCulture));
 						damage = (float)B83.ExpressionParser.ExpressionParser.Eval(parsedNPCFormula);
 
 					}
