@@ -202,7 +202,7 @@ namespace zalsario
 
 			yield return null;
 
-			int useID = currentCritterId;
+			int useID = gridIndex;
 			
 			// make handles
 			ICritterTypeLookup critterTypeLookup;
