@@ -226,7 +226,7 @@ namespace zalsario {
 					return ranking[i];
 				}
 			}
-			return ranking[0];
+			return null;
 		}
 
 		public string GetMatchesURL (int index)
