@@ -72,7 +72,7 @@ namespace zalsario
 			tweenScale.to = new Vector3(1.2f,1.2f,1);
 			tweenScale.PlayForward();
 			this.GetComponent<UIWidget>().depth = 3;
-			while(Mathf.Abs(this.transform.localPosition.x-targetPos.x)>2&&Mathf.Abs(this.transform.localPosition.y-targetPos.y)>2)
+			while(Mathf.Abs(this.transform.localPosition.x-targetPos.x)>2||Mathf.Abs(this.transform.localPosition.y-targetPos.y)>2)
 			{
 				this.transform.localPosition = Vector3.Lerp(this.transform.localPosition,targetPos,lerpSpeed*Time.deltaTime);
 				yield return 0;
