@@ -519,7 +519,7 @@ namespace zalsario
 						110,
 						SKILL_DAMAGE_TYPE.MAGICAL,
 						100.0f,
-						new SKILL_EFFECT[]{SKILL_EFFECT.SLEEP},
+						new SKILL_EFFECT[1],
 						new string[][] {},
 						"Judgement Day",
 						"b_holy_pillar",
