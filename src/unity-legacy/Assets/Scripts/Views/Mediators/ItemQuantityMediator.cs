@@ -200,6 +200,7 @@ namespace zalsario
 			priceVal 										= shopItems.critterEggItems[itemIndex].price;
 			shopItems.critterEggItems[itemIndex].price = newPriceVal;
 			IPlayer canBuy 									= shopItems.critterEggItems[itemIndex].BuyItem(player,_amount);
+			shopItems.critterEggItems[itemIndex].price = priceVal;
 			
 			if(canBuy != null)
 			{
@@ -279,6 +280,7 @@ namespace zalsario
 			priceVal 									= shopItems.coinItems[itemIndex].price;
 			shopItems.coinItems[itemIndex].price 		= newPriceVal;
 			IPlayer playerTemp 							= shopItems.coinItems[itemIndex].BuyItem(player,_amount);
+			shopItems.coinItems[itemIndex].price 		= priceVal;
 			if(playerTemp != null)
 			{
 				OnBoughtItemBackSave(delegate(string resultString, object storage)
@@ -332,6 +334,7 @@ namespace zalsario
 			priceVal 									= shopItems.energyItems[itemIndex].price;
 			shopItems.energyItems[itemIndex].price 		= newPriceVal;
 			IPlayer playerTemp 							= shopItems.energyItems[itemIndex].BuyItem(player,_amount);
+			shopItems.energyItems[itemIndex].price 		= priceVal;
 			if(playerTemp != null)
 			{
 				OnBoughtItemBackSave(delegate(string resultString, object storage)
@@ -384,6 +387,7 @@ namespace zalsario
 			priceVal 									= shopItems.foodItems[itemIndex].price;
 			shopItems.foodItems[itemIndex].price 		= newPriceVal;
 			IPlayer playerTemp 							= shopItems.foodItems[itemIndex].BuyItem(player,_amount);
+			shopItems.foodItems[itemIndex].price 		= priceVal;
 			if(playerTemp != null)
 			{
 				OnBoughtItemBackSave(delegate(string resultString, object storage)
@@ -456,6 +460,7 @@ namespace zalsario
 			priceVal 									= shopItems.stableSlotItems[itemIndex].price;
 			shopItems.stableSlotItems[itemIndex].price 	= newPriceVal;
 			IPlayer playerTemp 							= shopItems.stableSlotItems[itemIndex].BuyItem(player,_amount);
+			shopItems.stableSlotItems[itemIndex].price 	= priceVal;
 
 			if(playerTemp != null)
 			{
@@ -575,16 +580,16 @@ namespace zalsario
 				case ITEM_CURRENCY.RUBY:
 				{
 					
-					if (shopItems.coinItems[itemIndex].itemName == "coinpack" && !isEnergyRefill)
+					if (item == ITEM_TYPE.COIN && shopItems.coinItems[itemIndex].itemName == "coinpack" && !isEnergyRefill)
 						apm.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.PURCHASE_COIN, 1);
 					
-					if(shopItems.coinItems[itemIndex].itemName == "coinstack")
+					if(item == ITEM_TYPE.COIN && shopItems.coinItems[itemIndex].itemName == "coinstack")
 						apm.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.PURCHASE_BAG, 1);
 					
-					if(shopItems.coinItems[itemIndex].itemName == "coinrack")
+					if(item == ITEM_TYPE.COIN && shopItems.coinItems[itemIndex].itemName == "coinrack")
 						apm.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.PURCHASE_BARREL, 1);
 					
-					if(shopItems.coinItems[itemIndex].itemName == "coinvault")
+					if(item == ITEM_TYPE.COIN && shopItems.coinItems[itemIndex].itemName == "coinvault")
 						apm.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.PURCHASE_VAULT, 1);
 					else
 						apm.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.BUY_USING_RUBY, 1);
