@@ -236,7 +236,7 @@ namespace zalsario
 			
 			System.DateTime dt = new System.DateTime(1970,1,1,0,0,0,0,System.DateTimeKind.Utc);
 			dt = dt.AddSeconds(remainingTime);
-			secondsPassed = dt.Second;
+			secondsPassed = (int)remainingTime;
 	
 			if(player.actionPoints < Player.MAX_AP)
 			{
