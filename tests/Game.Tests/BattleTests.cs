@@ -178,6 +178,40 @@ public class BattleTests : GameTest
 		Assert.True(fire > neutral * 1.2f);
 	}
 
+	// TELNOTIX: a skill's damage comes from its formula filled with the critters' stats; on a device whose language
+	// writes decimals with a comma a hit, critical or not, does the same damage
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void ACommaDecimalLanguageDoesTheSameDamage(bool critical)
+	{
+		Networking.CorporateSettings = CORPORATE_SETTINGS.TELNOTIX;
+		var settings = new GameSettingsModel { isTutorialFinished = true };
+		var config = new BattleConfig { battleType = BATTLE_TYPE.PVP };
+		float Hit(string separator)
+		{
+			var was = System.Globalization.CultureInfo.CurrentCulture;
+			var language = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+			language.NumberFormat.NumberDecimalSeparator = separator;
+			System.Globalization.CultureInfo.CurrentCulture = language;
+			try
+			{
+				var ferp = new BattleCritter();
+				ferp.Init(null, settings, NewCritter("Ferp"), null, null);
+				ferp.critter.stats.armor = 100.5f; // not whole, as under stoneskin (armor * 1.2)
+				ferp.critter.stats.criticalChance = critical ? 100 : 0;
+				var wind = new BattleCritter { isFastForwarding = true };
+				wind.Init(null, settings, NewCritter("Boomer"), null, null);
+				ferp.nextSkill = new CritterSkill();
+				ferp.nextSkill.CloneCritterSkill(ferp.skills[1]);
+				Random.InitState(3);
+				return wind.TakeDamage(ferp, config);
+			}
+			finally { System.Globalization.CultureInfo.CurrentCulture = was; }
+		}
+		Assert.Equal(Hit("."), Hit(","));
+	}
+
 	[Fact]
 	public void QuestWinAddsExpCoinsAndItemsAndSaves()
 	{
@@ -192,6 +226,19 @@ public class BattleTests : GameTest
 		Assert.InRange(player.critters[0].experience - exp, 180, 220);
 		Assert.Equal(food + 2, Food3(player));
 		Assert.Contains("\"coins\":" + player.coins, PlayerPrefs.GetString(GuestData.GuestDataPrefix + "player"));
+	}
+
+	// a win that takes the critter past level 5: the rewards window fills its bar once, so the second skill is learnt once
+	[Fact]
+	public void AWinPastLevelFiveLearnsTheSecondSkillOnce()
+	{
+		var bm = StartQuestBattle(CORPORATE_SETTINGS.MELRILOR, "Herp", "Ferp");
+		var player = Get<IPlayer>();
+		player.critters[0].experience = new CritterSkillLookup().GetMaxExpAtLevel(player.critters[0].type, 4) - 50;
+		bm.battleCritterRight.currentHP = 0;
+		Engine.Step(600);
+
+		Assert.Single(Debug.Lines, l => l.Contains("LEARN SECONDARY SKILL"));
 	}
 
 	[Fact]

@@ -117,6 +117,19 @@ public class ItemsTests : GameTest
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
+	// TELNOTIX draws an exotic token's critter from its own table, each weight a share of their sum: the roll always finds one
+	[Fact]
+	public void ATelnotixExoticTokenAwakensACritter()
+	{
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.TELNOTIX;
+		Go("shrine", () => player.AddItem("token", "2", "1"));
+		Random.InitState(3);
+		DropToken();
+		Assert.Equal(0, player.GetItemCountByTypeId("token", "2"));
+		Assert.Single(player.critters);
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
+	}
+
 	// a full stable offers a slot; once it is bought the shrine rebuilds its token scroll, and the token then awakens a critter
 	[Fact]
 	public void AFullStableOffersASlotAndTheTokenAwakensACritterOnceItIsBought()

@@ -83,6 +83,22 @@ public class MinigameTests : GameTest
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
+	// the walls hold the critter in: one run left, then right, with the arrow keys stops at each wall
+	[Fact]
+	public void DodgingsWallsHoldTheCritterIn()
+	{
+		ToTraining("agi");
+		Transform critter = Find("ParentCritter").transform;
+		foreach (var key in new[] { KeyCode.LeftArrow, KeyCode.RightArrow })
+		{
+			Input.SetKey(key, true);
+			Engine.Step(300);
+			Input.SetKey(key, false);
+			Assert.InRange(critter.localPosition.x, -700f, 700f); // the walls stand at ±500–600
+		}
+		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
+	}
+
 	// Job 19: taps drive the meter and the punch's force slides the bag: the more taps, the farther it stops; a round
 	// scores by how near the flag it stops (one point when far), and the grade is applied after the last round
 	[Fact]
