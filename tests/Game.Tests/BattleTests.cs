@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using zalsario;
 
-// Job 6: a quest battle from the lineup through the "battle" scene to the rewards
+// a quest battle from the lineup through the "battle" scene to the rewards
 public class BattleTests : GameTest
 {
 	static Critter NewCritter(string type) => (Critter)Utilities.CreateCritter(0, type);
@@ -267,7 +267,7 @@ public class BattleTests : GameTest
 		return elo;
 	}
 
-	// Job 8: a PvP win sends the result through NetworkingPVP to the backend, which moves both ratings by its delta; the
+	// a PvP win sends the result through NetworkingPVP to the backend, which moves both ratings by its delta; the
 	// PvP result window shows both players
 	[Fact]
 	public void PvpWinUpdatesBothRankings()
@@ -290,7 +290,7 @@ public class BattleTests : GameTest
 		Assert.True(result.leftWin.activeSelf && !result.rightWin.activeSelf);
 	}
 
-	// Job 7: the standalone tool (its "start simulation" button) plays each scripted battle of
+	// the standalone tool (its "start simulation" button) plays each scripted battle of
 	// StreamingAssets/StandaloneBattleConfig.txt: the first turn's attacker is drawn at random and uses the file's
 	// first skill, then the critters move in the file's order
 	[Fact]
@@ -320,7 +320,7 @@ public class BattleTests : GameTest
 		}
 	}
 
-	// Job 8: once a tournament cycle has ended, entering the hub applies the player's PvP rewards and saves them
+	// once a tournament cycle has ended, entering the hub applies the player's PvP rewards and saves them
 	[Fact]
 	public void PvpRewardsOfAnEndedCycleAreAppliedInTheHub()
 	{

@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 using zalsario;
 
-// Job 3: title touch → EnterSceneTransitionSignal("ui_hub") → LoadMainContextNewCommand → ui_hub + hub_server → FinishedLoadingContextsSignal
-// Job 4: scene "assetbundle" → AssetBundleStartCommand → AssetBundleManager → AssetBundlesUpdatedSignal
+// title touch → EnterSceneTransitionSignal("ui_hub") → LoadMainContextNewCommand → ui_hub + hub_server → FinishedLoadingContextsSignal
+// scene "assetbundle" → AssetBundleStartCommand → AssetBundleManager → AssetBundlesUpdatedSignal
 public class HubTests : GameTest
 {
 	int finished;
@@ -16,7 +16,7 @@ public class HubTests : GameTest
 		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.MELRILOR; // the brand that stays in the hub
 	}
 
-	// an online guest on the title screen (job 2's flow: the guest button a cancelled Facebook sign-in shows), then the player's touch
+	// an online guest on the title screen (the guest button a cancelled Facebook sign-in shows), then the player's touch
 	void EnterHubAsGuest()
 	{
 		GameScenes.settings.useNetworking = true;

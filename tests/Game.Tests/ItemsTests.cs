@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using zalsario;
 
-// Jobs 9 to 15: the shop, the shrine, the stable, the bestiary, the camp, the profile and the daily rewards, entered from the main scene as the hub's buttons do
+// the shop, the shrine, the stable, the bestiary, the camp, the profile and the daily rewards, entered from the main scene as the hub's buttons do
 public class ItemsTests : GameTest
 {
 	IPlayer player;

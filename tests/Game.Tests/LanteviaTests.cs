@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using zalsario;
 
-// Job 30: main with LANTEVIA → the registration plug-in → registration, verification and join-now popups → the Lantevia stand-in
+// main with LANTEVIA → the registration plug-in → registration, verification and join-now popups → the Lantevia stand-in
 public class LanteviaTests : GameTest
 {
 	const string Number = "639171234567";

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using zalsario;
 
-// Jobs 17–23: the training host and its minigames, each through its own context and views
+// the training host and its minigames, each through its own context and views
 public class MinigameTests : GameTest
 {
 	public MinigameTests()
@@ -56,7 +56,7 @@ public class MinigameTests : GameTest
 
 	static string Said() => Object.FindObjectOfType<AssistantView>().GetComponentsInChildren<UILabel>().First(l => l.name == "assistantText").text;
 
-	// Jobs 17 and 18: the camp's agility button opens dodging; each ball that hits drains the score bar (4.5 of 90). A critter
+	// the camp's agility button opens dodging; each ball that hits drains the score bar (4.5 of 90). A critter
 	// left still, that balls are dropped on, is hit more and graded lower than one run to and fro with the arrow keys; the
 	// grade played is the one applied to the critter
 	[Fact]
@@ -99,7 +99,7 @@ public class MinigameTests : GameTest
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
-	// Job 19: taps drive the meter and the punch's force slides the bag: the more taps, the farther it stops; a round
+	// taps drive the meter and the punch's force slides the bag: the more taps, the farther it stops; a round
 	// scores by how near the flag it stops (one point when far), and the grade is applied after the last round
 	[Fact]
 	public void StrengthScoresAPunchByDistanceAndEndsAfterItsRounds()
@@ -129,7 +129,7 @@ public class MinigameTests : GameTest
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
-	// Job 20: the word game's bar carries its GOOD grade to the critter
+	// the word game's bar carries its GOOD grade to the critter
 	[Fact]
 	public void WordGameAcceptsRightWordsDropsATierOnAWrongLetterAndGradesItsTotal()
 	{
@@ -156,7 +156,7 @@ public class MinigameTests : GameTest
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
-	// Job 21: a hurdle the jogger runs into drops it back to its start speed, a tap jumps it; its distance is graded: a run
+	// a hurdle the jogger runs into drops it back to its start speed, a tap jumps it; its distance is graded: a run
 	// with no taps is hit and graded lower than one tapped just before each hurdle, that clears them
 	[Fact]
 	public void JoggingGradesItsDistance()
@@ -186,7 +186,7 @@ public class MinigameTests : GameTest
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
-	// Job 23: the camp minigame opened on its own (over main) starts a round; a tap while the arrow crosses the target scores
+	// the camp minigame opened on its own (over main) starts a round; a tap while the arrow crosses the target scores
 	[Fact]
 	public void CampMinigameScoresTheTapsOfItsRound()
 	{
@@ -209,7 +209,7 @@ public class MinigameTests : GameTest
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
-	// Job 22: the arrow scene; tap to start; the arrow doesn't swing, so the punch doesn't move the character off the ground it
+	// the arrow scene; tap to start; the arrow doesn't swing, so the punch doesn't move the character off the ground it
 	// landed on (its contact tells it was punched), away from the red line: each round ends lost
 	[Fact]
 	public void ArrowGameScoresItsThreeRounds()

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using zalsario;
 
-// Job 2: MainBootstrap (online) → InitializeNetworkSignal → InitialNetworkCommand → login prefab → player loaded → StartMainMenuSignal
+// MainBootstrap (online) → InitializeNetworkSignal → InitialNetworkCommand → login prefab → player loaded → StartMainMenuSignal
 public class NetworkingTests : GameTest
 {
 	int mainMenus;

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using zalsario;
 
-// Job 5: the quest, entered from the hub (EnterSceneTransitionSignal "quest" → quest, quest_server, quest_ui contexts)
+// the quest, entered from the hub (EnterSceneTransitionSignal "quest" → quest, quest_server, quest_ui contexts)
 public class QuestTests : GameTest
 {
 	IPlayer player;
@@ -196,7 +196,7 @@ public class QuestTests : GameTest
 		Assert.Equal(1, unlocked);
 	}
 
-	// Job 28: a relics event stored in the backend for region 1 (any stage, its item drawn at chance 0), loaded by the
+	// a relics event stored in the backend for region 1 (any stage, its item drawn at chance 0), loaded by the
 	// hub online; a won stage there pays the event's item, and the rewards window reports it to the event scheduler
 	[Fact]
 	public void ARelicsEventForTheRegionPaysItsItemOnAWin()

@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 using zalsario;
 
-// Jobs 16, 24–29, 31: settings, sound, assistant, pages, energy timers, achievements, notifications, ads, game events, testers, admin overlay
+// settings, sound, assistant, pages, energy timers, achievements, notifications, ads, game events, testers, admin overlay
 public class ShellTests : GameTest
 {
 	// the program entered as the player does up to a scene, whose settings button (one that turns, or the common bar's)

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using zalsario;
 
-// Job 1: scene "main" → MainBootstrap → MainContext → StartSignal → MainStartCommand → title screen
+// scene "main" → MainBootstrap → MainContext → StartSignal → MainStartCommand → title screen
 public class StartTests : GameTest
 {
 	[Fact]
