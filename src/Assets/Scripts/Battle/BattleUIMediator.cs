@@ -26,7 +26,7 @@ namespace zalsario
         [Inject] public IBattleRewardsManagerNew rewardsManager { get; set; }
         [Inject("Networking")] public INetworking networking { get; set; }
 
-        // 2000888: start judgement
+        // start the judgement wheel
         [Inject] public StartJudgementSkillSelectionSignal startJudgementSkillSelectionSignal { get; set; }
         [Inject] public BattleHighlightSignal battleHighlightSignal { get; set; }
         [Inject] public HideBattleHighlightSignal hideBattleHighlightSignal { get; set; }
@@ -52,10 +52,10 @@ namespace zalsario
             view.autoBtnSignal.AddListener(OnAutoSignal);
 
             standaloneBattleSignal.AddListener(OnStandaloneBattleSignal);
-            // 2000888 : start judgement
+            // start the judgement wheel
             startJudgementSkillSelectionSignal.AddListener(OnSkillJudgementWheelStart);
             view.attackBtnPressedSignal.AddListener(OnViewPressAttack);
-            // 2100333: tutorial
+            // tutorial highlights
             battleHighlightSignal.AddListener(OnHighlightSignal);
             hideBattleHighlightSignal.AddListener(view.HideTutorialHighlight);
 
@@ -133,10 +133,10 @@ namespace zalsario
             view.autoBtnSignal.RemoveListener(OnAutoSignal);
 
             standaloneBattleSignal.RemoveListener(OnStandaloneBattleSignal);
-            // 2000888 : start judgement
+            // start the judgement wheel
             startJudgementSkillSelectionSignal.RemoveListener(OnSkillJudgementWheelStart);
             view.attackBtnPressedSignal.RemoveListener(OnViewPressAttack);
-            // 2100333: tutorial
+            // tutorial highlights
             battleHighlightSignal.RemoveListener(OnHighlightSignal);
             hideBattleHighlightSignal.RemoveListener(view.HideTutorialHighlight);
 
@@ -158,7 +158,7 @@ namespace zalsario
         private void OnEndSignal()
         {
             view.UnloadMinigame();
-            /* for 1000518
+            /*
                 Cause when player is watching the league battle and press the ? button it will crash
                 Cause: battle manager is try to mass a invalid status:Concede,Draw,Narration ...
 	            Map the button with ffwd logic
@@ -246,7 +246,7 @@ namespace zalsario
             view.initBG(battleConfig);
         }
 
-        // 2000888 : judgement
+        // the judgement wheel starts
         private void OnSkillJudgementWheelStart()
         {
             view.ShowAttackButton();

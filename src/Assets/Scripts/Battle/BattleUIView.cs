@@ -382,7 +382,7 @@ namespace zalsario
 
         public void DisplaySpeedUpLabel()
         {
-            //for 1001143 to change the time scale to time
+            // shows the speed-up factor while time runs faster
             if (Time.timeScale!=1f)
             {
                 speedUpLabel.text = Time.timeScale + "X";
