@@ -59,7 +59,7 @@ namespace zalsario {
 				stats.maxAdultPoints = tempMaximum;
 			}
 			else {
-				stats.maxAdultPoints = stats.maxAdultPoints += incVal;
+				stats.maxAdultPoints += incVal;
 			}
 		}
 		//get the maturity/maximum of each critter type
@@ -78,31 +78,31 @@ namespace zalsario {
 		}
 		
 		public void IncreaseVit(int incVal){
-			stats.vit = stats.vit += incVal;
+			stats.vit += incVal;
 		}
 		
 		public void IncreaseDef(int incVal){
-			stats.armor = stats.armor += incVal;
+			stats.armor += incVal;
 		}
 		
 		public void IncreaseStr(int incVal){
-			stats.str = stats.str += incVal;
+			stats.str += incVal;
 		}
 		
 		public void IncreaseIntel(int incVal){
-			stats.intel = stats.intel += incVal;
+			stats.intel += incVal;
 		}
 
 		public void IncreaseProtection(int incVal){
-			stats.protection = stats.protection += incVal;
+			stats.protection += incVal;
 		}
 
 		public void IncreaseAgi(int incVal){
-			stats.agi = stats.agi += incVal;
+			stats.agi += incVal;
 		}
 		
 		public void IncreaseHP(int incVal){
-			stats.baseHP = stats.baseHP += incVal;
+			stats.baseHP += incVal;
 		}
 		
 		public int GetVit(){
@@ -192,7 +192,7 @@ namespace zalsario {
 				incVal *= 2;
 			}
 
-			trainingAttributes.stress = trainingAttributes.stress += incVal;
+			trainingAttributes.stress += incVal;
 			
 			if (trainingAttributes.stress > 100){
 				trainingAttributes.stress = 100;
@@ -200,7 +200,7 @@ namespace zalsario {
 		}
 		
 		public void DecreaseStress(int decVal){
-			trainingAttributes.stress = trainingAttributes.stress -= decVal;
+			trainingAttributes.stress -= decVal;
 			
 			if (trainingAttributes.stress < 0){
 				trainingAttributes.stress = 0;
@@ -208,7 +208,7 @@ namespace zalsario {
 		}		
 		
 		public void IncreaseHunger(int incVal){
-			trainingAttributes.hunger = trainingAttributes.hunger += incVal;
+			trainingAttributes.hunger += incVal;
 			
 			if (trainingAttributes.hunger > 100){
 				trainingAttributes.hunger = 100;
@@ -216,7 +216,7 @@ namespace zalsario {
 		}
 		
 		public void DecreaseHunger(int decVal){
-			trainingAttributes.hunger = trainingAttributes.hunger -= decVal;
+			trainingAttributes.hunger -= decVal;
 			
 			if (trainingAttributes.hunger < 0){
 				trainingAttributes.hunger = 0;
@@ -224,7 +224,7 @@ namespace zalsario {
 		}
 		
 		public void IncreaseSadness(int incVal){
-			trainingAttributes.sadness = trainingAttributes.sadness += incVal;
+			trainingAttributes.sadness += incVal;
 			
 			if (trainingAttributes.sadness > 100){
 				trainingAttributes.sadness = 100;
@@ -232,7 +232,7 @@ namespace zalsario {
 		}
 		
 		public void DecreaseSadness(int decVal){
-			trainingAttributes.sadness = trainingAttributes.sadness -= decVal;
+			trainingAttributes.sadness -= decVal;
 			
 			if (trainingAttributes.sadness < 0){
 				trainingAttributes.sadness = 0;
@@ -258,7 +258,7 @@ namespace zalsario {
 			if (illness == (int)ILLNESS_TYPE.ANXIOUS) {
 				decVal *= 2;
 			}
-			trainingAttributes.adultPoints = trainingAttributes.adultPoints -= decVal;
+			trainingAttributes.adultPoints -= decVal;
 			
 			if (trainingAttributes.adultPoints <= 0) {
 				trainingAttributes.adultPoints = 0;
@@ -275,7 +275,7 @@ namespace zalsario {
 				trainingAttributes.adultPoints = stats.maxAdultPoints;
 			}
 			else {
-				trainingAttributes.adultPoints = trainingAttributes.adultPoints += decVal;
+				trainingAttributes.adultPoints += decVal;
 			}
 		}
 		
