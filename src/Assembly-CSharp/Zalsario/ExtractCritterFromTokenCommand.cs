@@ -158,11 +158,11 @@ namespace zalsario
 			{
 				if(tutorial.tutorialStatus == TUTORIAL_STATUS.SHRINE2)
 				{
-					PlayerPrefs.SetInt(tempPlayerPrefix + "TutorialStatus", 2);
+					PlayerPrefs.SetInt(tempPlayerPrefix + "TutorialStatus", (int)TUTORIAL_STATUS.SHRINE2);
 				}
 				else if(tutorial.tutorialStatus == TUTORIAL_STATUS.REPEAT_SHRINE2)
 				{
-					PlayerPrefs.SetInt(tempPlayerPrefix + "TutorialStatus", 34);
+					PlayerPrefs.SetInt(tempPlayerPrefix + "TutorialStatus", (int)TUTORIAL_STATUS.REPEAT_SHRINE2);
 				}
 
 				PlayerPrefs.Save();
