@@ -584,7 +584,7 @@ namespace zalsario
 					if (!(battleCritterLeft.HasStatusEffect(SKILL_EFFECT.STUN) || battleCritterLeft.HasStatusEffect(SKILL_EFFECT.SLEEP))
 					    || battleConfig.battleType == BATTLE_TYPE.STANDALONE)
 					{
-						if ((int)MainBootstrap.mainBootStrap.battleMinigameType == 0)
+						if (MainBootstrap.mainBootStrap.battleMinigameType == BATTLE_MINIGAME_TYPE.BATTLE_MG_CRIT_EVADE)
 						{
 							if (battleCritterLeft.nextSkill.damageBase > 0 && battleConfig.BattleUsesMinigame())
 							{
@@ -607,7 +607,7 @@ namespace zalsario
 						}
 						else if (MainBootstrap.mainBootStrap.battleMinigameType == BATTLE_MINIGAME_TYPE.BATTLE_MG_SKILL_SELECT)
 						{
-							if (battleCritterLeft.isPlayerCritter && (int)battleConfig.battleType == 0 && !isAutoOn)
+							if (battleCritterLeft.isPlayerCritter && battleConfig.battleType == BATTLE_TYPE.QUEST && !isAutoOn)
 							{
 								isMinigameRunning = true;
 								startJudgementSkillSelectionSignal.Dispatch();
@@ -637,7 +637,7 @@ namespace zalsario
 					if (!(battleCritterRight.HasStatusEffect(SKILL_EFFECT.STUN) || battleCritterRight.HasStatusEffect(SKILL_EFFECT.SLEEP))
 					    || battleConfig.battleType == BATTLE_TYPE.STANDALONE)
 					{
-						if ((int)MainBootstrap.mainBootStrap.battleMinigameType == 0)
+						if (MainBootstrap.mainBootStrap.battleMinigameType == BATTLE_MINIGAME_TYPE.BATTLE_MG_CRIT_EVADE)
 						{
 							if (battleCritterRight.nextSkill.damageBase > 0 && battleConfig.BattleUsesMinigame())
 							{
@@ -660,7 +660,7 @@ namespace zalsario
 						}
 						else if (MainBootstrap.mainBootStrap.battleMinigameType == BATTLE_MINIGAME_TYPE.BATTLE_MG_SKILL_SELECT)
 						{
-							if (battleCritterRight.isPlayerCritter && (int)battleConfig.battleType == 0 && !isAutoOn)
+							if (battleCritterRight.isPlayerCritter && battleConfig.battleType == BATTLE_TYPE.QUEST && !isAutoOn)
 							{
 								isMinigameRunning = true;
 								startJudgementSkillSelectionSignal.Dispatch();
@@ -1934,7 +1934,7 @@ namespace zalsario
 		#region public api
 		public void OnCrit(bool activate)
 		{
-			if ((int)MainBootstrap.mainBootStrap.battleMinigameType == 0)
+			if (MainBootstrap.mainBootStrap.battleMinigameType == BATTLE_MINIGAME_TYPE.BATTLE_MG_CRIT_EVADE)
 			{
 				if (activate)
 				{
@@ -1975,7 +1975,7 @@ namespace zalsario
 		
 		public void OnEvade(bool activate)
 		{
-			if ((int)MainBootstrap.mainBootStrap.battleMinigameType == 0)
+			if (MainBootstrap.mainBootStrap.battleMinigameType == BATTLE_MINIGAME_TYPE.BATTLE_MG_CRIT_EVADE)
 			{
 				if (activate)
 				{
