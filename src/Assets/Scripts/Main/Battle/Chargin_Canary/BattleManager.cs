@@ -146,8 +146,8 @@ namespace zalsario
 			
 			if (this.battleConfig.battleType == BATTLE_TYPE.STANDALONE)
 			{
-				battleCritterLeft.maxHP = battleCritterLeft.currentHP = (float) StandaloneBattleManager.crittersHP[0][StandaloneBattleManager.currentBattleIndex];
-				battleCritterRight.maxHP = battleCritterRight.currentHP = (float) StandaloneBattleManager.crittersHP[1][StandaloneBattleManager.currentBattleIndex];
+				battleCritterLeft.maxHP = battleCritterLeft.currentHP = StandaloneBattleManager.crittersHP[0][StandaloneBattleManager.currentBattleIndex];
+				battleCritterRight.maxHP = battleCritterRight.currentHP = StandaloneBattleManager.crittersHP[1][StandaloneBattleManager.currentBattleIndex];
 			}
 			
 			if (this.battleConfig.isPlayerOnLeftSide)
