@@ -260,20 +260,18 @@ namespace zalsario
 		public void RemoveCrittersOnStage()
 		{
 			Transform parentLeftCritterPlaceholder = stage.transform.Find("LeftCritterStartPosition").Find("LeftCritterPlaceholder");
-			string LEFT_CRITTER_GO_NEW_NAME_1 = LEFT_CRITTER_GO_NEW_NAME.ToString();
 			foreach (Transform child in parentLeftCritterPlaceholder)
 			{
-				if (child.gameObject.name == LEFT_CRITTER_GO_NEW_NAME_1)
+				if (child.gameObject.name == LEFT_CRITTER_GO_NEW_NAME)
 				{
 					GameObject.Destroy(child.gameObject);
 				}
 			}
 			
 			Transform parentRightCritterPlaceholder = stage.transform.Find("RightCritterStartPosition").Find("RightCritterPlaceholder");
-			string RIGHT_CRITTER_GO_NEW_NAME_1 = RIGHT_CRITTER_GO_NEW_NAME.ToString();
 			foreach (Transform child in parentRightCritterPlaceholder)
 			{
-				if (child.gameObject.name == RIGHT_CRITTER_GO_NEW_NAME_1)
+				if (child.gameObject.name == RIGHT_CRITTER_GO_NEW_NAME)
 				{
 					GameObject.Destroy(child.gameObject);
 				}
@@ -2162,8 +2160,7 @@ namespace zalsario
 		private int GetOrderInQueue(BattleSkillControllerView skill)
 		{
 			List<BattleSkillControllerView> skillsList = playerSkillQueue.ToList();
-			int index = skillsList.IndexOf(skill);
-			return index;
+			return skillsList.IndexOf(skill);
 		}
 		
 		private void UpdateSkillQueueOrderVisuals(List<BattleSkillControllerView> skillList)
