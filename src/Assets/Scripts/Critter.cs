@@ -440,47 +440,47 @@ namespace zalsario {
 				targetStat = stats.armor;
 
 			if (targetStat >= 10 && targetStat <= 59) {
-				defenseBonus = 10 + (int) UnityEngine.Random.Range(0, 6);
+				defenseBonus = 10 + UnityEngine.Random.Range(0, 6);
 			} else if (targetStat >= 60 && targetStat <= 109) {
-				defenseBonus = 15 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 15 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 110 && targetStat <= 159) {
-				defenseBonus = 20 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 20 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 160 && targetStat <= 209) {
-				defenseBonus = 25 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 25 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 210 && targetStat <= 259) {
-				defenseBonus = 30 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 30 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 260 && targetStat <= 309) {
-				defenseBonus = 35 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 35 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 310 && targetStat <= 359) {
-				defenseBonus = 40 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 40 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 360 && targetStat <= 409) {
-				defenseBonus = 45 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 45 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 410 && targetStat <= 459) {
-				defenseBonus = 50 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 50 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 460 && targetStat <= 509) {
-				defenseBonus = 55 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 55 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 510 && targetStat <= 559) {
-				defenseBonus = 60 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 60 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 560 && targetStat <= 609) {
-				defenseBonus = 65 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 65 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 610 && targetStat <= 659) {
-				defenseBonus = 70 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 70 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 660 && targetStat <= 709) {
-				defenseBonus = 75 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 75 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 710 && targetStat <= 759) {
-				defenseBonus = 80 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 80 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 760 && targetStat <= 809) {
-				defenseBonus = 85 + (int) UnityEngine.Random.Range(1, 6);
+				defenseBonus = 85 + UnityEngine.Random.Range(1, 6);
 			} else if (targetStat >= 810 && targetStat <= 859) {
-				defenseBonus = 91 + (int) UnityEngine.Random.Range(0, 2);
+				defenseBonus = 91 + UnityEngine.Random.Range(0, 2);
 			} else if (targetStat >= 860 && targetStat <= 909) {
-				defenseBonus = 92 + (int) UnityEngine.Random.Range(0, 2);
+				defenseBonus = 92 + UnityEngine.Random.Range(0, 2);
 			} else if (targetStat >= 910 && targetStat <= 959) {
-				defenseBonus = 93 + (int) UnityEngine.Random.Range(0, 2);
+				defenseBonus = 93 + UnityEngine.Random.Range(0, 2);
 			} else if (targetStat >= 960 && targetStat <= 1009) {
-				defenseBonus = 95 + (int) UnityEngine.Random.Range(0, 2);
+				defenseBonus = 95 + UnityEngine.Random.Range(0, 2);
 			} else if (targetStat >= 1010 && targetStat <= 1049) {
-				defenseBonus = 96 + (int) UnityEngine.Random.Range(0, 2);
+				defenseBonus = 96 + UnityEngine.Random.Range(0, 2);
 			} 
 
 			return defenseBonus;
