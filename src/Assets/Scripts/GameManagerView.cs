@@ -89,7 +89,7 @@ namespace zalsario{
 
 				assetBundleManager.LoadAssetBundleCritter(critterType, this);
 			} else {
-				critterGO = (GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(critterType.urlGameObject)) as GameObject;
+				critterGO = (GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(critterType.urlGameObject));
 				OnInstantiatedCritterGO();
 			}
 		}
@@ -106,7 +106,7 @@ namespace zalsario{
 			assetBundleManager.OnAssetBundleAssetLoaded -= HandleOnAssetBundleAssetLoaded;
 
 			if (abgea != null) {
-				critterGO = UnityEngine.Object.Instantiate<GameObject>(abgea.GO) as GameObject;
+				critterGO = UnityEngine.Object.Instantiate<GameObject>(abgea.GO);
 				OnInstantiatedCritterGO();
 			} else {
 				throw new UnityException("training: can't load critter display");
@@ -156,7 +156,7 @@ namespace zalsario{
 		public void OnClickContinue(){
 			Time.timeScale = 1;
 			for (int i = 0; i < displayWord.Length; i++) {
-				BoxCollider bcc1 = Buttons [i].GetComponent<BoxCollider> () as  BoxCollider;
+				BoxCollider bcc1 = Buttons [i].GetComponent<BoxCollider> ();
 				bcc1.enabled = true;
 			}
 		}
@@ -266,9 +266,9 @@ namespace zalsario{
 			Shuffle (buttonword);
 
 			for (int i = 0; i < Buttons.Length; i++) {
-				BoxCollider bcc = Buttons[i].GetComponent<BoxCollider> () as  BoxCollider;
+				BoxCollider bcc = Buttons[i].GetComponent<BoxCollider> ();
 				bcc.enabled = true;
-				UIWidget uwid = bcc.GetComponent<UIWidget>() as UIWidget;
+				UIWidget uwid = bcc.GetComponent<UIWidget>();
 				uwid.color = Color.white;
 				Buttons [i].SetActive (false);
 			}
@@ -282,7 +282,7 @@ namespace zalsario{
 				randomnum = temp1[i];
 				Buttons [randomnum].SetActive (true);
 
-				UILabel TempLabel = Buttons [randomnum].GetComponentInChildren<UILabel> () as UILabel;
+				UILabel TempLabel = Buttons [randomnum].GetComponentInChildren<UILabel> ();
 				TempLabel.text = String.Empty +  buttonword [i];
 			}
 
