@@ -276,7 +276,7 @@ namespace zalsario{
 			int randomnum = 0;
 
 			List<int> temp1 = new List<int> ();
-			temp1 = TestFunc (temp1);
+			temp1 = PickRandomButtonIndices (temp1);
 
 			for (int i = 0; i < displayWord.Length; i++) {
 				randomnum = temp1[i];
@@ -288,7 +288,7 @@ namespace zalsario{
 
 		}
 
-		private List<int> TestFunc(List<int> temp)
+		private List<int> PickRandomButtonIndices(List<int> temp)
 		{
 			if (temp.Count < displayWord.Length) {
 				int Num = UnityEngine.Random.Range(0, Buttons.Length);
@@ -303,7 +303,7 @@ namespace zalsario{
 					temp.Add (Num);
 				}
 
-				TestFunc (temp);
+				PickRandomButtonIndices (temp);
 			}
 			else {
 				return temp;
