@@ -511,8 +511,8 @@ namespace zalsario
 				minExpAtLevel = critterSkillLookup.GetMinExpAtLevel(critterType, currentCritterLevel - 1);
 			}
 
-			expLbl.text = ((int)((float)currentExperience - minExpAtLevel)).ToString() + "/" + ((int)(maxExpAtLevel - minExpAtLevel)).ToString();
-			expProgressBar.value = ((float)currentExperience - minExpAtLevel) / (maxExpAtLevel - minExpAtLevel);
+			expLbl.text = ((int)(currentExperience - minExpAtLevel)).ToString() + "/" + ((int)(maxExpAtLevel - minExpAtLevel)).ToString();
+			expProgressBar.value = (currentExperience - minExpAtLevel) / (maxExpAtLevel - minExpAtLevel);
 			expProgressBar.ForceUpdate ();
 		}
 

@@ -29,7 +29,7 @@ public class APTimerCheckOnPause : MonoBehaviour {
 			if (secondsPass >= 1f)
 			{
 				ap.paused = false;
-				ap.SetTimeDate((float)secondsPass);
+				ap.SetTimeDate(secondsPass);
 			}
 		}	
 	}

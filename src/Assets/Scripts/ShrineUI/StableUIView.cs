@@ -294,7 +294,7 @@ namespace zalsario
 
           public void DestroyScrollView()
         {
-            UnityEngine.Object.Destroy((GameObject)((tokenContainer.transform.parent.transform.parent.gameObject )));
+            UnityEngine.Object.Destroy(tokenContainer.transform.parent.transform.parent.gameObject);
 
         }
 
