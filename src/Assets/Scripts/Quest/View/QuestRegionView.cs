@@ -74,11 +74,11 @@ namespace zalsario
 
             for (int j = 0; j < regionStages.Length; j++)
             {
-                if (progress[j] == 0)
+                if (progress[j] == QuestLookup.STAGE_PROG_UNFINISHED)
                 {
                     regionStages[j].SetLocationUnfinished();
                 }
-                else if (progress[j] == 1)
+                else if (progress[j] == QuestLookup.STAGE_PROG_CURRENT)
                 {
                     regionStages[j].SetLocationCurrent();
                 }

@@ -549,7 +549,7 @@ namespace zalsario
 		}
 		bool IsCurrentStageAlreadyPlayed()
 		{
-			return ( (questConfig.progress[questManager.currentRegion][questManager.currentStage] == 2) );
+			return ( (questConfig.progress[questManager.currentRegion][questManager.currentStage] == QuestLookup.STAGE_PROG_FINISHED) );
 		}
 		void CallMetrics()
 		{
