@@ -494,13 +494,11 @@ namespace zalsario
 		}
 		int ComputeCritterExpRewards()
 		{
-			int _critterExps = QuestLookup.StageExpReward[questManager.currentRegion][questManager.currentStage];
-			return _critterExps;
+			return QuestLookup.StageExpReward[questManager.currentRegion][questManager.currentStage];
 		}
 		string[] ComputeNewCritterRewards()
 		{
-			string[] _critterTypes = QuestLookup.StageSpecificCritterReward[questManager.currentRegion][questManager.currentStage];
-			return _critterTypes;
+			return QuestLookup.StageSpecificCritterReward[questManager.currentRegion][questManager.currentStage];
 		}
 		int[] ComputeTokenRewards()
 		{
