@@ -245,9 +245,7 @@ namespace zalsario
 				int minLevel = (int) CritterLookup.MinCritterLevel;
 				int currLevel = CritterLookup.GetCritterLevel(currCritter.type, currCritter.experience);
 				
-				int lvlUpStatPointsVal = CritterLookup.GetStatPointsGainedPerRarity(currCritterRef.typeStarRating, minLevel, currLevel);
-				
-				levelUpStatPointsVal = lvlUpStatPointsVal;
+				levelUpStatPointsVal = CritterLookup.GetStatPointsGainedPerRarity(currCritterRef.typeStarRating, minLevel, currLevel);
 			}
 		}
 }
