@@ -270,12 +270,12 @@ namespace zalsario {
 			return trainingAttributes.maturity;
 		}
 		
-		public void IncreaseAdultPoints(int decVal){
-			if (trainingAttributes.adultPoints + decVal >= stats.maxAdultPoints) {
+		public void IncreaseAdultPoints(int incVal){
+			if (trainingAttributes.adultPoints + incVal >= stats.maxAdultPoints) {
 				trainingAttributes.adultPoints = stats.maxAdultPoints;
 			}
 			else {
-				trainingAttributes.adultPoints += decVal;
+				trainingAttributes.adultPoints += incVal;
 			}
 		}
 		

@@ -94,7 +94,7 @@ namespace zalsario {
 		
 		// Adult points set
 		string DecreaseAdultPoints(int decVal);
-		void IncreaseAdultPoints(int decVal);
+		void IncreaseAdultPoints(int incVal);
 
 		// Set Illness
 		void GainIllness();
