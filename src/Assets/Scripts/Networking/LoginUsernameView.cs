@@ -54,11 +54,11 @@ namespace zalsario
 		public void OnClickSubmitUsername()
 		{
 			var name = textField.value;
-			var profanity = Utilities.IsNameProfanity(name);
+			var isNameAllowed = Utilities.IsNameAllowed(name);
 			usernameLabel.text = textField.value;
 			textField.defaultText = textField.value;
 			Debug.Log("LOG IN VIEW CLICK SUBMIT NGUI: " + textField.value);
-			if(profanity)
+			if(isNameAllowed)
 			{ 
 				submitUserNameSignal.Dispatch();
 			}

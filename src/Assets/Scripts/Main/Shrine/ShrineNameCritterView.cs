@@ -201,7 +201,7 @@ namespace zalsario
 
 		public void OnPressOk()
 		{
-			bool isNameValid = Utilities.IsNameProfanity(critterName.text);
+			bool isNameValid = Utilities.IsNameAllowed(critterName.text);
 			if (isNameValid)
 			{
 				Hide();

@@ -115,7 +115,7 @@ public static class Utilities
 	public static bool IsAchievementEnabled(string name) { return Array.IndexOf(hiddenAchievements, name) < 0; }
 
 	// true when the name is acceptable: not blank and free of listed words
-	public static bool IsNameProfanity(string name)
+	public static bool IsNameAllowed(string name)
 	{
 		if (string.IsNullOrEmpty(name) || name.Trim().Length == 0) return false;
 		string n = name.ToLowerInvariant();
