@@ -137,29 +137,29 @@ namespace zalsario
 
 		internal void SetNPCDialogue()
 		{
-			string[] monsterName;
+			string[] npcLines;
 		
 			if(Networking.CorporateSettings == CORPORATE_SETTINGS.LANTEVIA || Networking.CorporateSettings == CORPORATE_SETTINGS.LANTEVIA_DEMO)
 			{
-				monsterName = new string[]{"What's this? A new creature! Do you want to name it?",
+				npcLines = new string[]{"What's this? A new creature! Do you want to name it?",
 					"This is a very lively one! Do you want to name this creature?",
 					"It's a bouncing baby… creature! Give it a name?"};
 			}
 			else if(Networking.CorporateSettings == CORPORATE_SETTINGS.TELNOTIX)
 			{
-				monsterName = new string[]{"What's this? A new animonster! Do you want to name it?",
+				npcLines = new string[]{"What's this? A new animonster! Do you want to name it?",
 					"This is a very lively one! Do you want to name this animonster?",
 					"It's a bouncing baby… animonster! Give it a name?"};
 			}
 			else
 			{
-				monsterName = new string[]{"What's this? A new critter! Do you want to name it?",
+				npcLines = new string[]{"What's this? A new critter! Do you want to name it?",
 					"This is a very lively one! Do you want to name this critter?",
 					"It's a bouncing baby… critter! Give it a name?"};
 			}
 			
-			int index = UnityEngine.Random.Range(0, monsterName.Length);
-			NPCDialogueLabel.text = monsterName[index];
+			int index = UnityEngine.Random.Range(0, npcLines.Length);
+			NPCDialogueLabel.text = npcLines[index];
 		}
 		
 		internal void Hide()
