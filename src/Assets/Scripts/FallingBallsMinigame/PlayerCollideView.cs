@@ -212,8 +212,8 @@ namespace zalsario{
 				count = 0;
 				playercollideSignal.Dispatch(collis.transform);
 				
-				GameObject critterColor = GameObject.FindGameObjectWithTag("Player");
-				Utilities.ChangeGameObjectColor(critterColor, new Color(0, 1, 1, 1));
+				GameObject critterPlayer = GameObject.FindGameObjectWithTag("Player");
+				Utilities.ChangeGameObjectColor(critterPlayer, new Color(0, 1, 1, 1));
 				
 				
 				StartCoroutine(ResetCritterColor(0));
