@@ -24,8 +24,8 @@ namespace zalsario
 			buttonType = BUTTON_TYPE.CRITTER;
 			critterName.text = critter.name;
 			NGUITools.SetActive (critterName.gameObject, false);
-			ICritterTypeLookup emberRef = CritterLookup.CritterReference(critter.type);
-			critterAvatar.spriteName = emberRef.urlIcon;
+			ICritterTypeLookup critterTypeLookup = CritterLookup.CritterReference(critter.type);
+			critterAvatar.spriteName = critterTypeLookup.urlIcon;
 		}
 		
 		internal void InitEmptySlot(int critterIndex){
