@@ -76,7 +76,7 @@ namespace zalsario {
 		void GetPlayerEventData(string playerName, NetworkingBackendCallback.ResultHandler callback);
 
 		void UpdateGuestPlayer (IPlayer player);
-		void UpdatePlayer (IPlayer player, NetworkingStorageCallback.ResultHandler callback); // the update app34 method
+		void UpdatePlayer (IPlayer player, NetworkingStorageCallback.ResultHandler callback); // the update app42 method
 		void UpdatePlayer (IPlayer player, NetworkingStorageCallback.ResultHandler callback, bool needCover);
 		void ForceUpdatePlayer (IPlayer player, NetworkingStorageCallback.ResultHandler callback);
 		void ForceUpdatePlayer (IPlayer player, NetworkingStorageCallback.ResultHandler callback, bool needCover);
