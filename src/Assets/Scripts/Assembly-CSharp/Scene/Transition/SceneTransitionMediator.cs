@@ -179,37 +179,37 @@ namespace zalsario
 
 		public override void OnRegister()
 		{
-			enterSceneTransition.AddListener(new Action<string, bool>(OnEnterSceneTransition));
-            enterABSceneTransitionSignal.AddListener(new Action<string, bool>(OnEnterSceneABTransition));
-			finishedLoadingContexts.AddListener(new Action(OnExitSceneTransition));
-			finishedLoadingUIContext.AddListener(new Action<bool>(OnFinishedLoadingUIContext));
-			finishedPreloadQuest.AddListener(new Action(OnExitSceneTransitionQuest));
-			loadPreloader.AddListener(new Action<string, PRELOADER_TYPE>(OnLoadPreloader));
-			unloadPreloader.AddListener(new Action(OnUnloadPreloader));
-			view.changeSceneSignal.AddListener(new Action<string>(ChangeScene));
-			view.doneLoadingSceneSignal.AddListener(new Action(OnDoneLoadingScene));
-			restLoadCover.AddListener(new Action(LoadingRest));
-			restRemoveCover.AddListener(new Action(UnloadRest));
-			loadCover.AddListener(new Action(LoadingBuff));
-			removeCover.AddListener(new Action(RemoveBuff));
+			enterSceneTransition.AddListener(OnEnterSceneTransition);
+            enterABSceneTransitionSignal.AddListener(OnEnterSceneABTransition);
+			finishedLoadingContexts.AddListener(OnExitSceneTransition);
+			finishedLoadingUIContext.AddListener(OnFinishedLoadingUIContext);
+			finishedPreloadQuest.AddListener(OnExitSceneTransitionQuest);
+			loadPreloader.AddListener(OnLoadPreloader);
+			unloadPreloader.AddListener(OnUnloadPreloader);
+			view.changeSceneSignal.AddListener(ChangeScene);
+			view.doneLoadingSceneSignal.AddListener(OnDoneLoadingScene);
+			restLoadCover.AddListener(LoadingRest);
+			restRemoveCover.AddListener(UnloadRest);
+			loadCover.AddListener(LoadingBuff);
+			removeCover.AddListener(RemoveBuff);
 			view.Init();
 		}
 
 		public override void OnRemove()
 		{
-			enterSceneTransition.RemoveListener(new Action<string, bool>(OnEnterSceneTransition));
-            enterABSceneTransitionSignal.RemoveListener(new Action<string, bool>(OnEnterSceneABTransition));
-			finishedLoadingContexts.RemoveListener(new Action(OnExitSceneTransition));
-			finishedLoadingUIContext.RemoveListener(new Action<bool>(OnFinishedLoadingUIContext));
-			finishedPreloadQuest.RemoveListener(new Action(OnExitSceneTransitionQuest));
-			loadPreloader.RemoveListener(new Action<string, PRELOADER_TYPE>(OnLoadPreloader));
-			unloadPreloader.RemoveListener(new Action(OnUnloadPreloader));
-			view.changeSceneSignal.RemoveListener(new Action<string>(ChangeScene));
-			view.doneLoadingSceneSignal.RemoveListener(new Action(OnDoneLoadingScene));
-			restLoadCover.RemoveListener(new Action(LoadingRest));
-			restRemoveCover.RemoveListener(new Action(UnloadRest));
-			loadCover.RemoveListener(new Action(LoadingBuff));
-			removeCover.RemoveListener(new Action(RemoveBuff));
+			enterSceneTransition.RemoveListener(OnEnterSceneTransition);
+            enterABSceneTransitionSignal.RemoveListener(OnEnterSceneABTransition);
+			finishedLoadingContexts.RemoveListener(OnExitSceneTransition);
+			finishedLoadingUIContext.RemoveListener(OnFinishedLoadingUIContext);
+			finishedPreloadQuest.RemoveListener(OnExitSceneTransitionQuest);
+			loadPreloader.RemoveListener(OnLoadPreloader);
+			unloadPreloader.RemoveListener(OnUnloadPreloader);
+			view.changeSceneSignal.RemoveListener(ChangeScene);
+			view.doneLoadingSceneSignal.RemoveListener(OnDoneLoadingScene);
+			restLoadCover.RemoveListener(LoadingRest);
+			restRemoveCover.RemoveListener(UnloadRest);
+			loadCover.RemoveListener(LoadingBuff);
+			removeCover.RemoveListener(RemoveBuff);
 		}
 
 		private void ChangeScene(string scene)
