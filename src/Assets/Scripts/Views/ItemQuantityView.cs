@@ -388,7 +388,7 @@ namespace zalsario
 		{
 			while(this.gameObject.activeSelf)
 			{
-				itemCountTextBox.label.text = itemCountTextBox.value.ToString();
+				itemCountTextBox.label.text = itemCountTextBox.value;
 				yield return 0;
 			}
 		}

@@ -255,7 +255,7 @@ public class NetworkingZalsaRioTester : MonoBehaviour {
         } else {
             ClearMenuChangeButtonsItemFlags ();
             int currentWindow = windowstack.Peek ();
-            object [] windowDetails = windowData [currentWindow] as object[];
+            object [] windowDetails = windowData [currentWindow];
             GUI.Window ((int)windowDetails [0], new Rect (0, 0, Screen.width - 50, Screen.height), windowDelegates [currentWindow], (string)windowDetails [1]); // draw the window itself
         }
     }
