@@ -224,7 +224,7 @@ public class NetworkingZalsaRioTester : MonoBehaviour {
     }
 
     static void HandleOnAskUsername (int resCode, object data) {
-        if (resCode == 3) {
+        if (resCode == (int)NET_RESPONSE_CODE.ERROR_APP42_USER_ALREADY_EXISTS) {
             askUsernameText = "User with name " + editUsername + " already exists, please choose another name";
         }
         askUsername = true;
