@@ -31,7 +31,7 @@ namespace zalsario
             set;
         }
 
-        [Inject((object) "Networking")]
+        [Inject("Networking")]
         public INetworking networking { get; set; }
 
         [Inject]
@@ -416,7 +416,7 @@ namespace zalsario
 
                     Storage st = (Storage) data;
 
-                    string model = (string)st.GetJsonDocList()[0].jsonDoc;
+                    string model = st.GetJsonDocList()[0].jsonDoc;
                     IPlayer player = JsonFx.Json.JsonReader.Deserialize<Player>(model);
 
                     if (player != null)
@@ -492,7 +492,7 @@ namespace zalsario
                         
                     Storage st = (Storage) data;
                         
-                    string model = (string)st.GetJsonDocList()[0].jsonDoc;
+                    string model = st.GetJsonDocList()[0].jsonDoc;
                         
                     SimpleJSON.JObject modelRewards = SimpleJSON.JObject.Parse(model);
                     string subRewards = modelRewards["rewards"].AsArray.ToString();
@@ -685,7 +685,7 @@ namespace zalsario
                 {
                     sc.OnNetworkingStorageFinished -= subCallback;
 
-                    string model = (string)((Storage)data).GetJsonDocList()[0].jsonDoc;
+                    string model = ((Storage)data).GetJsonDocList()[0].jsonDoc;
                     SimpleJSON.JObject subdata = (SimpleJSON.JObject)model;
 
                     ModelPVPAdmin adminPvpModel = JsonFx.Json.JsonReader.Deserialize<ModelPVPAdmin>((string)subdata);
