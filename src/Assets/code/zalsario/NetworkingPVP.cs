@@ -95,7 +95,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO RANKINGS FOUND");
                         });
                     }
@@ -124,7 +124,7 @@ namespace zalsario
                         {
                             Debug.Log("ERROR NO RANKINGS FOUND");
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                         });
                     }
 
@@ -174,7 +174,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO OWN RANKINGS FOUND");
                         });
                     }
@@ -203,7 +203,7 @@ namespace zalsario
                         {
                             Debug.Log("ERROR NO OWN RANKING FOUND");
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                         });
                     }
                 }
@@ -252,7 +252,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO OWN RANKINGS FOUND");
                         });
                     }
@@ -281,7 +281,7 @@ namespace zalsario
                         {
                             Debug.Log("ERROR NO OWN RANKING FOUND");
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                         });
                     }
                 }
@@ -330,7 +330,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO POSSIBLE MATCHES FOUND");
                         });
                     }
@@ -358,7 +358,7 @@ namespace zalsario
                         {
                             Debug.Log("ERROR NO POSSIBLE MATACHES FOUND");
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                         });
                     }
 
@@ -404,7 +404,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO POSSIBLE MATCHES FOUND");
                         });
                     }
@@ -431,7 +431,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                         });
                     }
 
@@ -480,7 +480,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO POSSIBLE MATCHES FOUND");
                         });
                     }
@@ -552,7 +552,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO RANKINGS FOUND");
                         });
                     }
@@ -621,7 +621,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO RANKINGS FOUND");
                         });
                     }
@@ -675,7 +675,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO POSSIBLE MATCHES FOUND");
                         });
                     }

@@ -511,12 +511,12 @@ namespace zalsario
         }
 
         void HandleOnNetworkingError (int resCode, object data) {
-            if(resCode == 7) {
+            if(resCode == (int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART) {
                 Singleton<NetworkingGO>.Instance.networking.OnNetworkingError -= HandleOnNetworkingError;
                 Debug.Log("encountered networking error, restarting app");
                 ResetApp();
                 Debug.LogWarning("finished resetting app from error");
-            } else if(resCode == 8) {
+            } else if(resCode == (int)NET_RESPONSE_CODE.ERROR_APP42_NEED_QUIT) {
                 Singleton<NetworkingGO>.Instance.networking.OnNetworkingError -= HandleOnNetworkingError;
                 Debug.Log("encountered networking critical error, closing app");
                 Application.Quit();
