@@ -113,8 +113,7 @@ namespace zalsario {
         }
 
         public static bool IsCachingEnabled() {
-            bool result = true;
-            return result;
+            return true;
         }
     }
 }
