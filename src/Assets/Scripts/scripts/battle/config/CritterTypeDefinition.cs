@@ -124,10 +124,7 @@ namespace zalsario
 		
 		public static CritterTypeDefinition CreateFromJSONString (string jsonString)
 		{
-			System.Object jo = JsonReader.Deserialize<CritterTypeDefinition> (jsonString);
-			
-			CritterTypeDefinition ctd = (CritterTypeDefinition)jo;
-			return ctd;
+			return JsonReader.Deserialize<CritterTypeDefinition> (jsonString);
 		}
 
 		public static CritterTypeDefinition Clone (ICritterTypeLookup source)
