@@ -64,8 +64,7 @@ namespace zalsario
 				for (int levelHave = 0 ; levelHave < expForRarity.Length ; levelHave ++)
 				{
 					expForRarity[levelHave] = (int)(Math.Floor(Math.Pow((double)((CritterLookup.MinCritterLevel + levelHave)/CritterLookup.MaxCritterLevel), 
-					                                                   (double)(Math.Log10(0.22)/Math.Log10(0.5))) * MaxExpPerRarity[i]) * 1D/
-						1D);
+					                                                   Math.Log10(0.22)/Math.Log10(0.5)) * MaxExpPerRarity[i]));
 				}
 				expForRarity[0] = 0;
 			}
