@@ -219,8 +219,7 @@ namespace zalsario
 		public IStatusEffect CreateInstanceOfSkillEffect(SKILL_EFFECT skillEffect, int skillEffectVal)
 		{
 			System.Type type = SKILL_EFFECT_CLASS[(int)skillEffect];
-			IStatusEffect SE = (IStatusEffect)Activator.CreateInstance(type);
-			return SE;
+			return (IStatusEffect)Activator.CreateInstance(type);
 		}
 
 		public static float GetMaxExpOfCritterType(string critterType)
