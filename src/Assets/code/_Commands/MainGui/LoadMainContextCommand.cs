@@ -16,14 +16,14 @@ namespace zalsario {
 
 		public override void Execute() {
 			GameObject[] contexts = GameObject.FindGameObjectsWithTag("context");
-			bool mainContextNeedsLoading = false;
+			bool mainContextLoaded = false;
 			foreach(GameObject go in contexts) {
 				if (go.name == mainContextToLoad) {
-					mainContextNeedsLoading = true;
+					mainContextLoaded = true;
 				}
 			}
 
-			if (!mainContextNeedsLoading) {
+			if (!mainContextLoaded) {
 				gameSettings.activeContext = mainContextToLoad.ToLower();
 				Application.LoadLevelAdditive(mainContextToLoad.ToLower());
 			} else {

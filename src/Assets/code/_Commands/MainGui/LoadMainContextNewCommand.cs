@@ -90,15 +90,15 @@ namespace zalsario {
 
             GameObject[] contexts = GameObject.FindGameObjectsWithTag("context");
 
-            bool mainContextNeedsLoading = false;
+            bool mainContextLoaded = false;
             foreach(GameObject go in contexts) {
                 if (go.name == mainContextToLoad) {
-                    mainContextNeedsLoading = true;
+                    mainContextLoaded = true;
                     return go;
                 }
             }
 
-            if (!mainContextNeedsLoading) {
+            if (!mainContextLoaded) {
                 Application.LoadLevelAdditive(mainContextToLoad.ToLower());
             }
             return null;

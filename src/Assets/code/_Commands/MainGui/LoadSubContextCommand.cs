@@ -34,10 +34,10 @@ namespace zalsario {
             Debug.Log("LOAD SUB CONTEXTS OLD");
 			string[] contextsToLoad = new string[0];
 			GameObject[] contexts = GameObject.FindGameObjectsWithTag("context");
-			bool mainContextNeedsLoading = false;
+			bool mainContextLoaded = false;
 			for (int i = 0; i < contexts.Length; i++) {
 				if (contexts[i].name == contextToLoad) {
-					mainContextNeedsLoading = true;
+					mainContextLoaded = true;
 
 					ContextsToLoad preloadContextsToLoad = contexts[i].GetComponent<ContextsToLoad>();
 					if (preloadContextsToLoad) {
@@ -47,7 +47,7 @@ namespace zalsario {
 				}
 			}
 
-			if (!mainContextNeedsLoading) {
+			if (!mainContextLoaded) {
 				Application.LoadLevelAdditive(contextToLoad.ToLower());
 			} else {
 				bool shouldContinue = true;
