@@ -87,10 +87,10 @@ namespace zalsario
 
 			GO.transform.parent = contextView.transform;
 
-			routineRunner.StartCoroutine(Test());
+			routineRunner.StartCoroutine(DispatchSignal());
 		}
 
-		public IEnumerator Test(){
+		public IEnumerator DispatchSignal(){
 			yield return 1;
 
 			selectedItem.Dispatch(shopItem);
