@@ -14,7 +14,7 @@ namespace zalsario
 		internal Signal onClickSkipSignal = new Signal();
 		internal Signal<MINIGAME_SCORE_TYPE> minigameScoreType = new Signal<MINIGAME_SCORE_TYPE>();
 		internal Signal finishedTweenAlpha = new Signal();
-		internal Signal temp = new Signal();
+		internal Signal finishedWaitingForMinigameLoading = new Signal();
 		#endregion
 
 		#region Injections

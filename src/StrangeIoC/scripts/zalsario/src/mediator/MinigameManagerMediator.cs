@@ -108,7 +108,7 @@ namespace zalsario
 			view.finishedTweenAlpha.AddListener(CheckAchievements);
 			view.resumeButtonSignal.AddListener(OnResume);
 			view.onClickSkipSignal.AddListener(SkipMiniGame);
-			view.temp.AddListener(OnFinishedWaitingForMinigameLoading);
+			view.finishedWaitingForMinigameLoading.AddListener(OnFinishedWaitingForMinigameLoading);
 
 			if(minigameConfig.critterToTrain != null)
 			{
@@ -131,7 +131,7 @@ namespace zalsario
 			view.finishedTweenAlpha.RemoveListener(CheckAchievements);
 			view.resumeButtonSignal.RemoveListener(OnResume);
 			view.onClickSkipSignal.RemoveListener(SkipMiniGame);
-			view.temp.RemoveListener(OnFinishedWaitingForMinigameLoading);
+			view.finishedWaitingForMinigameLoading.RemoveListener(OnFinishedWaitingForMinigameLoading);
 			scoreSyncSignal.RemoveListener(SyncScore);
 		}
 		private void SyncScore(MINIGAME_RESULT mr) { result = mr; }
