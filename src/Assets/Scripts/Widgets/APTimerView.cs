@@ -251,7 +251,7 @@ namespace zalsario
 					savedAPTime = PlayerPrefs.HasKey("APTime") ? PlayerPrefs.GetInt("APTime") : 0;
 				}
 				
-				int newTimer = savedAPTime - (int)(secondsPassed % Player.SECONDS_PER_AP_GAIN);
+				int newTimer = savedAPTime - secondsPassed % Player.SECONDS_PER_AP_GAIN;
 				gameSettings.remainingTime = newTimer;
 			}
 			else
@@ -263,7 +263,7 @@ namespace zalsario
 			
 			if(gameSettings.remainingTime <= 0)
 			{
-				gameSettings.remainingTime = Player.SECONDS_PER_AP_GAIN - (int)(secondsPassed % Player.SECONDS_PER_AP_GAIN);
+				gameSettings.remainingTime = Player.SECONDS_PER_AP_GAIN - secondsPassed % Player.SECONDS_PER_AP_GAIN;
 				player.IncreaseActionPoints( secondsPassed / Player.SECONDS_PER_AP_GAIN );
 				
 				if(!Networking.staticIsGuest)

@@ -245,7 +245,7 @@ namespace zalsario
 					savedPPTime = PlayerPrefs.HasKey("PPTime") ? PlayerPrefs.GetInt("PPTime") : 0;
 				}
 				
-				int newTimer = savedPPTime - (int)(secondsPassed % Player.SECONDS_PER_PP_GAIN);
+				int newTimer = savedPPTime - secondsPassed % Player.SECONDS_PER_PP_GAIN;
 				gameSettings.remainingPPTime = newTimer;
 			}
 			else
@@ -257,7 +257,7 @@ namespace zalsario
 			
 			if(gameSettings.remainingPPTime <= 0)
 			{
-				gameSettings.remainingPPTime = Player.SECONDS_PER_PP_GAIN - (int)(secondsPassed % Player.SECONDS_PER_PP_GAIN);
+				gameSettings.remainingPPTime = Player.SECONDS_PER_PP_GAIN - secondsPassed % Player.SECONDS_PER_PP_GAIN;
 				player.IncreasePvpPoints( secondsPassed / Player.SECONDS_PER_PP_GAIN );
 				
 				if(!Networking.staticIsGuest)
