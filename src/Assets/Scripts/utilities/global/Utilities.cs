@@ -17,7 +17,7 @@ public static class Utilities
 		p.actionPoints = Player.MAX_AP;
 		p.gems = 9;
 		p.coins = 1000;
-		p.stableSize = 10;
+		p.stableSize = Player.INITIAL_STABLE_SIZE;
 		p.AddItem("food", FoodLookup.GetFoodIdByName("asparagus").ToString(), "10");
 		p.activeCritterIndex = -1;
 		return p;

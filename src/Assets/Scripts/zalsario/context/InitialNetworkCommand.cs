@@ -133,7 +133,7 @@ namespace zalsario
 			player1.actionPoints = Player.MAX_AP;
 			player1.gems = 9;
 			player1.coins = 1000;
-			player1.stableSize = 10;
+			player1.stableSize = Player.INITIAL_STABLE_SIZE;
 			player1.playerItems = new string[][]{};
 			player1.AddItem("food", FoodLookup.GetFoodIdByName("asparagus").ToString(), "10");
 			player1.questProgress = new int[][]{};
