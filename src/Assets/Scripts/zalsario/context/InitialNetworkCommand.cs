@@ -204,7 +204,7 @@ namespace zalsario
 					
 					JObject obj = (JObject)data;
 					String strResponse = (String)obj["resp_storage"];	
-					Storage storage = new StorageResponseBuilder().BuildResponse(strResponse.ToString());
+					Storage storage = new StorageResponseBuilder().BuildResponse(strResponse);
 					
 					String playerJson = storage.GetJsonDocList()[0].jsonDoc;		
 					ipl = JsonFx.Json.JsonReader.Deserialize<Player>(playerJson);
