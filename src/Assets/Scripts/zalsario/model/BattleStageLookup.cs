@@ -11,7 +11,6 @@ namespace zalsario
 		static BattleStageLookup()
 		{
 			BATTLE_STAGE_TYPE_REFERENCE = new SortedDictionary<string, string>();
-			BATTLE_STAGE_TYPE_REFERENCE = new SortedDictionary<string, string>();
 			BATTLE_STAGE_TYPE_REFERENCE.Add(new LakeRivienne().battleBg, new LakeRivienne().battleBgUrl);
 			BATTLE_STAGE_TYPE_REFERENCE.Add(new EnigmaticSpring().battleBg,  new EnigmaticSpring().battleBgUrl);
 			BATTLE_STAGE_TYPE_REFERENCE.Add(new MushroomForest().battleBg,  new MushroomForest().battleBgUrl);
