@@ -54,7 +54,7 @@ namespace zalsario
 
 			if(assetManager.assets.ContainsKey(incubatorCritterTypeLookup.urlGameObject) == false || assetManager.assets[incubatorCritterTypeLookup.urlGameObject]==null)
 			{
-				UnityEngine.Object critterAssetObj = Resources.Load(incubatorCritterTypeLookup.urlGameObject) as UnityEngine.Object;
+				UnityEngine.Object critterAssetObj = Resources.Load(incubatorCritterTypeLookup.urlGameObject);
 				yield return critterAssetObj;
 				if(assetManager.assets.ContainsKey(incubatorCritterTypeLookup.urlGameObject))
 					assetManager.assets[incubatorCritterTypeLookup.urlGameObject] = critterAssetObj;
