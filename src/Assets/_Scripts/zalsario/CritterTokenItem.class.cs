@@ -80,8 +80,7 @@ namespace zalsario{
 		}
 		
 		public virtual ICritter CritterBought(){
-			ICritter critter = Utilities.CreateCritter(0, string.Empty);
-			return critter;
+			return Utilities.CreateCritter(0, string.Empty);
 		}
 
 		public virtual IPlayer UseItemOnPlayer( IPlayer player ){					

@@ -41,8 +41,7 @@ namespace zalsario{
 		}
 		
 		public override ICritter CritterBought(){
-			ICritter critter = Utilities.CreateCritter(0, "Jiroh");
-			return critter;
+			return Utilities.CreateCritter(0, "Jiroh");
 		}
 
 		public override IPlayer UseItemOnPlayer( IPlayer player ){					
