@@ -197,7 +197,7 @@ namespace zalsario
 			}
 		
 			Debug.Log (currentAds [0].textureNameForWholeAd);
-			StartCoroutine(WWWDownloadProfilePics (currentAds [0].textureNameForWholeAd));
+			StartCoroutine(DownloadAdBanners (currentAds [0].textureNameForWholeAd));
 
 			if (wholeScreenAdIndex != -1) {
 				//swap
@@ -280,7 +280,7 @@ namespace zalsario
 				timeOut+=Time.deltaTime;
 				if(timeOut >= 20.0f){
 					Debug.LogWarning("taking too long to load event banner...skipping event page");
-					StopCoroutine("WWWDownloadProfilePics");
+					StopCoroutine("DownloadAdBanners");
 						OnClickCLoseBtn();
 
 					yield break;
@@ -289,7 +289,7 @@ namespace zalsario
 			}
 		}
 
-        internal IEnumerator WWWDownloadProfilePics(string url)
+        internal IEnumerator DownloadAdBanners(string url)
 		{
 			StartCoroutine("CheckForTimeout");
 		    WWW loader = new WWW(url);
@@ -325,7 +325,7 @@ namespace zalsario
 			StopCoroutine("CheckForTimeout");
 			counter++;
 			if (counter < adsCount) {
-				StartCoroutine (WWWDownloadProfilePics (currentAds [counter].textureNameForWholeAd));
+				StartCoroutine (DownloadAdBanners (currentAds [counter].textureNameForWholeAd));
 			}
 
 		}
