@@ -320,7 +320,7 @@ public class NetworkingTester : Singleton<NetworkingTester> {
 
 	void HandleOnAskUsername (int resCode, object data)
 	{
-		if(resCode == 3) {
+		if(resCode == (int)zalsario.NET_RESPONSE_CODE.ERROR_APP42_USER_ALREADY_EXISTS) {
 			askUsernameText = "User with name " + editUsername + " already exists, please choose another name";
 		}
 		askUsername = true;
