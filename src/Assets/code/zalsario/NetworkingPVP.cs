@@ -31,7 +31,7 @@ namespace zalsario
             set;
         }
 
-        [Inject((object) "Networking")]
+        [Inject("Networking")]
         public INetworking networking { get; set; }
 
         [Inject]
@@ -95,7 +95,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO RANKINGS FOUND");
                         });
                     }
@@ -124,7 +124,7 @@ namespace zalsario
                         {
                             Debug.Log("ERROR NO RANKINGS FOUND");
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                         });
                     }
 
@@ -174,7 +174,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO OWN RANKINGS FOUND");
                         });
                     }
@@ -203,7 +203,7 @@ namespace zalsario
                         {
                             Debug.Log("ERROR NO OWN RANKING FOUND");
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                         });
                     }
                 }
@@ -252,7 +252,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO OWN RANKINGS FOUND");
                         });
                     }
@@ -281,7 +281,7 @@ namespace zalsario
                         {
                             Debug.Log("ERROR NO OWN RANKING FOUND");
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                         });
                     }
                 }
@@ -330,7 +330,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO POSSIBLE MATCHES FOUND");
                         });
                     }
@@ -358,7 +358,7 @@ namespace zalsario
                         {
                             Debug.Log("ERROR NO POSSIBLE MATACHES FOUND");
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                         });
                     }
 
@@ -404,7 +404,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO POSSIBLE MATCHES FOUND");
                         });
                     }
@@ -416,7 +416,7 @@ namespace zalsario
 
                     Storage st = (Storage) data;
 
-                    string model = (string)st.GetJsonDocList()[0].jsonDoc;
+                    string model = st.GetJsonDocList()[0].jsonDoc;
                     IPlayer player = JsonFx.Json.JsonReader.Deserialize<Player>(model);
 
                     if (player != null)
@@ -431,7 +431,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                         });
                     }
 
@@ -480,7 +480,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO POSSIBLE MATCHES FOUND");
                         });
                     }
@@ -492,7 +492,7 @@ namespace zalsario
                         
                     Storage st = (Storage) data;
                         
-                    string model = (string)st.GetJsonDocList()[0].jsonDoc;
+                    string model = st.GetJsonDocList()[0].jsonDoc;
                         
                     SimpleJSON.JObject modelRewards = SimpleJSON.JObject.Parse(model);
                     string subRewards = modelRewards["rewards"].AsArray.ToString();
@@ -552,7 +552,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO RANKINGS FOUND");
                         });
                     }
@@ -621,7 +621,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO RANKINGS FOUND");
                         });
                     }
@@ -675,7 +675,7 @@ namespace zalsario
                         this.networkingMessageSignal.Dispatch(NET_MESSAGE_RESTART, NETWORKING_MESSAGE_TYPE.OK, subResult =>
                         {
                             this.networking.RemoveFaceBookEvents();
-                            this.networking.GetOnNetworkingError().Raise(7, data);
+                            this.networking.GetOnNetworkingError().Raise((int)NET_RESPONSE_CODE.ERROR_APP42_NEED_RESTART, data);
                             Debug.Log("ERROR NO POSSIBLE MATCHES FOUND");
                         });
                     }
@@ -685,7 +685,7 @@ namespace zalsario
                 {
                     sc.OnNetworkingStorageFinished -= subCallback;
 
-                    string model = (string)((Storage)data).GetJsonDocList()[0].jsonDoc;
+                    string model = ((Storage)data).GetJsonDocList()[0].jsonDoc;
                     SimpleJSON.JObject subdata = (SimpleJSON.JObject)model;
 
                     ModelPVPAdmin adminPvpModel = JsonFx.Json.JsonReader.Deserialize<ModelPVPAdmin>((string)subdata);

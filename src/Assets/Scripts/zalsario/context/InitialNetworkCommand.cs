@@ -133,7 +133,7 @@ namespace zalsario
 			player1.actionPoints = Player.MAX_AP;
 			player1.gems = 9;
 			player1.coins = 1000;
-			player1.stableSize = 10;
+			player1.stableSize = Player.INITIAL_STABLE_SIZE;
 			player1.playerItems = new string[][]{};
 			player1.AddItem("food", FoodLookup.GetFoodIdByName("asparagus").ToString(), "10");
 			player1.questProgress = new int[][]{};
@@ -204,7 +204,7 @@ namespace zalsario
 					
 					JObject obj = (JObject)data;
 					String strResponse = (String)obj["resp_storage"];	
-					Storage storage = new StorageResponseBuilder().BuildResponse(strResponse.ToString());
+					Storage storage = new StorageResponseBuilder().BuildResponse(strResponse);
 					
 					String playerJson = storage.GetJsonDocList()[0].jsonDoc;		
 					ipl = JsonFx.Json.JsonReader.Deserialize<Player>(playerJson);

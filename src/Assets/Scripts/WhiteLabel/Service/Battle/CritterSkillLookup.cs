@@ -64,8 +64,7 @@ namespace zalsario
 				for (int levelHave = 0 ; levelHave < expForRarity.Length ; levelHave ++)
 				{
 					expForRarity[levelHave] = (int)(Math.Floor(Math.Pow((double)((CritterLookup.MinCritterLevel + levelHave)/CritterLookup.MaxCritterLevel), 
-					                                                   (double)(Math.Log10(0.22)/Math.Log10(0.5))) * MaxExpPerRarity[i]) * 1D/
-						1D);
+					                                                   Math.Log10(0.22)/Math.Log10(0.5)) * MaxExpPerRarity[i]));
 				}
 				expForRarity[0] = 0;
 			}
@@ -220,8 +219,7 @@ namespace zalsario
 		public IStatusEffect CreateInstanceOfSkillEffect(SKILL_EFFECT skillEffect, int skillEffectVal)
 		{
 			System.Type type = SKILL_EFFECT_CLASS[(int)skillEffect];
-			IStatusEffect SE = (IStatusEffect)Activator.CreateInstance(type);
-			return SE;
+			return (IStatusEffect)Activator.CreateInstance(type);
 		}
 
 		public static float GetMaxExpOfCritterType(string critterType)
