@@ -39,7 +39,7 @@ namespace zalsario
 
         public override float GetPrice (IPlayer player)
         {
-            return price = price;
+            return price;
         }
         
         public override IPlayer BuyItem (IPlayer player, int amount)
