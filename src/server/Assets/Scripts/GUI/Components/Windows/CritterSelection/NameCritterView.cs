@@ -24,7 +24,6 @@ namespace zalsario
 		public GameObject critterGO;
 
 		public ICritter critter;
-		static Dictionary<string,int>						zu;
 		internal Signal nameThatCritter = new Signal();
 		
 		public void CritterAnimationPositioningAndScaling(string critterType)
