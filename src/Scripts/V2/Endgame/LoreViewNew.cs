@@ -15,7 +15,6 @@ namespace zalsario
 		public float margin;
 		private float bgwidth = -1;
 		private float imagepixelwidth1 = -1;
-		private bool dontmove;
 		private TypewriterEffect test;
 		private float loreStopX;
 		private float lastBGHalfWidth;
@@ -71,9 +70,6 @@ namespace zalsario
 		{
 			if (bgwidth <= 0) {
 				bgwidth = NGUIMath.CalculateAbsoluteWidgetBounds(background[0].transform).size.x - margin;
-			}
-			if (!dontmove) {
-				dontmove = false;
 			}
 			if (imagepixelwidth1 <= 0) {
 				imagepixelwidth1 = background[4].GetComponent<UITexture>().width;
