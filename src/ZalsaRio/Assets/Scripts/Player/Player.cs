@@ -693,16 +693,15 @@ namespace zalsario
 			int countCriteria = 10;
 			int countMaxLevel = 0;
 
-			int levelCritter = 0;
 			for (int j = 0; j < critters.Length; j++) {
-				int critterLevel = levelCritter = CritterLookup.GetCritterLevel(critters[j].type, critters[j].experience);
+				int critterLevel = CritterLookup.GetCritterLevel(critters[j].type, critters[j].experience);
 				if (critterLevel > countMaxLevel) {
 					countMaxLevel = critterLevel;
 				}
-				if (levelCritter >= 20) {
+				if (critterLevel >= 20) {
 					count20++;
 				}
-				if (count20 >= 10) {
+				if (count20 >= countCriteria) {
 					if (onReach10CritterLevel20 != null) {
 						onReach10CritterLevel20(countCriteria);
 					}
