@@ -225,7 +225,7 @@ namespace zalsario
 					{
 						//this stage is not yet finished and probably its the current stage
 						//this region is not yet cleared, so search for next stage
-						if(questProgress[i][j] < 2) 
+						if(questProgress[i][j] < QuestLookup.STAGE_PROG_FINISHED) 
 						{
 							return QuestLookup.QuestRegionNames[i];
 						}
@@ -258,7 +258,7 @@ namespace zalsario
 					{
 						//this stage is not yet finished and probably its the current stage
 						//this region is not yet cleared, so search for next stage
-						if(questProgress[i][j] < 2) 
+						if(questProgress[i][j] < QuestLookup.STAGE_PROG_FINISHED) 
 						{
 							return j;
 						}
@@ -775,7 +775,7 @@ namespace zalsario
 		{
 			for(int i=0; i<questProgress.Length; i++){
 				for(int j=0; j<questProgress[i].Length; j++){
-					if(questProgress[i][j] == 1)
+					if(questProgress[i][j] == QuestLookup.STAGE_PROG_CURRENT)
 					{
 						if(i==intRegion && j == intStage)
 						{
