@@ -99,7 +99,7 @@ namespace zalsario {
 					playerUpdated.Dispatch();
 					//temporarily unlocking next region
 					unlockRegion.Dispatch(questManager.currentRegion + 1);
-					player.questProgress[questManager.currentRegion + 1][0] = 1;
+					player.questProgress[questManager.currentRegion + 1][0] = QuestLookup.STAGE_PROG_CURRENT;
 					questManager.isShowingWorldAfterBattle = true;
 					//for achievements
 					apm.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.UNLOCK_REGION,1,false);
