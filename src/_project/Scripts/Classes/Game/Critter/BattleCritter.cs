@@ -299,7 +299,7 @@ namespace zalsario
 
 		public void InitAnimation() {
 			anim = critterDisplay.GetComponent<Animator> ();
-			MonoBehaviour monoBehavior = (MonoBehaviour)critterDisplay.GetComponent<MonoBehaviour>();
+			MonoBehaviour monoBehavior = critterDisplay.GetComponent<MonoBehaviour>();
 
 			if(monoBehavior != null)
 				monoBehavior.StartCoroutine( WaitForAnimationStart());
@@ -480,7 +480,7 @@ namespace zalsario
 			battleState = CRITTER_BATTLE_STATE.ANIMATING_SKILL;
 			
 			if(!isFastForwarding) {
-				MonoBehaviour monoBehavior = (MonoBehaviour)critterDisplay.GetComponent<MonoBehaviour>();
+				MonoBehaviour monoBehavior = critterDisplay.GetComponent<MonoBehaviour>();
 				if(monoBehavior != null){
 					monoBehavior.StartCoroutine(WaitForAnimationChange());
 					anim.SetTrigger(skillTriggerHash[nextSkillIndex]);
@@ -503,7 +503,7 @@ namespace zalsario
 			}
 
 			if (!isFastForwarding && critterDisplay.activeSelf) {
-				MonoBehaviour monoBehavior = (MonoBehaviour)critterDisplay.GetComponent<MonoBehaviour>();
+				MonoBehaviour monoBehavior = critterDisplay.GetComponent<MonoBehaviour>();
 				battleState = CRITTER_BATTLE_STATE.ANIMATING_SKILL;
 				if(monoBehavior != null){
 					monoBehavior.StartCoroutine(WaitForAnimationChange());
