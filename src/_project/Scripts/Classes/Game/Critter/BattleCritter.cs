@@ -600,7 +600,6 @@ namespace zalsario
 
 		public void IncreaseHP(float amount) {
 			float actualAmount = Mathf.Min(currentHP + amount, maxHP);	
-			float test = actualAmount - currentHP;
 			currentHP = actualAmount;
 		}
 
