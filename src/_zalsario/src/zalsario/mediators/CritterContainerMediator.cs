@@ -92,7 +92,7 @@ namespace zalsario
 
 		public void ResetAnimations()
 		{
-			GameObject HolyGround = GameObject.Find("holy_pillar") as GameObject;
+			GameObject HolyGround = GameObject.Find("holy_pillar");
 
 			if(HolyGround)
 				Destroy(HolyGround);
