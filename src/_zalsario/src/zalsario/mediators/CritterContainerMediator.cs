@@ -92,10 +92,10 @@ namespace zalsario
 
 		public void ResetAnimations()
 		{
-			GameObject HolyGround = GameObject.Find("holy_pillar");
+			GameObject holyPillar = GameObject.Find("holy_pillar");
 
-			if(HolyGround)
-				Destroy(HolyGround);
+			if(holyPillar)
+				Destroy(holyPillar);
 			
 			view.critterAnim.SetBool(doPunch1Hash, false);
 			view.critterAnim.SetBool(doPunch3Hash, false);
