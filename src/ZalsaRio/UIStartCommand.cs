@@ -60,7 +60,7 @@ namespace zalsario
 			yield return null;
 
 			GameObject GO = null;
-			GO = (GameObject)GameObject.FindGameObjectWithTag ("commonui");
+			GO = GameObject.FindGameObjectWithTag ("commonui");
 			if (GO == null)
 			{
 				GO = (GameObject)GameObject.Instantiate (Resources.Load<GameObject>("ui_common_ngui"));
@@ -71,7 +71,7 @@ namespace zalsario
 			loadAssistantUI.Dispatch(contextView.transform);
 			yield return null;
 
-			GO = (GameObject)GameObject.FindGameObjectWithTag("ngui");
+			GO = GameObject.FindGameObjectWithTag("ngui");
 			if(!GO || !GO.name.Equals("ui_hub_ngui"))
 			{
 				GO = (GameObject)GameObject.Instantiate(Resources.Load<GameObject> ("ui_hub_ngui"));
