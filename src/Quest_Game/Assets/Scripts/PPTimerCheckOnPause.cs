@@ -31,7 +31,7 @@ namespace zalsario
 				if (secondsPass >= 1f)
 				{
 					pp.paused = false;
-					pp.SetTimeDate((float)secondsPass);
+					pp.SetTimeDate(secondsPass);
 				}
 			}
 		}
