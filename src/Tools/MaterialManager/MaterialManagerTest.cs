@@ -31,7 +31,7 @@ public class MaterialManagerTest : MonoBehaviour
     void Awake () 
 	{
         SetInstanceOfMaterials();
-        mat = (Material)Resources.Load("testtest", typeof(Material)) as Material;
+        mat = (Material)Resources.Load("testtest", typeof(Material));
         instantiatedMat = new GameObject();
         ins = (GameObject)Instantiate(instantiatedMat);
         ins.AddComponent<SpriteRenderer>();
@@ -47,7 +47,7 @@ public class MaterialManagerTest : MonoBehaviour
 
     public void SetInstanceOfMaterials()
     {
-        mat = (Material)Resources.Load("testtest", typeof(Material)) as Material;
+        mat = (Material)Resources.Load("testtest", typeof(Material));
         if (ins != null && ins.GetComponent<SpriteRenderer>() != null)
             ins.GetComponent<SpriteRenderer>().material = mat;
     }

@@ -16,7 +16,7 @@ public class MaterialSetter : MonoBehaviour
                     continue;
 
                 mat = TrimMatName(transform.GetChild(x).GetComponent<SpriteRenderer>().sprite.name);
-                transform.GetChild(x).GetComponent<SpriteRenderer>().material = (Material)Resources.Load(mat, typeof(Material)) as Material;
+                transform.GetChild(x).GetComponent<SpriteRenderer>().material = (Material)Resources.Load(mat, typeof(Material));
             }
         }
     }
