@@ -49,8 +49,7 @@ public class MaterialSetter : MonoBehaviour
             ctr2++;
         }
 
-        string value = input.Replace(rev, string.Empty);
-        return value;
+        return input.Replace(rev, string.Empty);
     }
 }
 }
