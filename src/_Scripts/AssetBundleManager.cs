@@ -439,8 +439,7 @@ namespace zalsario
 		
 		public static string FixWWWPathForWWW(string oldWWW)
 		{
-			var newWWW = System.Uri.EscapeUriString(oldWWW);
-			return newWWW;
+			return System.Uri.EscapeUriString(oldWWW);
 		}
 	
 		public void LoadLocalAssetBundle(string remoteUrl, MonoBehaviour mbRef, EventHandler<AssetBundleEventArgs> abea)

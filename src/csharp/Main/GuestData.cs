@@ -80,8 +80,7 @@ namespace zalsario
 				float totalSeconds = Convert.ToSingle (timeDifference);
 			
 				int unitsGained = Mathf.FloorToInt (totalSeconds / Player.SECONDS_PER_AP_GAIN);
-				int newAP = Mathf.Min (Player.MAX_AP + player.maxAPBonus, originalAP + unitsGained);
-				return newAP;
+				return Mathf.Min (Player.MAX_AP + player.maxAPBonus, originalAP + unitsGained);
 			} else {
 				//otherwise, just return player ap
 				return player.actionPoints;

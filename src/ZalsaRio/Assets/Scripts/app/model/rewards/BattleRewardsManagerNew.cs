@@ -122,8 +122,7 @@ namespace zalsario
 		
 		public float GetCritterExpAfterGain(ICritter expCritter, float expGain) {
 			string cType = expCritter.type;
-			float exp = Mathf.Round(Math.Min(expCritter.experience + expGain, CritterLookup.GetMaxExpOfCritterType(cType)));
-			return exp;
+			return Mathf.Round(Math.Min(expCritter.experience + expGain, CritterLookup.GetMaxExpOfCritterType(cType)));
 		}
 
 		void UpdateItemRewards()
