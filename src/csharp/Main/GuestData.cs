@@ -71,8 +71,7 @@ namespace zalsario
 		public static int UpdateGuestPlayerAP (IPlayer player)
 		{
 			if (PlayerPrefs.HasKey (GuestDataPrefix + "lastAPUpdateTime")) {
-				int originalAP = 0;
-				originalAP = player.actionPoints;
+				int originalAP = player.actionPoints;
 
 				long lastUpdateTS = Convert.ToInt64 (PlayerPrefs.GetString (GuestDataPrefix + "lastAPUpdateTime"));
 				long currentUTCTimeStamp = Utilities.GetUTCTimeStampNow ();
