@@ -149,7 +149,6 @@ namespace zalsario {
 			}
 
 			currentTime += Mathf.RoundToInt(secondsPass);
-			var toReturnTime = Mathf.FloorToInt(Mathf.Abs(this.timer - currentTime)); 
 
 			this.timer -= (int)currentTime;
 			if(this.timer <= 0){

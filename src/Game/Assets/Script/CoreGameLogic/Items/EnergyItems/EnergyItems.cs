@@ -45,7 +45,7 @@ namespace zalsario
         public override IPlayer UseItemOnPlayer( IPlayer player)
         {
             player.RemoveItem(itemType, id.ToString(), 1.ToString());
-            int energyGained = player.IncreasePvpPoints(Player.MAX_PP);
+            player.IncreasePvpPoints(Player.MAX_PP);
             return player;
         }
     }

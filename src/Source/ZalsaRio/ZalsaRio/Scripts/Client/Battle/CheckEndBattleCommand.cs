@@ -332,7 +332,6 @@ namespace zalsario
 
 			if (battleConfig.battleType == BATTLE_TYPE.QUEST)
 			{
-				string stage = (questManager.currentRegion + 1) + "-" + (questManager.currentStage + 1);
 				rewardsManager.Init(true, battleManager, battleConfig, assetManager, player);
 				CallMetrics(true);
 				showWinLose.Dispatch("victory");
@@ -354,7 +353,6 @@ namespace zalsario
 
 			if (battleConfig.battleType == BATTLE_TYPE.QUEST)
 			{
-				string stage = (questManager.currentRegion + 1) + "-" + (questManager.currentStage + 1);
 				rewardsManager.Init(false, battleManager, battleConfig, assetManager, player);
 				CallMetrics(false);
 				showWinLose.Dispatch("defeat");
