@@ -286,9 +286,7 @@ namespace zalsario
 
 		void OnFinishedLoadingContexts()
 		{
-			var corporateSettingsToSkipTutorials = Networking.CorporateSettings;
-			
-			if (corporateSettingsToSkipTutorials == CORPORATE_SETTINGS.TELNOTIX || corporateSettingsToSkipTutorials == CORPORATE_SETTINGS.MIRIZO) {
+			if (Networking.CorporateSettings == CORPORATE_SETTINGS.TELNOTIX || Networking.CorporateSettings == CORPORATE_SETTINGS.MIRIZO) {
 				enterSceneTransition.Dispatch ("camp", false);
 			} else if (!gameSettings.isTutorialFinished) {
 				StartCoroutine (DispatchStartIntro ());
