@@ -17,16 +17,13 @@ namespace zalsario
 		[Inject]
 		public HasPunchedSignal hasPunchedSignal { get; set; }
 
-		float forcingLeft;
-
 		public override void Execute()
 		{
 			GameObject person = GameObject.Find("Person");
 			Rigidbody2D personRB = person.GetComponent<Rigidbody2D>();
 			Debug.Log("gameSettings.arrowRotation " + gameSettings.arrowRotation);
-			gameSettings.forceLeft = gameSettings.arrowRotation * 1;
-			forcingLeft = gameSettings.forceLeft;
-			personRB.AddForce (Vector3.right * forcingLeft);
+			gameSettings.forceLeft = gameSettings.arrowRotation;
+			personRB.AddForce (Vector3.right * gameSettings.forceLeft);
 
 			hasPunchedSignal.Dispatch();
 
