@@ -1,4 +1,4 @@
-// Stand-in for Unity's Application, SceneManager, Resources, TextAsset, PlayerPrefs and Debug (the engine isn't here):
+// Stand-in for Unity's Application, Resources, TextAsset, PlayerPrefs and Debug (the engine isn't here):
 // scenes come from Engine's table, assets are blank placeholders or the data files under src/**/Resources, prefs are a JSON file.
 using System;
 using System.Collections.Generic;
@@ -143,12 +143,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-    public struct Scene { public int buildIndex { get; internal set; } public string name => Engine.SceneName(buildIndex); }
-    public static class SceneManager
-    {
-        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Engine.LoadLevel(sceneName, -1, mode == LoadSceneMode.Additive);
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => Engine.LoadLevel(null, sceneBuildIndex, mode == LoadSceneMode.Additive);
-        public static Scene GetActiveScene() => new Scene { buildIndex = Engine.sceneIndex };
-    }
+    // the scripts import this namespace but use none of its types; this empty one keeps it defined
+    class SceneManagementNamespace { }
 }
