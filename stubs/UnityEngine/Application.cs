@@ -34,7 +34,6 @@ namespace UnityEngine
         public static void LoadLevel(string name) => Engine.LoadLevel(name, -1, false);
         public static void LoadLevelAdditive(int index) => Engine.LoadLevel(null, index, true);
         public static void LoadLevelAdditive(string name) => Engine.LoadLevel(name, -1, true);
-        public static string loadedLevelName => Engine.SceneName(Engine.sceneIndex);
     }
 
     public static class Resources

@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         public int nameHash, shortNameHash, fullPathHash;
         public float length, normalizedTime;
-        public bool IsName(string name) => Animator.StringToHash(name) is int h && (h == fullPathHash || h == shortNameHash);
     }
 
     // No controller graph is loaded: the animator is in the state last played (Play), each state lasting one second of its time.
@@ -90,7 +89,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f, pitch = 1f;
-        public bool loop, mute;
+        public bool loop;
         bool playing, paused; double started; float pausedAt;
         static double Now => Time.realtimeSinceStartup;
         public float time
@@ -100,7 +99,6 @@ namespace UnityEngine
         }
         public bool isPlaying => playing && !paused && (loop || clip == null || time < clip.length);
         public void Play() { if (clip == null) return; playing = true; paused = false; started = Now; }
-        public void PlayDelayed(float delay) { Play(); started += delay; }
         public void Stop() { playing = paused = false; }
         public void Pause() { if (playing && !paused) { pausedAt = time; paused = true; } }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
@@ -125,8 +123,6 @@ namespace UnityEngine
     {
         public float orthographicSize = 5f, fieldOfView = 60f, depth, nearClipPlane = 0.3f, farClipPlane = 1000f;
         public bool orthographic = true;
-        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public int cullingMask = -1;
         public Rect rect = new Rect(0, 0, 1, 1);
 
         public static Camera[] allCameras => Array.FindAll(FindObjectsOfType<Camera>(), c => c.enabled);
@@ -156,7 +152,6 @@ namespace UnityEngine
         }
         public Vector3 WorldToScreenPoint(Vector3 p) { Vector3 v = WorldToViewportPoint(p); Rect r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
         public Vector3 ScreenToViewportPoint(Vector3 p) { Rect r = pixelRect; return new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z); }
-        public Vector3 ScreenToWorldPoint(Vector3 p) => ViewportToWorldPoint(ScreenToViewportPoint(p));
     }
 
     public class Shader : Object

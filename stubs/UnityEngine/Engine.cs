@@ -1,5 +1,5 @@
 // Stand-in for the Unity player's frame loop (the engine isn't here). UnityEngine.Engine is the host's and the tests' handle:
-// AddScene fills the scene table, Step runs frames, ApplicationPause/Focus/Quit raise those messages, Reset clears everything.
+// AddScene fills the scene table, Step runs frames, ApplicationPause/Quit raise those messages, Reset clears everything.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -39,7 +39,6 @@ namespace UnityEngine
         // A plug-in's native side (a store, a backend SDK) answers the game on a later frame, in that frame's Update.
         public static void Later(Action answer) => later.Add((Time.frameCount, answer));
         public static void ApplicationPause(bool paused) => SendAll("OnApplicationPause", paused);
-        public static void ApplicationFocus(bool focused) => SendAll("OnApplicationFocus", focused);
         public static void ApplicationQuit()
         {
             if (HasQuit) return;

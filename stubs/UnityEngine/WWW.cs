@@ -55,7 +55,6 @@ namespace UnityEngine
             return new AssetBundle { name = Path.GetFileName(source) };
         }
         public static AssetBundle CreateFromFile(string path) => File.Exists(path) ? Empty(path) : null;
-        public Object mainAsset => null;
         public Object LoadAsset(string name, Type type) { Debug.LogWarning("AssetBundle " + this.name + " holds no asset " + name + "."); return null; }
         public void Unload(bool unloadAllLoadedObjects) => Destroy(this);
     }

@@ -13,7 +13,6 @@ namespace strange.extensions.signal.impl
 		protected void Add(Delegate d) { if (!listeners.Contains(d)) listeners.Add(d); }
 		protected void AddOnce(Delegate d) { if (!once.Contains(d)) once.Add(d); }
 		protected void Remove(Delegate d) { listeners.Remove(d); once.Remove(d); }
-		public void RemoveAllListeners() { listeners.Clear(); once.Clear(); }
 
 		protected void Fire(Action<Delegate> call, params object[] args)
 		{
