@@ -71,8 +71,7 @@ namespace zalsario
 		public static int UpdateGuestPlayerAP (IPlayer player)
 		{
 			if (PlayerPrefs.HasKey (GuestDataPrefix + "lastAPUpdateTime")) {
-				int originalAP = 0;
-				originalAP = player.actionPoints;
+				int originalAP = player.actionPoints;
 
 				long lastUpdateTS = Convert.ToInt64 (PlayerPrefs.GetString (GuestDataPrefix + "lastAPUpdateTime"));
 				long currentUTCTimeStamp = Utilities.GetUTCTimeStampNow ();
@@ -80,8 +79,7 @@ namespace zalsario
 				float totalSeconds = Convert.ToSingle (timeDifference);
 			
 				int unitsGained = Mathf.FloorToInt (totalSeconds / Player.SECONDS_PER_AP_GAIN);
-				int newAP = Mathf.Min (Player.MAX_AP + player.maxAPBonus, originalAP + unitsGained);
-				return newAP;
+				return Mathf.Min (Player.MAX_AP + player.maxAPBonus, originalAP + unitsGained);
 			} else {
 				//otherwise, just return player ap
 				return player.actionPoints;

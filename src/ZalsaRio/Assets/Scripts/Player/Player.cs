@@ -225,7 +225,7 @@ namespace zalsario
 					{
 						//this stage is not yet finished and probably its the current stage
 						//this region is not yet cleared, so search for next stage
-						if(questProgress[i][j] < 2) 
+						if(questProgress[i][j] < QuestLookup.STAGE_PROG_FINISHED) 
 						{
 							return QuestLookup.QuestRegionNames[i];
 						}
@@ -258,7 +258,7 @@ namespace zalsario
 					{
 						//this stage is not yet finished and probably its the current stage
 						//this region is not yet cleared, so search for next stage
-						if(questProgress[i][j] < 2) 
+						if(questProgress[i][j] < QuestLookup.STAGE_PROG_FINISHED) 
 						{
 							return j;
 						}
@@ -693,16 +693,15 @@ namespace zalsario
 			int countCriteria = 10;
 			int countMaxLevel = 0;
 
-			int levelCritter = 0;
 			for (int j = 0; j < critters.Length; j++) {
-				int critterLevel = levelCritter = CritterLookup.GetCritterLevel(critters[j].type, critters[j].experience);
+				int critterLevel = CritterLookup.GetCritterLevel(critters[j].type, critters[j].experience);
 				if (critterLevel > countMaxLevel) {
 					countMaxLevel = critterLevel;
 				}
-				if (levelCritter >= 20) {
+				if (critterLevel >= 20) {
 					count20++;
 				}
-				if (count20 >= 10) {
+				if (count20 >= countCriteria) {
 					if (onReach10CritterLevel20 != null) {
 						onReach10CritterLevel20(countCriteria);
 					}
@@ -776,7 +775,7 @@ namespace zalsario
 		{
 			for(int i=0; i<questProgress.Length; i++){
 				for(int j=0; j<questProgress[i].Length; j++){
-					if(questProgress[i][j] == 1)
+					if(questProgress[i][j] == QuestLookup.STAGE_PROG_CURRENT)
 					{
 						if(i==intRegion && j == intStage)
 						{
