@@ -33,7 +33,6 @@ namespace UnityEngine
         // What kind of asset a Resources path without a data file here holds (an AudioClip, a Texture2D…), as Unity knows from its file.
         internal static readonly Dictionary<string, Type> assetTypes = new Dictionary<string, Type>();
         public static void AddAsset(string path, Type type) => assetTypes[path] = type;
-        internal static string SceneName(int i) => i >= 0 && i < scenes.Count ? scenes[i].name : "";
 
         public static void Step(int frames = 1) { for (int i = 0; i < frames; i++) Frame(); }
         // A plug-in's native side (a store, a backend SDK) answers the game on a later frame, in that frame's Update.
