@@ -475,7 +475,7 @@ public class CommonHubView : strange.extensions.mediation.impl.View {
 		}
 		else{
 			Debug.Log("PLAYER PROGRESS: "+player.questProgress[0][4]);
-			if(player.questProgress[0][4] == QuestLookup.STAGE_PROG_UNFINISHED || player.questProgress[0][4] == QuestLookup.STAGE_PROG_CURRENT) {
+			if(player.questProgress[0][4] == 0 || player.questProgress[0][4] == 1) {
 				OnEnergyShopVerificationDone();
 			} else if(LanteviaPluginView.Instance != null && LanteviaPluginView.Instance.isRegistered() && LanteviaPluginView.Instance.isSubscribed()){
 				LanteviaPluginView.Instance.OnVerifyStatus += OnEnergyShopVerificationDone;
@@ -527,7 +527,7 @@ public class CommonHubView : strange.extensions.mediation.impl.View {
 		}
 		else if(player.questProgress.Length > 0){
 			Debug.Log("PLAYER PROGRESS: "+player.questProgress[0][4]);
-			if(player.questProgress[0][4] == QuestLookup.STAGE_PROG_UNFINISHED || player.questProgress[0][4] == QuestLookup.STAGE_PROG_CURRENT) {
+			if(player.questProgress[0][4] == 0 || player.questProgress[0][4] == 1) {
 				OnCoinShopVerificationDone();
 			} else if(LanteviaPluginView.Instance != null && LanteviaPluginView.Instance.isRegistered() && LanteviaPluginView.Instance.isSubscribed()){
 				LanteviaPluginView.Instance.OnVerifyStatus += OnCoinShopVerificationDone;
