@@ -234,8 +234,6 @@ namespace zalsario
 				remainingTime = 0;
 			}
 			
-			System.DateTime dt = new System.DateTime(1970,1,1,0,0,0,0,System.DateTimeKind.Utc);
-			dt = dt.AddSeconds(remainingTime);
 			secondsPassed = (int)remainingTime;
 	
 			if(player.actionPoints < Player.MAX_AP)

@@ -228,8 +228,6 @@ namespace zalsario
 				remainingPPTime = 0;
 			}
 			
-			System.DateTime dt = new System.DateTime(1970,1,1,0,0,0,0,System.DateTimeKind.Utc);
-			dt = dt.AddSeconds(remainingPPTime);
 			secondsPassed = (int)remainingPPTime;
 	
 			if(player.pvpPoints < Player.MAX_PP)
