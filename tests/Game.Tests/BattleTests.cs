@@ -153,25 +153,33 @@ public class BattleTests : GameTest
 		Assert.DoesNotContain(Debug.Lines, l => l.Contains("Exception"));
 	}
 
+	// a TELNOTIX critter of the type, put in battle
+	static BattleCritter InBattle(string type, bool fastForwarding = false)
+	{
+		Networking.CorporateSettings = CORPORATE_SETTINGS.TELNOTIX;
+		var critter = new BattleCritter { isFastForwarding = fastForwarding };
+		critter.Init(null, new GameSettingsModel { isTutorialFinished = true }, NewCritter(type), null, null);
+		return critter;
+	}
+
+	// the damage a PvP hit of the attacker's second skill (of the element given, else its own) does on a wind critter, on a fixed draw
+	static float SecondSkillOnWind(BattleCritter attacker, ELEMENT? element = null)
+	{
+		var wind = InBattle("Boomer", true);
+		attacker.nextSkill = new CritterSkill();
+		attacker.nextSkill.CloneCritterSkill(attacker.skills[1]);
+		if (element.HasValue)
+			attacker.nextSkill.element = element.Value;
+		Random.InitState(3);
+		return wind.TakeDamage(attacker, new BattleConfig { battleType = BATTLE_TYPE.PVP });
+	}
+
 	// TELNOTIX: a fire skill does half again on a wind critter; a water skill does nothing extra
 	[Fact]
 	public void ElementsChangeTheDamage()
 	{
-		Networking.CorporateSettings = CORPORATE_SETTINGS.TELNOTIX;
-		var settings = new GameSettingsModel { isTutorialFinished = true };
-		var config = new BattleConfig { battleType = BATTLE_TYPE.PVP };
-		var ferp = new BattleCritter();
-		ferp.Init(null, settings, NewCritter("Ferp"), null, null);
-		float Hit(ELEMENT element)
-		{
-			var wind = new BattleCritter { isFastForwarding = true };
-			wind.Init(null, settings, NewCritter("Boomer"), null, null);
-			ferp.nextSkill = new CritterSkill();
-			ferp.nextSkill.CloneCritterSkill(ferp.skills[1]);
-			ferp.nextSkill.element = element;
-			Random.InitState(3);
-			return wind.TakeDamage(ferp, config);
-		}
+		var ferp = InBattle("Ferp");
+		float Hit(ELEMENT element) => SecondSkillOnWind(ferp, element);
 		float neutral = Hit(ELEMENT.NEUTRAL), fire = Hit(ELEMENT.FIRE);
 		Assert.True(neutral > 0);
 		Assert.Equal(neutral, Hit(ELEMENT.WATER));
@@ -185,9 +193,6 @@ public class BattleTests : GameTest
 	[InlineData(true)]
 	public void ACommaDecimalLanguageDoesTheSameDamage(bool critical)
 	{
-		Networking.CorporateSettings = CORPORATE_SETTINGS.TELNOTIX;
-		var settings = new GameSettingsModel { isTutorialFinished = true };
-		var config = new BattleConfig { battleType = BATTLE_TYPE.PVP };
 		float Hit(string separator)
 		{
 			var was = System.Globalization.CultureInfo.CurrentCulture;
@@ -196,16 +201,10 @@ public class BattleTests : GameTest
 			System.Globalization.CultureInfo.CurrentCulture = language;
 			try
 			{
-				var ferp = new BattleCritter();
-				ferp.Init(null, settings, NewCritter("Ferp"), null, null);
+				var ferp = InBattle("Ferp");
 				ferp.critter.stats.armor = 100.5f; // not whole, as under stoneskin (armor * 1.2)
 				ferp.critter.stats.criticalChance = critical ? 100 : 0;
-				var wind = new BattleCritter { isFastForwarding = true };
-				wind.Init(null, settings, NewCritter("Boomer"), null, null);
-				ferp.nextSkill = new CritterSkill();
-				ferp.nextSkill.CloneCritterSkill(ferp.skills[1]);
-				Random.InitState(3);
-				return wind.TakeDamage(ferp, config);
+				return SecondSkillOnWind(ferp);
 			}
 			finally { System.Globalization.CultureInfo.CurrentCulture = was; }
 		}
