@@ -41,13 +41,13 @@ namespace zalsario
 		public override ICritter CritterBought ()
 		{
 			ICritter critter;
-            critter = Utilities.CreateCritter(0, string.Empty);
+            critter = Utilities.CreateCritter(0, "Feera");
 			return critter;
 		}
 
 		public override IPlayer UseItemOnPlayer (IPlayer player)
 		{
-            ICritter critter = Utilities.CreateCritter(0, string.Empty);
+            ICritter critter = Utilities.CreateCritter(0, "Feera");
 			player = Utilities.AddCritterToPlayer (player, critter);
 			return player;
 		}

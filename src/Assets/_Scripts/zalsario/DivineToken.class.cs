@@ -41,11 +41,11 @@ namespace zalsario{
 		}
 		
 		public override ICritter CritterBought(){
-			return Utilities.CreateCritter(0, string.Empty);
+			return Utilities.CreateCritter(0, "Pioux");
 		}
 
 		public override IPlayer UseItemOnPlayer( IPlayer player ){					
-			ICritter critter = Utilities.CreateCritter(0, string.Empty);
+			ICritter critter = Utilities.CreateCritter(0, "Pioux");
 			player = Utilities.AddCritterToPlayer(player, critter);						
 			return player;
 		}
