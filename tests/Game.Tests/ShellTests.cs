@@ -163,6 +163,20 @@ public class ShellTests : GameTest
 		Assert.Equal (Player.MAX_AP - 1, player.actionPoints);
 	}
 
+	// TELNOTIX (which starts the max-AP timer too), a pause shorter than a second: the AP, PP and max-AP timers run on
+	[Fact]
+	public void ABriefPauseLeavesTheTimersRunning ()
+	{
+		GameScenes.settings.corporateSettings = CORPORATE_SETTINGS.TELNOTIX;
+		Open ("main", 30);
+		Engine.ApplicationPause (true);
+		Engine.ApplicationPause (false);
+		var main = Find ("main").transform;
+		Assert.False (main.Find ("AP Timer").GetComponent<APTimerView> ().paused);
+		Assert.False (main.Find ("PP Timer").GetComponent<PPTimerView> ().paused);
+		Assert.False (main.Find ("MaxAP Timer").GetComponent<MaxAPTimerView> ().paused);
+	}
+
 	[Fact]
 	public void EnergyReminderIsScheduledOnPauseOnlyWhenAPIsNotFull ()
 	{

@@ -25,10 +25,10 @@ public class APTimerCheckOnPause : MonoBehaviour {
 			afterPause = System.DateTime.Now;
 			System.TimeSpan difference = afterPause - beforePause;
 			secondsPass = (float)difference.TotalSeconds;
+			ap.paused = false;
 
 			if (secondsPass >= 1f)
 			{
-				ap.paused = false;
 				ap.SetTimeDate(secondsPass);
 			}
 		}	

@@ -27,10 +27,10 @@ namespace zalsario
 				afterPause = System.DateTime.Now;
 				System.TimeSpan difference = afterPause - beforePause;
 				secondsPass = (float)difference.TotalSeconds;
+				pp.paused = false;
 
 				if (secondsPass >= 1f)
 				{
-					pp.paused = false;
 					pp.SetTimeDate(secondsPass);
 				}
 			}

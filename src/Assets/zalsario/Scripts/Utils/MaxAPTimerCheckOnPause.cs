@@ -29,10 +29,10 @@ public class MaxAPTimerCheckOnPause : MonoBehaviour {
             afterPause = System.DateTime.Now;
             TimeSpan val = afterPause - beforePause;
             secondsPass = (float)val.TotalSeconds;
+            ap.paused = false;
 
             if(secondsPass >= 1)
             {
-                ap.paused = false;
                 ap.SetTimeDate(secondsPass);
             }
         }
