@@ -211,6 +211,27 @@ public class BattleTests : GameTest
 		Assert.Equal(Hit("."), Hit(","));
 	}
 
+	// outside TELNOTIX/MIRIZO a poisoning skill's effect is warded off as often as its target's resistance: never at 0, always at 100
+	[Fact]
+	public void ATargetsResistanceWardsOffAStatusEffect()
+	{
+		bool Poisoned(float resistance)
+		{
+			var ferp = InBattle("Ferp");
+			var target = InBattle("Herp");
+			Networking.CorporateSettings = CORPORATE_SETTINGS.MELRILOR;
+			target.critter.stats.resistance = resistance;
+			ferp.nextSkill = new CritterSkill();
+			ferp.nextSkill.CloneCritterSkill(ferp.skills[1]);
+			ferp.nextSkill.effects = new[] { SKILL_EFFECT.POISON };
+			ferp.nextSkill.effectVal = 100;
+			ferp.ActivateSkillEffects(target);
+			return target.HasStatusEffect(SKILL_EFFECT.POISON);
+		}
+		Assert.True(Poisoned(0));
+		Assert.False(Poisoned(100));
+	}
+
 	[Fact]
 	public void QuestWinAddsExpCoinsAndItemsAndSaves()
 	{

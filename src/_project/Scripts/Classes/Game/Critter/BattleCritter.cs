@@ -1153,7 +1153,7 @@ namespace zalsario
 							}
 							else {
 								target = enemy.critter.stats.resistance;
-								if (randomNum >= enemy.critter.stats.resistance) {
+								if (randomNum <= enemy.critter.stats.resistance) {
 									// Status effect is successful
 									showSkillFx [i] = true;
 									isMissed [i] = false;
