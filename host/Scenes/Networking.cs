@@ -47,6 +47,7 @@ public static partial class GameScenes
 				Achievement ("Creature Collector", "Obtain every creature.", CritterLookup.CritterReference ().Count, REWARD_TYPE.EXOTIC_TOKEN, 1, ACHIEVEMENT_DEPENDENCY.OBTAIN_ALL_CRITTER),
 				Achievement ("Trainer", "Raise a creature to level 10.", 10, REWARD_TYPE.PIZZA, 2, ACHIEVEMENT_DEPENDENCY.CRITTER_LEVEL),
 				Achievement ("Master Trainer", "Raise 10 creatures to level 20.", 10, REWARD_TYPE.RARE_TOKEN, 1, ACHIEVEMENT_DEPENDENCY.CRITTER_LEVEL20),
+				Achievement ("Spring Leader", "Beat the Enigmatic Spring's boss.", 1, REWARD_TYPE.RUBY, 1, ACHIEVEMENT_DEPENDENCY.ENIGMATIC_LEADER),
 			}, typeof(AchievementListLookUp));
 		// the achievements page (the hub's achievement icon opens it) lists each achievement with its AchievementItem;
 		// an item's reward panels hold a sprite and a label per reward, its claim button a collider, and its "item

@@ -196,6 +196,44 @@ public class QuestTests : GameTest
 		Assert.Equal(1, unlocked);
 	}
 
+	// online, the boss stage (the boss's three): the region's leader achievement comes with the whole fight won, not
+	// with its first critter beaten, nor with the next stage won after the fight was lost
+	[Fact]
+	public void TheLeaderAchievementComesWithTheBossFightWon()
+	{
+		Hub("ash");
+		float Leader() => Get<IPlayeraAchievementsManager>().GetAllAchievementData().First(a => a.name == "Spring Leader").questProgress;
+		ToTheQuest(5);
+		void Stage(int stage)
+		{
+			StartStage(stage);
+			Engine.Step(200);
+			Click("ui_battle_countdown_ngui(Clone)/spriteCollider", 60);
+		}
+		Stage(5);
+		var bm = Get<IBattleManager>();
+		bm.battleCritterRight.currentHP = 0;
+		Engine.Step(300);
+		Click("ui_battle_countdown_ngui(Clone)/spriteCollider", 60);
+		bm.battleCritterLeft.currentHP = 0;
+		Engine.Step(300);
+		Assert.True(bm.isBattleFinished);
+		Assert.Equal(0, Leader());
+
+		Click("ui_battle_critter_rewards_ngui_latest(Clone)/nextBtn", 200);
+		Click("ui_qs_enigmaticspring_ngui(Clone)/backBtn", 100);
+		Stage(1);
+		Fight();
+		Engine.Step(100);
+		Assert.Equal(0, Leader());
+
+		Click("ui_battle_critter_rewards_ngui_latest(Clone)/nextBtn", 200);
+		Click("ui_qs_enigmaticspring_ngui(Clone)/backBtn", 100);
+		Stage(5);
+		Fight();
+		Assert.Equal(1, Leader());
+	}
+
 	// a relics event stored in the backend for region 1 (any stage, its item drawn at chance 0), loaded by the
 	// hub online; a won stage there pays the event's item, and the rewards window reports it to the event scheduler
 	[Fact]

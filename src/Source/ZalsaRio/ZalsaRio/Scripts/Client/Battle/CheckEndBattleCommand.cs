@@ -132,24 +132,6 @@ namespace zalsario
 					hasRightWon = true;
 				}
 
-				// Achievements
-				if (hasLeftWon && battleConfig.isBossfight)
-				{
-					switch (battleConfig.currentRegion)
-					{
-						case 0: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.ENIGMATIC_LEADER, 1, true); break;
-						case 1: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.TAVON_LEADER, 1, true); break;
-						case 2: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.MUSHROOM_LEADER, 1, true); break;
-						case 3: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.MORDUN_LEADER, 1, true); break;
-						case 4: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.RIVIENNE_LEADER, 1, true); break;
-						case 5: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.FJORD_LEADER, 1, true); break;
-						case 6: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.EL_NIDO_LEADER, 1, true); break;
-						case 7: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.EMPYREAN_LEADER, 1, true); break;
-					}
-
-					battleConfig.isBossfight = false;
-				}
-
 				battleConfig.remainingHPAfterBattle[0][battleConfig.currentFighterIndices[0]] = battleManager.battleCritterLeft.currentHP;
 				battleConfig.remainingHPAfterBattle[1][battleConfig.currentFighterIndices[1]] = battleManager.battleCritterRight.currentHP;
 
@@ -182,6 +164,24 @@ namespace zalsario
 						rightRemainingCount++;
 					}
 				}
+
+				// Achievements
+				if (hasLeftWon && battleConfig.isBossfight && !hasRightRemaining)
+				{
+					switch (battleConfig.currentRegion)
+					{
+						case 0: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.ENIGMATIC_LEADER, 1, true); break;
+						case 1: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.TAVON_LEADER, 1, true); break;
+						case 2: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.MUSHROOM_LEADER, 1, true); break;
+						case 3: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.MORDUN_LEADER, 1, true); break;
+						case 4: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.RIVIENNE_LEADER, 1, true); break;
+						case 5: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.FJORD_LEADER, 1, true); break;
+						case 6: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.EL_NIDO_LEADER, 1, true); break;
+						case 7: playeraAchievementsManager.UpdateProgressBassOndependency(ACHIEVEMENT_DEPENDENCY.EMPYREAN_LEADER, 1, true); break;
+					}
+				}
+
+				battleConfig.isBossfight = false;
 
 				if (hasLeftRemaining && hasRightRemaining)
 				{
